@@ -1,0 +1,39 @@
+namespace Ixmebex.NTracker
+{
+    /// <summary>
+    /// These numeric codes identify alarms, so existing values must not be renumbered. 4013 and
+    /// 4023 are not used by this enum.
+    /// </summary>
+    public enum eTrackerAlarms
+    {
+        HEADING_ALARM = 4002,
+        INTERNAL_PITCHROLL_ALARM = 4003,
+        UTMZONE_ALARM = 4004,
+        PROFILE_MAX_DEPTH_ALARM = 4005,
+        HEADING_ALT_ALARM = 4006,
+        PITCHROLL_ALT_ALARM = 4007,
+        WATCHCIRCLE_ALARM = 4008,
+        MRAMS_CRITICAL_ALARM = 4009,
+        COMPATIBILITY_ALARM = 4010,
+        MRAMS_TELEMETRY_FAILED = 4011,
+        RPS_TELEMETRY_FAILED = 4012,
+        RPS_ANGLE_ALARM = 4014,
+        RPS_NO_DATA = 4015,
+        HPR300_INVALID_ALARM = 4016,
+        NO_PITCHROLL_ALARM = 4017,
+        BSM_TILT_ALARM = 4018,
+        BSM_DEPTH_ALARM = 4019,
+        BSM_TEMPERATURE_ALARM = 4020,
+        BSM_SOUNDSPEED_ALARM = 4021,
+        BSM_TELEMETRY_FAILED = 4022,
+        HEADING_COMPUTED_ALARM = 4024,
+        MRAMS_WARNING_ALARM = 4025,
+        NO_LATLONG_FROM_GPS = 4026,
+        GYROCOMPATT_WITHOUT_BSM = 4027,
+        WATCHCIRCLE_WARNING_ALARM = 4028,
+        INCOMPATIBLE_FREQUENCY_CONFIG = 4029,
+        DEPTHTHRESHOLD_ALARM = 4030,
+        WORLDREFERENCEFRAMEAVAILABLE_ALARM = 4031,
+        SMSTRACKING_BEACONPROTOCOL_INVALID_ALARM = 4032,
+    }
+}

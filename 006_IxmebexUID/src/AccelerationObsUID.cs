@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+using System.Xml.Serialization;
+
+namespace Ixmebex.UID
+{
+    /// <summary>
+    /// Identifier type for acceleration observations. The constructors forward unchanged to
+    /// ObservationUID.
+    /// </summary>
+    [Serializable]
+    public class AccelerationObsUID : ObservationUID
+    {
+        public AccelerationObsUID() : base()
+        { }
+
+        public AccelerationObsUID(long nValue) : base(nValue)
+        { }
+
+        public AccelerationObsUID(UIDType tUID) : base(tUID)
+        { }
+
+        public static string CategoryName { get { return "AccelerationObs"; } }
+        public static string Name { get { return CategoryName; } }
+
+        public override string ToString() { return String.Format("AccelerationObsUID: {0}", ValueAsBase64String()); }
+        /// <summary>
+        /// Only the type name is hashed, so every instance gives the same number.
+        /// </summary>
+        public override int GetStaticHashCode() { return GetType().ToString().GetHashCode(); }
+
+        public static List<Type> GetDerivedTypes() { return new List<Type> { typeof(AccelerationObsUID) }; }
+    }
+}

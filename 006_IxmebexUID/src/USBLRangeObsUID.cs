@@ -1,0 +1,33 @@
+using System;
+using System.Collections.Generic;
+using System.Xml.Serialization;
+
+namespace Ixmebex.UID
+{
+    /// <summary>
+    /// Range observation identifier for USBL. It also counts as a RangeObsUID.
+    /// </summary>
+    [Serializable]
+    public class USBLRangeObsUID : RangeObsUID
+    {
+        public USBLRangeObsUID() : base()
+        { }
+
+        public USBLRangeObsUID(long nValue) : base(nValue)
+        { }
+
+        public USBLRangeObsUID(UIDType tUID) : base(tUID)
+        { }
+
+        public static string CategoryName { get { return "USBLRangeObs"; } }
+        public static string Name { get { return CategoryName; } }
+
+        public override string ToString() { return String.Format("USBLRangeObsUID: {0}", ValueAsBase64String()); }
+        public override int GetStaticHashCode() { return GetType().ToString().GetHashCode(); }
+
+        /// <summary>
+        /// Reaches the RangeObsUID and ObservationUID lists through that chain.
+        /// </summary>
+        public static List<Type> GetDerivedTypes() { return new List<Type> { typeof(USBLRangeObsUID) }; }
+    }
+}

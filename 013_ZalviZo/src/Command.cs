@@ -1,0 +1,16 @@
+using System;
+
+namespace ZalviZo
+{
+  [Serializable]
+  public class Command
+  {
+    protected Command()
+    {      
+    }
+    public virtual bool Execute()
+    {
+      return false;
+    }
+  };
+}
