@@ -1,0 +1,10 @@
+using Xunit;
+
+namespace TeldetraConsole.Tests
+{
+  public class SmokeTests
+  {
+    [Fact]
+    public void Runs() { Assert.True(true); }
+  }
+}
