@@ -565,7 +565,7 @@ namespace TeldetraConsole
 
 		protected void m_tmCmd_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
 		{
-			if (GenericPage.s_Port != null && bAckReceived && GenericPage.s_Port.GetStatus() == Ixmebex.Communication.ConnectionStatus.Open && m_cmdQueue.Count > 0)
+			if (GenericPage.s_Port != null && bAckReceived && GenericPage.s_Port.GetStatus() == Ixmebex.Communication.ConnectionStatus.Connected && m_cmdQueue.Count > 0)
 			{
 				string sCmd = m_cmdQueue.Dequeue();
 				FireQueueState(m_cmdQueue.Count);

@@ -52,24 +52,24 @@ namespace MessageParser
     public string m_sINGGA_Time = string.Empty;
 
     public ParseBytes() {
-      // Dictionary.Add throws on a duplicate key, so each enum value may appear once. The v140
+      // Dictionary.Add throws on a duplicate key, so each enum value may appear once. The inbound
       // keys reuse the same parser classes.
-      m_lsTelegramTypes.Add(TelegramCfg.TelegramMsgs.Telegram_THS, new THS_Parser());
-      m_lsTelegramTypes.Add(TelegramCfg.TelegramMsgs.Telegram_PSON1, new PSON1_Parser());
-      m_lsTelegramTypes.Add(TelegramCfg.TelegramMsgs.Telegram_PSON1_v140, new PSON1_Parser());
-      m_lsTelegramTypes.Add(TelegramCfg.TelegramMsgs.Telegram_PRDID, new PRDID_Parser());
-      m_lsTelegramTypes.Add(TelegramCfg.TelegramMsgs.Telegram_PRDID_v140, new PRDID_Parser());
-      m_lsTelegramTypes.Add(TelegramCfg.TelegramMsgs.Telegram_HEHDT, new HEHDT_Parser());
-      m_lsTelegramTypes.Add(TelegramCfg.TelegramMsgs.Telegram_HCHDT_v140, new HEHDT_Parser());
-      m_lsTelegramTypes.Add(TelegramCfg.TelegramMsgs.Telegram_TSS1, new TSS1_Parser());
-      m_lsTelegramTypes.Add(TelegramCfg.TelegramMsgs.Telegram_HHRP2, new HHRP2_Parser());
-      m_lsTelegramTypes.Add(TelegramCfg.TelegramMsgs.Telegram_HHRP2_v140, new HHRP2_Parser());
-      m_lsTelegramTypes.Add(TelegramCfg.TelegramMsgs.Telegram_TSS3, new TSS3_Parser());
-      m_lsTelegramTypes.Add(TelegramCfg.TelegramMsgs.Telegram_PHTRO, new PHTRO_Parser());
-      m_lsTelegramTypes.Add(TelegramCfg.TelegramMsgs.Telegram_PHTRO_v140, new PHTRO_Parser());
-      m_lsTelegramTypes.Add(TelegramCfg.TelegramMsgs.Telegram_ZDA, new ZDA_Parser());
-      m_lsTelegramTypes.Add(TelegramCfg.TelegramMsgs.Telegram_PSONTMS, new PSONTMS_Parser());
-      m_lsTelegramTypes.Add(TelegramCfg.TelegramMsgs.Telegram_INGGA, new INGGA_Parser());
+      m_lsTelegramTypes.Add(TelegramCfg.TelegramMsgs.THS, new THS_Parser());
+      m_lsTelegramTypes.Add(TelegramCfg.TelegramMsgs.SON1, new PSON1_Parser());
+      m_lsTelegramTypes.Add(TelegramCfg.TelegramMsgs.INSON1, new PSON1_Parser());
+      m_lsTelegramTypes.Add(TelegramCfg.TelegramMsgs.PRDID, new PRDID_Parser());
+      m_lsTelegramTypes.Add(TelegramCfg.TelegramMsgs.INPRDID, new PRDID_Parser());
+      m_lsTelegramTypes.Add(TelegramCfg.TelegramMsgs.HDT, new HEHDT_Parser());
+      m_lsTelegramTypes.Add(TelegramCfg.TelegramMsgs.INHDT, new HEHDT_Parser());
+      m_lsTelegramTypes.Add(TelegramCfg.TelegramMsgs.TSS1, new TSS1_Parser());
+      m_lsTelegramTypes.Add(TelegramCfg.TelegramMsgs.TSS2, new HHRP2_Parser());
+      m_lsTelegramTypes.Add(TelegramCfg.TelegramMsgs.INTSS2, new HHRP2_Parser());
+      m_lsTelegramTypes.Add(TelegramCfg.TelegramMsgs.TSS3, new TSS3_Parser());
+      m_lsTelegramTypes.Add(TelegramCfg.TelegramMsgs.PHTRO, new PHTRO_Parser());
+      m_lsTelegramTypes.Add(TelegramCfg.TelegramMsgs.INPHTRO, new PHTRO_Parser());
+      m_lsTelegramTypes.Add(TelegramCfg.TelegramMsgs.ZDA, new ZDA_Parser());
+      m_lsTelegramTypes.Add(TelegramCfg.TelegramMsgs.PSONTMS, new PSONTMS_Parser());
+      m_lsTelegramTypes.Add(TelegramCfg.TelegramMsgs.INGGA, new INGGA_Parser());
 
       // latch these to starting values because if the iNAV
       // has an unset or invalid external clock the date part will be cleared
@@ -159,7 +159,7 @@ namespace MessageParser
       {
         bReady = MsgEM3000();
       }
-      else if ((iKey == (int)TelegramCfg.TelegramMsgs.Telegram_ZDA) ||
+      else if ((iKey == (int)TelegramCfg.TelegramMsgs.ZDA) ||
                (iKey == 62))
       {
         m_lsTelegramTypes.TryGetValue((TelegramCfg.TelegramMsgs)iKey, out tParse);
@@ -180,7 +180,7 @@ namespace MessageParser
           m_dDay.Value = tParse.dGetParam("Day");
         }
       }
-      else if (iKey == (int)TelegramCfg.TelegramMsgs.Telegram_PSONTMS)
+      else if (iKey == (int)TelegramCfg.TelegramMsgs.PSONTMS)
       {
         // The indexer throws if this key was never registered, unlike TryGetValue above.
         tParse = m_lsTelegramTypes[(TelegramCfg.TelegramMsgs)iKey];
@@ -195,7 +195,7 @@ namespace MessageParser
           m_dTSysValid = (tParse.GetParam("Validity") == "A");
         }
       }
-      else if (iKey == (int)TelegramCfg.TelegramMsgs.Telegram_INGGA)
+      else if (iKey == (int)TelegramCfg.TelegramMsgs.INGGA)
       {
         tParse = m_lsTelegramTypes[(TelegramCfg.TelegramMsgs)iKey];
         text = _ascii_encoding.GetString(bData);
@@ -291,9 +291,8 @@ namespace MessageParser
 
       if ((iVal & 0x8000) == 0x8000)
       {
-        // ~iVal promotes to int, so ~0xFF9C + 1 is -65436, not 100; the sign comes out as given by
-        // this expression as written.
-        dGetVal = -(Convert.ToDouble(~iVal + 1) / 100.0);
+        // Two's complement: 0xFF9C is -100, so -1.00.
+        dGetVal = -(Convert.ToDouble((UInt16)(~iVal + 1)) / 100.0);
       }
       else
       {

@@ -91,7 +91,7 @@ namespace A5Wrapper
                                 telegram.m_Data = m_Buffer.GetRange(i + 11, nLen - MinPktLen).ToArray();
                                 telegram.m_Tuid = nUid;
                                 telegram.m_Len = nLen;
-                                telegram.m_Checksum = telegram.ByteAsHex(m_Buffer[i + nLen - MinPktLen]);
+                                telegram.m_Checksum = telegram.ByteAsHex(m_Buffer[i + nLen - 2]);
                                 // Drops everything before the end marker; the 0x5A itself stays at
                                 // the front and is passed over by the next scan because it is not
                                 // a start byte.

@@ -90,7 +90,7 @@ namespace HubCmdParser
 
             if (IsValid())
             {
-                sRet = string.Empty;
+                sRet = m_sCfg;
             }
             else
             {
@@ -166,9 +166,8 @@ namespace HubCmdParser
                 Match m = this.CommandParser.Match(sParams);
                 if (m != null)
                 {
-                    // This comparison is case-sensitive, so only an exact "ON" sets true. "OFF",
-                    // "on" or "ONF" all give false.
-                    m_bOn = (m.Groups["On"].Value == "ON");
+                    // Any case of "ON" sets true; "OFF" or "ONF" give false.
+                    m_bOn = string.Equals(m.Groups["On"].Value, "ON", System.StringComparison.OrdinalIgnoreCase);
                     bRet = true;
                 }
             }

@@ -248,7 +248,7 @@ namespace HubCmdParser
 
             if (IsValid())
             {
-                sRet = string.Empty;
+                sRet = m_sCfg;
             }
             else
             {

@@ -40,8 +40,7 @@ namespace HubCmdParser
 
             if (IsValid())
             {
-                // A valid load always replies with an empty string, whatever LoadCfg returned.
-                sRet = string.Empty;
+                sRet = m_sFile;
             }
             else
             {

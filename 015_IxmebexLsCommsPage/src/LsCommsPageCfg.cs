@@ -511,7 +511,7 @@ namespace Ixmebex.LsCommsPage
                 return;
             // When no ports are known yet or the link is down, the clear is deferred until the
             // next IN reply is parsed.
-            if (m_ports.Count == 0 || lodestar.GetStatus() != ConnectionStatus.Okay)
+            if (m_ports.Count == 0 || lodestar.GetStatus() != ConnectionStatus.Connected)
             {
                 m_delayClearPorts = true;
                 return;
@@ -527,7 +527,7 @@ namespace Ixmebex.LsCommsPage
                 }
             }
             // A drop in the link during the sends defers a further attempt.
-            if (lodestar.GetStatus() != ConnectionStatus.Okay)
+            if (lodestar.GetStatus() != ConnectionStatus.Connected)
                 m_delayClearPorts = true;
         }
 

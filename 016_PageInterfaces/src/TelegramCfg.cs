@@ -36,47 +36,30 @@ namespace PageInterfaces
 
 
         /// <summary>
-        /// Lookup table for CvtStringToType. A type not listed here loads as UNKNOWN.
+        /// Lookup table for CvtStringToType. A type not listed here loads as Unknown.
         /// </summary>
         public static object[] s_EObservationTypes = 
 		{
-			EObservationType.UNKNOWN,
-			EObservationType.BEARING1,
-            EObservationType.DOPPLER,
-            EObservationType.GIVEN,
-            EObservationType.INFORMATION,
-            EObservationType.LONG_BASELINE,
-            EObservationType.PRESSURE,
-	        EObservationType.RANGE1,
-	        EObservationType.RUNTIME,
-            EObservationType.SHORT_BASELINE,
+			EObservationType.Unknown,
+            EObservationType.Depth,
 		};
 
         /// <summary>
-        /// Lookup table for CvtStringToSubType. A sub type not listed here loads as UNKNOWN.
+        /// Lookup table for CvtStringToSubType. A sub type not listed here loads as Unknown.
         /// </summary>
         public static object[] s_EObservationSubTypes = 
 		{
 			EObservationSubType.X,
 			EObservationSubType.Y,
 			EObservationSubType.Z,
-			EObservationSubType.ROLL,
-            EObservationSubType.PITCH,
-            EObservationSubType.YAW,
-            EObservationSubType.LATITUDE,
-	        EObservationSubType.LONGITUDE,
-	        EObservationSubType.DEPTH,
-            EObservationSubType.ALTITUDE,
-            EObservationSubType.HEAVE,
-            EObservationSubType.SPEED,
-            EObservationSubType.HSPEED,
-            EObservationSubType.VSPEED,
-            EObservationSubType.FILTRANGE, 
-            EObservationSubType.TIME,
-            EObservationSubType.HEADING,
-            EObservationSubType.AZIMUTH,
-            EObservationSubType.ELEVATION,
-            EObservationSubType.LOGID,
+			EObservationSubType.Roll,
+            EObservationSubType.Pitch,
+            EObservationSubType.Heading,
+            EObservationSubType.Latitude,
+	        EObservationSubType.Longitude,
+	        EObservationSubType.Depth,
+            EObservationSubType.Altitude,
+            EObservationSubType.Heave,
 		};
 
         /// <summary>
@@ -365,7 +348,7 @@ namespace PageInterfaces
             m_bINSin = false;   
             m_bINSout = false;   
             m_bHidden = bHidden;
-            m_eoType = EObservationType.UNKNOWN;
+            m_eoType = EObservationType.Unknown;
         }
 
         /// <summary>
@@ -409,12 +392,11 @@ namespace PageInterfaces
 		}
 
         /// <summary>
-        /// Exact, case-sensitive match on the enum names. Any other text, including the "Unknown"
-        /// default, yields UNKNOWN.
+        /// Exact, case-sensitive match on the enum names. Any other text yields Unknown.
         /// </summary>
         private EObservationType CvtStringToType(string s)
         {
-            EObservationType eo = EObservationType.UNKNOWN;
+            EObservationType eo = EObservationType.Unknown;
 
             foreach (EObservationType e in s_EObservationTypes)
             {
@@ -429,7 +411,7 @@ namespace PageInterfaces
 
         private EObservationSubType CvtStringToSubType(string s)
         {
-            EObservationSubType eo = EObservationSubType.UNKNOWN;
+            EObservationSubType eo = EObservationSubType.Unknown;
 
             foreach (EObservationSubType e in s_EObservationSubTypes)
             {

@@ -254,7 +254,7 @@ namespace SystemPage
 
         private void RefreshLSLabel()
         {
-            if (PageInterfaces.GenericPage.s_Port.GetStatus() == ConnectionStatus.OPEN)
+            if (PageInterfaces.GenericPage.s_Port.GetStatus() == ConnectionStatus.Connected)
             {
                 lblLsPortInfo.Visible = true;
                 // Ports 0 to 4 have names; any other number is shown as Ethernet, e.g. 5 gives
@@ -289,7 +289,7 @@ namespace SystemPage
 
         private void btnShutDown_Click(object sender, EventArgs e)
         {
-            if (PageInterfaces.GenericPage.s_Port.GetStatus() == ConnectionStatus.OPEN)
+            if (PageInterfaces.GenericPage.s_Port.GetStatus() == ConnectionStatus.Connected)
             {
                 if (Port != null)
                 {
@@ -367,7 +367,7 @@ namespace SystemPage
         /// <param name="bEnable"></param>
         private void SendSound(bool bEnable)
         {
-            if (PageInterfaces.GenericPage.s_Port.GetStatus() == ConnectionStatus.OPEN)
+            if (PageInterfaces.GenericPage.s_Port.GetStatus() == ConnectionStatus.Connected)
             {
                 if (Port != null)
                 {
@@ -382,7 +382,7 @@ namespace SystemPage
 
         private void btnSoftReset_Click(object sender, EventArgs e)
         {
-            if (PageInterfaces.GenericPage.s_Port.GetStatus() == ConnectionStatus.OPEN)
+            if (PageInterfaces.GenericPage.s_Port.GetStatus() == ConnectionStatus.Connected)
             {
                 if (Port != null)
                 {
@@ -397,7 +397,7 @@ namespace SystemPage
 
         private void btnFullReset_Click(object sender, EventArgs e)
         {
-            if (PageInterfaces.GenericPage.s_Port.GetStatus() == ConnectionStatus.OPEN)
+            if (PageInterfaces.GenericPage.s_Port.GetStatus() == ConnectionStatus.Connected)
             {
                 if (Port != null)
                 {
@@ -421,7 +421,7 @@ namespace SystemPage
 
         private void btnWrite_Click(object sender, EventArgs e)
         {
-            if (PageInterfaces.GenericPage.s_Port.GetStatus() == ConnectionStatus.OPEN)
+            if (PageInterfaces.GenericPage.s_Port.GetStatus() == ConnectionStatus.Connected)
             {
                 if (Port != null)
                 {
@@ -462,7 +462,7 @@ namespace SystemPage
             {
                 // The dialog was confirmed without a new configuration: the existing one is
                 // reconnected.
-                if (PageInterfaces.GenericPage.s_Port.GetStatus() == ConnectionStatus.OPEN)
+                if (PageInterfaces.GenericPage.s_Port.GetStatus() == ConnectionStatus.Connected)
                 {
                     PageInterfaces.GenericPage.s_Port.Disconnect();
                 }
@@ -473,7 +473,7 @@ namespace SystemPage
 
         private void btnDisconnect_Click(object sender, EventArgs e)
         {
-            if (PageInterfaces.GenericPage.s_Port.GetStatus() == ConnectionStatus.OPEN)
+            if (PageInterfaces.GenericPage.s_Port.GetStatus() == ConnectionStatus.Connected)
             {
                 SystemCfg cfg = SystemCfg.GetCfg();
                 if (cfg != null)
@@ -734,7 +734,7 @@ namespace SystemPage
 
         private void btnLaunch_Click(object sender, EventArgs e)
         {
-            if (PageInterfaces.GenericPage.s_Port.GetStatus() == ConnectionStatus.OPEN)
+            if (PageInterfaces.GenericPage.s_Port.GetStatus() == ConnectionStatus.Connected)
             {
 
                 if (m_DynDisplay == null)
@@ -777,7 +777,7 @@ namespace SystemPage
 
         private void m_btnSaveCfg_Click(object sender, EventArgs e)
         {
-            if (PageInterfaces.GenericPage.s_Port.GetStatus() == ConnectionStatus.OPEN)
+            if (PageInterfaces.GenericPage.s_Port.GetStatus() == ConnectionStatus.Connected)
             {
                 if (m_SaveFileDialog.ShowDialog() == DialogResult.OK)
                 {
@@ -796,7 +796,7 @@ namespace SystemPage
 
         private void m_btnLoadCfg_Click(object sender, EventArgs e)
         {
-            if (PageInterfaces.GenericPage.s_Port.GetStatus() == ConnectionStatus.OPEN)
+            if (PageInterfaces.GenericPage.s_Port.GetStatus() == ConnectionStatus.Connected)
             {
                 if (m_LoadFileDialog.ShowDialog() == DialogResult.OK)
                 {
@@ -1119,7 +1119,7 @@ namespace SystemPage
             m_tmCmd.Stop();
 
             if (PageInterfaces.GenericPage.s_Port != null
-                && PageInterfaces.GenericPage.s_Port.GetStatus() == ConnectionStatus.OPEN
+                && PageInterfaces.GenericPage.s_Port.GetStatus() == ConnectionStatus.Connected
                 && m_cmdQueue.Count > 0) //Send next command
             {
                 if (bAckReceived)
@@ -1282,7 +1282,7 @@ namespace SystemPage
             int nPort = Convert.ToInt32(m_SystemCfg.m_sThisPort);
             HubComms.ISerialConfig serial = LodestarPort.s_Config as HubComms.ISerialConfig;
 
-            if (PageInterfaces.GenericPage.s_Port.GetStatus() == ConnectionStatus.OPEN)
+            if (PageInterfaces.GenericPage.s_Port.GetStatus() == ConnectionStatus.Connected)
             {
                 DialogResult eResult = DialogResult.Yes;
                 try   //it is possible that port is open but communication is not established
@@ -1430,7 +1430,7 @@ namespace SystemPage
             bool bSerial = (LodestarPort.s_Config is HubComms.ISerialConfig);
 
             int nPort = Convert.ToInt32(m_SystemCfg.m_sThisPort);
-            if (PageInterfaces.GenericPage.s_Port.GetStatus() == ConnectionStatus.OPEN)
+            if (PageInterfaces.GenericPage.s_Port.GetStatus() == ConnectionStatus.Connected)
             {
                 try 
                 {
@@ -1532,11 +1532,11 @@ namespace SystemPage
             bool bState = false;
             switch (conn)
             {
-                case ConnectionStatus.OPEN:
+                case ConnectionStatus.Connected:
                     bState = true;
                     break;
 
-                case ConnectionStatus.CLOSED:
+                case ConnectionStatus.Disconnected:
                     bState = false;
                     break;
                 default:

@@ -114,8 +114,8 @@ namespace HubComms
         public override void Write(byte[] data)
         {
             // Data is dropped, not logged or queued, while the status last reported is anything
-            // but CONNECTED.
-            if (m_Connected == Ixmebex.Communication.ConnectionStatus.CONNECTED)
+            // but Connected.
+            if (m_Connected == Ixmebex.Communication.ConnectionStatus.Connected)
             {
                 base.Write(data);   // Write to logger
                 m_Port.Transmit(data);  // Write to wire

@@ -84,7 +84,7 @@ namespace HubComms
         public Connection(IPortConfig pc)
         {
             m_pc = pc;
-            m_Connected = ConnectionStatus.DISCONNECTED;
+            m_Connected = ConnectionStatus.Disconnected;
             m_InLogger = new FileWriter();
             m_InLogger.Suffix = pc.GetLogSuffix();
             m_InLogger.Logging = pc.GetLogging();

@@ -67,14 +67,14 @@ namespace HubComms
         }
         public Ixmebex.Communication.ConnectionStatus GetConnection()
         {
-            Ixmebex.Communication.ConnectionStatus sc = Ixmebex.Communication.ConnectionStatus.DISCONNECTED;
+            Ixmebex.Communication.ConnectionStatus sc = Ixmebex.Communication.ConnectionStatus.Disconnected;
             switch (m_nConnectionStatus)
             {
                 case 1:
-                    sc = Ixmebex.Communication.ConnectionStatus.UNAVAILABLE;
+                    sc = Ixmebex.Communication.ConnectionStatus.Unavailable;
                     break;
                 case 2:
-                    sc = Ixmebex.Communication.ConnectionStatus.CONNECTED;
+                    sc = Ixmebex.Communication.ConnectionStatus.Connected;
                     break;
             }
             return sc;
@@ -256,10 +256,10 @@ namespace HubComms
             byte nConn = 0;
             switch (Conn)
             {
-                case Ixmebex.Communication.ConnectionStatus.UNAVAILABLE:
+                case Ixmebex.Communication.ConnectionStatus.Unavailable:
                     nConn = 1;
                     break;
-                case Ixmebex.Communication.ConnectionStatus.CONNECTED:
+                case Ixmebex.Communication.ConnectionStatus.Connected:
                     nConn = 2;
                     break;
             }

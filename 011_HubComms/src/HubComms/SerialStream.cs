@@ -71,8 +71,8 @@ namespace HubComms
 
         public override void Write(byte[] data)
         {
-            // Writes are dropped silently unless the connection status is E_OPEN.
-            if (m_Connected == ConnectionStatus.E_OPEN)
+            // Writes are dropped silently unless the connection status is Connected.
+            if (m_Connected == ConnectionStatus.Connected)
             {
                 base.Write(data);
                 m_Port.WriteAsync(data);

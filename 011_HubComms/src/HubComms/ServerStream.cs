@@ -67,7 +67,7 @@ namespace HubComms
 
         public override void Write(byte[] data)
         {
-            if (m_Connected == ConnectionStatus.E_OPEN)
+            if (m_Connected == ConnectionStatus.Connected)
             {
                 base.Write(data);
                 m_Port.Transmit(data);

@@ -10,6 +10,7 @@ namespace SerialPortTester
 
             using (var port = new System.IO.Ports.SerialPort("COM1"))
             {
+                port.Open();
                 port.Write("test");
             }
         }

@@ -682,14 +682,14 @@ namespace HubConfig
 			#endregion
 			switch (conn)
 			{
-				case Ixmebex.Communication.ConnectionStatus.eConnected:
+				case Ixmebex.Communication.ConnectionStatus.Connected:
 					FireStatusInfo(conn.ToString(), false);
 					break;
-				case Ixmebex.Communication.ConnectionStatus.eConnecting:
+				case Ixmebex.Communication.ConnectionStatus.Connecting:
 					FireStatusInfo(conn.ToString() + "...", true);
 					break;
-				case Ixmebex.Communication.ConnectionStatus.eConnectionFailed:
-				case Ixmebex.Communication.ConnectionStatus.eStreamError:
+				case Ixmebex.Communication.ConnectionStatus.ConnectFailed:
+				case Ixmebex.Communication.ConnectionStatus.Broken:
 					cbNsh.Checked = false;
 					FireStatusInfo("Failed to Connect", false);
 					break;
@@ -1018,8 +1018,8 @@ namespace HubConfig
 
 			ConnectionStatus eStatus = Port.GetStatus();
 			
-			if (	(eStatus == ConnectionStatus.eConnected) 
-				|| 	(eStatus == ConnectionStatus.eConnecting))
+			if (	(eStatus == ConnectionStatus.Connected) 
+				|| 	(eStatus == ConnectionStatus.Connecting))
 			{
 				Port.Disconnect();
 			}
@@ -1096,7 +1096,7 @@ namespace HubConfig
 		{
 			#region Thread Safe Invocation
 			// Marshals to the UI thread. The watchdog tick acts on the state set here, and both
-			// comm types map eConnected to ePORT_CONNECTED.
+			// comm types map Connected to ePORT_CONNECTED.
 			if (this.InvokeRequired)
 			{
 				this.Invoke(new Action
@@ -1108,7 +1108,7 @@ namespace HubConfig
 
 			switch (conn)
 			{
-				case ConnectionStatus.eConnected:
+				case ConnectionStatus.Connected:
 					switch (m_nCommTypeId)
 					{
 						case 0: //Serial
@@ -1119,11 +1119,11 @@ namespace HubConfig
 							break;
 					}
 					break;
-				case ConnectionStatus.eConnecting:
+				case ConnectionStatus.Connecting:
 					m_eState = AutoDetectState.eCONNECTING;
 					break;
-				case ConnectionStatus.eConnectionFailed:
-				case ConnectionStatus.eStreamError:
+				case ConnectionStatus.ConnectFailed:
+				case ConnectionStatus.Broken:
 					m_eState = AutoDetectState.eAUTODETECT_FAILED;
 					break;
 				default:

@@ -22,7 +22,7 @@ namespace NshApi
         private bool m_bTested = false;
         
         private IPAddress m_Address;
-        protected Ixmebex.Communication.ConnectionStatus m_CurrentConnection = Ixmebex.Communication.ConnectionStatus.Closed;
+        protected Ixmebex.Communication.ConnectionStatus m_CurrentConnection = Ixmebex.Communication.ConnectionStatus.Disconnected;
         protected ClientStream m_Connection;
         protected HubConfig.NetClient m_PortConfig;
 
@@ -375,7 +375,7 @@ namespace NshApi
 
             // A version request is sent on open. Its reply starts the port and power listing
             // chain.
-            if (conn == ConnectionStatus.Open)
+            if (conn == ConnectionStatus.Connected)
             {
                 this.m_bConnected = true;
 

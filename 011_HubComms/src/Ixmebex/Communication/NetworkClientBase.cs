@@ -19,7 +19,7 @@ namespace Ixmebex.Communication
 
         protected DataReceivedEvent m_ReceiveDataEvent;
 
-        protected ConnectionStatus m_Connected = ConnectionStatus.Closed;
+        protected ConnectionStatus m_Connected = ConnectionStatus.Disconnected;
 
         protected ConnectionStatusEvent m_ConnectedEvent;
 

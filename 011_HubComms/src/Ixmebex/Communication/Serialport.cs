@@ -34,7 +34,7 @@ namespace Ixmebex.Communication
 
         public event DataReceivedEvent m_ReceiveDataEvent;
         public event ConnectionStatusEvent m_ConnectedEvent;
-        public ConnectionStatus m_Connected = ConnectionStatus.Closed;
+        public ConnectionStatus m_Connected = ConnectionStatus.Disconnected;
 
         public Serialport()
             : base()
@@ -93,7 +93,7 @@ namespace Ixmebex.Communication
                 m_totalReceivedBytes = 0;
                 m_totalSentBytes = 0;
 
-                UpdateConnectionState(ConnectionStatus.Opening);
+                UpdateConnectionState(ConnectionStatus.Connecting);
 
                 //Added to 'reset' the serial communications library.
                 SerialPortTester.SerialPortFixer.Execute(this.PortName);
@@ -146,7 +146,7 @@ namespace Ixmebex.Communication
             {
                 m_tmTicker.Stop();
 
-                UpdateConnectionState(ConnectionStatus.Closed);
+                UpdateConnectionState(ConnectionStatus.Disconnected);
                 BaseStream.Flush();
                 BaseStream.Close();
                 base.Close();

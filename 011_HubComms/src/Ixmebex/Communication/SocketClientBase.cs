@@ -110,7 +110,7 @@ namespace Ixmebex.Communication
         /// ==========================================================================================================
         private void m_tmRetry_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
-            if (bRetry && !m_bClose && m_Connected == ConnectionStatus.connFailed)
+            if (bRetry && !m_bClose && m_Connected == ConnectionStatus.ConnectFailed)
             {
                 Close();
                 Open();
@@ -148,12 +148,12 @@ namespace Ixmebex.Communication
                     {
                         // If required just check for the connected state. Everything else is done in the rx so we don't need to worry.
                         pSocket.EndConnect(asyncResult);
-                        ConnectionUpdate(ConnectionStatus.connConnected);
+                        ConnectionUpdate(ConnectionStatus.Connected);
                         StartReceive(pSocket);
                     }
                     else
                     {
-                        ConnectionUpdate(ConnectionStatus.connFailed);
+                        ConnectionUpdate(ConnectionStatus.ConnectFailed);
                     }
                 }
             }
@@ -166,7 +166,7 @@ namespace Ixmebex.Communication
                     SocketException socketException = ex as SocketException;
                     Log(socketException.SocketErrorCode.ToString());
                 }
-                ConnectionUpdate(ConnectionStatus.connFailed);
+                ConnectionUpdate(ConnectionStatus.ConnectFailed);
             }
         }
 
@@ -190,7 +190,7 @@ namespace Ixmebex.Communication
             catch (System.Exception ex)
             {
                 m_RxThreadStop = true;
-                ConnectionUpdate(ConnectionStatus.connFailed);
+                ConnectionUpdate(ConnectionStatus.ConnectFailed);
                 Log(ex.ToString());
             }
         }
@@ -205,7 +205,7 @@ namespace Ixmebex.Communication
         /// ==========================================================================================================
         public override bool IsOpen()
         {
-            return m_Connected == ConnectionStatus.connConnected;
+            return m_Connected == ConnectionStatus.Connected;
         }
 
         /// ==========================================================================================================
@@ -250,7 +250,7 @@ namespace Ixmebex.Communication
                         m_bRxCollection = new BlockingCollection<byte[]>();
 
                         // Connect to the remote endpoint.
-                        ConnectionUpdate(ConnectionStatus.connIdle);
+                        ConnectionUpdate(ConnectionStatus.Disconnected);
                         m_ClientSocket.BeginConnect(pRemoteEP, new AsyncCallback(OnCompleteConnect), m_ClientSocket);
                     }
                 }
@@ -258,7 +258,7 @@ namespace Ixmebex.Communication
             catch (System.Exception ex)
             {
                 m_RxThreadStop = true;
-                ConnectionUpdate(ConnectionStatus.connFailed);
+                ConnectionUpdate(ConnectionStatus.ConnectFailed);
                 Log(string.Format("Open: {0}", ex.ToString()));
             }
         }
@@ -292,7 +292,7 @@ namespace Ixmebex.Communication
 
                 try
                 {
-                    ConnectionUpdate(ConnectionStatus.connClosed);
+                    ConnectionUpdate(ConnectionStatus.Disconnected);
     
                     m_ClientSocket.Shutdown(SocketShutdown.Both);
                     m_ClientSocket.Close();
@@ -354,7 +354,7 @@ namespace Ixmebex.Communication
             {
                 m_RxThreadStop = true;
                 Log(string.Format("Transmit: {0}", ex.ToString()));
-                ConnectionUpdate(ConnectionStatus.connFailed);
+                ConnectionUpdate(ConnectionStatus.ConnectFailed);
             }
             return b;
         }
@@ -399,7 +399,7 @@ namespace Ixmebex.Communication
             {
                 m_RxThreadStop = true;
                 Log(string.Format("OnCompleteRead: {0}", ex.ToString()));
-                ConnectionUpdate(ConnectionStatus.connFailed);
+                ConnectionUpdate(ConnectionStatus.ConnectFailed);
             }
         }
 
@@ -460,14 +460,14 @@ namespace Ixmebex.Communication
                 this.m_totalBytesSent += size;
                 if (!socket.Connected)
                 {
-                    ConnectionUpdate(ConnectionStatus.connFailed);
+                    ConnectionUpdate(ConnectionStatus.ConnectFailed);
                 }
             }
             catch(System.Exception ex)
             {
                 m_RxThreadStop = true;
                 Log(string.Format("OnCompleteWrite: {0}", ex.ToString()));
-                ConnectionUpdate(ConnectionStatus.connFailed);
+                ConnectionUpdate(ConnectionStatus.ConnectFailed);
             }
         }
     }

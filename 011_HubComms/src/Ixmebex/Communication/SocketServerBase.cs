@@ -315,7 +315,7 @@ namespace Ixmebex.Communication
                     Log(string.Format("Server Port {0} starting, to support {1} connections", listenSocket.LocalEndPoint.ToString(), m_numConnections));
 
                     // register the connection with the state machine
-                    ConnectionUpdate(ConnectionStatus.connIdle);
+                    ConnectionUpdate(ConnectionStatus.Disconnected);
 
                     // Start the socket
                     listenSocket.Listen(100);
@@ -339,7 +339,7 @@ namespace Ixmebex.Communication
                             listenSocket = null;
                         }
                     }
-                    ConnectionUpdate(ConnectionStatus.connFailed);
+                    ConnectionUpdate(ConnectionStatus.ConnectFailed);
                 }
             }
         }
@@ -392,7 +392,7 @@ namespace Ixmebex.Communication
                 Log(e.ToString());
             }
 
-            ConnectionUpdate(ConnectionStatus.connClosed);
+            ConnectionUpdate(ConnectionStatus.Disconnected);
         }
 
         /// ==========================================================================================================
@@ -469,7 +469,7 @@ namespace Ixmebex.Communication
                     // to keep track of the number of connections on the server.
                     Interlocked.Increment(ref m_numConnectedSockets);
                     Log(string.Format("Client connection accepted on {0}. There are {1} clients connected to the server", this.m_LocalEndPoint.ToString(), m_numConnectedSockets));
-                    ConnectionUpdate(ConnectionStatus.connConnected);
+                    ConnectionUpdate(ConnectionStatus.Connected);
 
                     // Get the accept offset from the using the client socket as the context object (user token)
                     Log(string.Format("Socket {0} Accepted Pop {1}", m_ServerPortNumber, m_readWritePool.Count));
@@ -490,13 +490,13 @@ namespace Ixmebex.Communication
                 else
                 {
                     Log(string.Format("ProcessAccept called with no connection established.", new object[] { }));
-                    ConnectionUpdate(ConnectionStatus.connFailed);
+                    ConnectionUpdate(ConnectionStatus.ConnectFailed);
                 }
             }
             catch (Exception ex)
             {
                 Log(string.Format("ProcessAccept({1}): {0}", ex.ToString(), m_ServerPortNumber));
-                ConnectionUpdate(ConnectionStatus.connFailed);
+                ConnectionUpdate(ConnectionStatus.ConnectFailed);
             }
         }
 
@@ -555,10 +555,10 @@ namespace Ixmebex.Communication
                         foreach (Socket sock in m_lClientSockets)
                         {
                             sendEventArgs = m_readWritePool.Pop();
-                            bData.CopyTo(sendEventArgs.Buffer, 0);
+                            bData.CopyTo(sendEventArgs.Buffer, sendEventArgs.Offset);
 
-                            // Set the offset and count bytes from recieved buffer
-                            sendEventArgs.SetBuffer(0, bData.Length);
+                            // Keep this args' own segment of the shared buffer, sized to the data
+                            sendEventArgs.SetBuffer(sendEventArgs.Offset, bData.Length);
 
                             // Issue the send operation on the connected server
                             ((AsyncUserToken)sendEventArgs.UserToken).m_Socket = sock;
@@ -707,7 +707,7 @@ namespace Ixmebex.Communication
 
             if (m_numConnectedSockets == 0)
             {
-                ConnectionUpdate(ConnectionStatus.connIdle);
+                ConnectionUpdate(ConnectionStatus.Disconnected);
             }
             // free the SocketAsyncEventArg so they can be reused by another client
             Log(string.Format("Socket {0} Spare buffers {1}", m_ServerPortNumber, m_readWritePool.Count));
