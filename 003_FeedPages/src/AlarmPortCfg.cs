@@ -45,7 +45,7 @@ namespace FeedPages
         public static string s_ConfigId = "AlarmPort";
 
         // port stuff
-        private StreamFormat m_Format = StreamFormat.LodestarStuffed2;
+        private StreamFormat m_Format = StreamFormat.LsStuff;
         private IPAddress IpAddress;
         private UInt32 SocketId;
 

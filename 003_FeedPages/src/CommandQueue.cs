@@ -116,6 +116,22 @@ namespace FeedPages
                     ProcessMsg(m_Doc);
                 }
                 catch (Exception) { }
+                ReplyReceived(tg);
+            }
+        }
+
+        /// <summary>
+        /// A reply, XML or not, acknowledges the command in flight and goes to that command's reply
+        /// handlers once the state it carries has been processed.
+        /// </summary>
+        private void ReplyReceived(TelegramWrapper tg)
+        {
+            TeldetraHub_Command cmd = m_sLastcommandSend;
+            m_sLastcommandSend = null;
+            bAckReceived = true;
+            if (cmd != null)
+            {
+                cmd.ReceiveTg(tg);
             }
         }
 
@@ -212,6 +228,7 @@ namespace FeedPages
                 {
                     TeldetraHub_Command command = m_cmdQueue.Dequeue();
                     bAckReceived = false;
+                    m_sLastcommandSend = command; // used if there is a timeout on getting respons, set before a fast reply can arrive
 
                     if (command.isBinary() == true)
                         Execute(command.CreateBinary());
@@ -219,7 +236,6 @@ namespace FeedPages
                     {
                         Execute(command.CreateCommand());
                     }
-                    m_sLastcommandSend = command; // used if there is a timeout on getting respons
                     m_nWaitForCommandResponse = 0;
                     m_bTrySendingLastCmd = false;
                 }

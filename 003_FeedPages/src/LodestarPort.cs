@@ -351,7 +351,7 @@ namespace FeedPages
         /// </summary>
         public virtual void SetCommandMode(bool bSendNow)
         {
-            if (s_Config.IsType(StreamFormat.Ascii))
+            if (s_Config.IsType(StreamFormat.ASCII))
             {
                 if (bSendNow)
                 {
@@ -481,7 +481,7 @@ namespace FeedPages
 		{
 			bool __result = false;
 
-			if (s_Config.IsType(StreamFormat.Ascii) || s_Config.IsType(StreamFormat.RemoteAscii))
+			if (s_Config.IsType(StreamFormat.ASCII) || s_Config.IsType(StreamFormat.A5))
 			{
 				__result = m_bReceivingCommands || m_bReceivingBootLoaderCommands;
 			}

@@ -60,31 +60,31 @@ namespace FeedPages
         /// </summary>
         protected static StreamFormat ConvertStreamFormat(string s)
         {
-            StreamFormat sf = StreamFormat.StreamFormatAscii;
+            StreamFormat sf = StreamFormat.ASCII;
             switch (s.ToLower())
             {
                 case "ascii":
                 case "a":
-                    sf = StreamFormat.StreamFormatAscii;
+                    sf = StreamFormat.ASCII;
                     break;
                 case "bytestuffed":
                 case "b":
-                    sf = StreamFormat.StreamFormatByteStuffed;
+                    sf = StreamFormat.ByteStuffed;
                     break;
                 case "a5":
-                    sf = StreamFormat.StreamFormatA5;
+                    sf = StreamFormat.A5;
                     break;
                 case "lsstuff":
                 case "l":
-                    sf = StreamFormat.StreamFormatLsStuffed;
+                    sf = StreamFormat.LsStuff;
                     break;
                 case "nshlsstuffed":
                 case "nl":
-                    sf = StreamFormat.StreamFormatNSH | StreamFormat.StreamFormatLsStuffed;
+                    sf = StreamFormat.Nsh | StreamFormat.LsStuff;
                     break;
                 case "nshascii":
                 case "n":
-                    sf = StreamFormat.StreamFormatNSH | StreamFormat.StreamFormatAscii;
+                    sf = StreamFormat.Nsh | StreamFormat.ASCII;
                     break;
             }
             return sf;
@@ -135,7 +135,7 @@ namespace FeedPages
         private IPAddress		IpAddress;
         private uint			SocketId;
 
-        private StreamFormat    m_Format = StreamFormat.StreamFormatAscii;
+        private StreamFormat    m_Format = StreamFormat.ASCII;
         public static string    s_ConfigId = "LodestarPort";
 
 

@@ -103,7 +103,7 @@ namespace FeedPages
         /// <summary>
         /// the stream format specifier
         /// </summary>
-        private StreamFormat m_Format = StreamFormat.AsciiNum;
+        private StreamFormat m_Format = StreamFormat.ASCII;
 
 #region PortConfig
         /// <summary>
@@ -377,7 +377,7 @@ namespace FeedPages
         /// <returns></returns>
         protected static StreamFormat ConvertStreamFormat(string s)
 		{
-			StreamFormat sf = StreamFormat.AsciiNum;
+			StreamFormat sf = StreamFormat.ASCII;
 
 			// Unknown codes, including Format values written by SetConfig that match no case here,
 			// fall back to AsciiNum. Matching ignores case, so "ASCII", "Ascii" and "a" all map to
@@ -387,27 +387,27 @@ namespace FeedPages
 				case "a5":
 					// "a5" maps to NumLsStuffed, not to a plain numeric format, so streams saved
 					// under that code keep the same decoding.
-					sf = StreamFormat.NumLsStuffed;	// the 'a5' was extracted from Numeric, then LsStuffed, so keep this
+					sf = StreamFormat.LsStuff;	// the 'a5' was extracted from Numeric, then LsStuffed, so keep this
 					break;
 				case "ascii":
 				case "a":
-					sf = StreamFormat.AsciiNum;
+					sf = StreamFormat.ASCII;
 					break;
 				case "bytestuffed":
 				case "b":
-					sf = StreamFormat.RawData;
+					sf = StreamFormat.ByteStuffed;
 					break;
 				case "lsstuff":
 				case "l":
-					sf = StreamFormat.LsStuffed;
+					sf = StreamFormat.LsStuff;
 					break;
 				case "nshascii":
 				case "n":
-					sf = StreamFormat.NshAsciiNum;
+					sf = StreamFormat.NshASCII;
 					break;
 				case "nl":
 				case "nshlsstuffed":
-					sf = StreamFormat.NshNumLsStuffed;
+					sf = StreamFormat.NshLsStuffed;
 					break;
 			}
 

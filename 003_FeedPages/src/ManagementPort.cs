@@ -96,7 +96,7 @@ namespace FeedPages
             {
                 TeldetraHub_Command _cmd = new ConfigLogging_Command(m_Connection, pParams);
                 if (_cmd != null)
-                    AddCommand(_cmd);
+                    AddCommand(_cmd, ev);
             }
         }
 
@@ -108,7 +108,7 @@ namespace FeedPages
 			{
 				TeldetraHub_Command _cmd = new CfgPortLogging_Command(m_Connection, pParams);
 				if (_cmd != null)
-					AddCommand(_cmd);
+					AddCommand(_cmd, ev);
 			}
 		}
 
@@ -143,7 +143,7 @@ namespace FeedPages
             {
                 TeldetraHub_Command _cmd = new GTCF_Command(m_Connection);
                 if (_cmd != null)
-                    AddCommand(_cmd);
+                    AddCommand(_cmd, ev);
             }
         }
 
@@ -154,7 +154,7 @@ namespace FeedPages
             {
                 TeldetraHub_Command _cmd = new GTST_Command(m_Connection);
                 if (_cmd != null)
-                    AddCommand(_cmd);
+                    AddCommand(_cmd, ev);
             }
         }
 
@@ -165,7 +165,7 @@ namespace FeedPages
             {
                 TeldetraHub_Command _cmd = new ListSerial_Command(m_Connection);
                 if (_cmd != null)
-                    AddCommand(_cmd);
+                    AddCommand(_cmd, ev);
             }
         }
 
@@ -176,7 +176,7 @@ namespace FeedPages
             {
                 TeldetraHub_Command _cmd = new ListFiles_Command(m_Connection);
                 if (_cmd != null)
-                    AddCommand(_cmd);
+                    AddCommand(_cmd, ev);
             }
         }
 
@@ -228,7 +228,7 @@ namespace FeedPages
             {
                 TeldetraHub_Command _cmd = new NewPort_Command(m_Connection, pParams);
                 if (_cmd != null)
-                    AddCommand(_cmd);
+                    AddCommand(_cmd, ev);
             }
         }
         // Implements a Configuration Port Command
@@ -239,7 +239,7 @@ namespace FeedPages
             {
                 TeldetraHub_Command _cmd = new ConfigPort_Command(m_Connection, pParams);
                 if (_cmd != null)
-                    AddCommand(_cmd);
+                    AddCommand(_cmd, ev);
             }
         }
         // Implements a Delete Port Command
@@ -250,7 +250,7 @@ namespace FeedPages
             {
                 TeldetraHub_Command _cmd = new DeletePort_Command(m_Connection, nId);
                 if (_cmd != null)
-                    AddCommand(_cmd);
+                    AddCommand(_cmd, ev);
             }
         }
         #endregion
@@ -263,7 +263,7 @@ namespace FeedPages
             {
                 TeldetraHub_Command _cmd = new ConnectPort_Command(m_Connection, nId);
                 if (_cmd != null)
-                    AddCommand(_cmd);
+                    AddCommand(_cmd, ev);
             }
         }
 
@@ -275,7 +275,7 @@ namespace FeedPages
             {
                 TeldetraHub_Command _cmd = new DisconnectPort_Command(m_Connection, nId);
                 if (_cmd != null)
-                    AddCommand(_cmd);
+                    AddCommand(_cmd, ev);
             }
         }
 
@@ -288,7 +288,7 @@ namespace FeedPages
             {
                 TeldetraHub_Command _cmd = new EnablePipe_Command(m_Connection, nId);
                 if (_cmd != null)
-                    AddCommand(_cmd);
+                    AddCommand(_cmd, ev);
             }
         }
 
@@ -300,7 +300,7 @@ namespace FeedPages
             {
                 TeldetraHub_Command _cmd = new DisablePipe_Command(m_Connection, nId);
                 if (_cmd != null)
-                    AddCommand(_cmd);
+                    AddCommand(_cmd, ev);
             }
         }
 
@@ -315,7 +315,7 @@ namespace FeedPages
             {
                 TeldetraHub_Command _cmd = new NewPipe_Command(m_Connection, pParams);
                 if (_cmd != null)
-                    AddCommand(_cmd);
+                    AddCommand(_cmd, ev);
             }
         }
 
@@ -327,7 +327,7 @@ namespace FeedPages
             {
                 TeldetraHub_Command _cmd = new ConfigPipe_Command(m_Connection, pParams);
                 if (_cmd != null)
-                    AddCommand(_cmd);
+                    AddCommand(_cmd, ev);
             }
         }
 
@@ -339,12 +339,22 @@ namespace FeedPages
             {
                 TeldetraHub_Command _cmd = new DeletePipe_Command(m_Connection, nId);
                 if (_cmd != null)
-                    AddCommand(_cmd);
+                    AddCommand(_cmd, ev);
             }
         }
         #endregion
 
         #endregion
+        /// <summary>
+        /// The caller's handler, if any, hears the command's reply.
+        /// </summary>
+        private void AddCommand(TeldetraHub_Command cmd, TeldetraHub_Command.ReplyHandler ev)
+        {
+            if (ev != null)
+                cmd.SubscribeToReply(ev);
+            AddCommand(cmd);
+        }
+
         #region Data Routing
         protected override void ProcessMsg(XmlDocument xDoc)
         {

@@ -21,7 +21,7 @@ namespace FeedPages
         private IPAddress IpAddress;
         private uint SocketId;
 
-        private StreamFormat m_Format = StreamFormat.Ascii;
+        private StreamFormat m_Format = StreamFormat.ASCII;
 
         public ManagementPortCfg()
         {

@@ -20,7 +20,7 @@ namespace FeedPages
         private IPAddress IpAddress;
         private uint SocketId;
 
-        private StreamFormat m_Format = StreamFormat.Remote;
+        private StreamFormat m_Format = StreamFormat.A5;
 
         public MonitorPortCfg()
         {

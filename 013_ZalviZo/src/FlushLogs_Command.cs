@@ -13,7 +13,7 @@ namespace ZalviZo
             // The pattern runs with IgnorePatternWhitespace, so its spaces are not matched
             // literally.
             ConfigureDecoder(@">(?<Command>Flushing Log files...)\r?\n?");
-            m_CmdId = CommandMnemonics.ExitHub;
+            m_CmdId = CommandMnemonics.FlushLogs;
         }
         public override string CreateCommand() { return "LGFL:\r\n"; }
         /// <summary>

@@ -17,7 +17,7 @@ namespace ZalviZo
       m_sCmd = sCmd;
       m_TelegramUid = new TelegramUid(0, 0);
       ConfigureDecoder("");
-      m_CmdId = CommandMnemonics.LodestarCmd;
+      m_CmdId = CommandMnemonics.LsCmdDirect;
     }
 
     public override string CreateCommand()

@@ -125,7 +125,8 @@ namespace ZalviZo
       ConfigPipe,
       GetPipe,
       EnablePipe,
-      DisablePipe
+      DisablePipe,
+      FlushLogs
     }
     /// <summary>
     /// Lookup table for ConvertToCmd. InvalidCmd is not in the table, so it can never be matched
@@ -326,7 +327,7 @@ namespace ZalviZo
     /// CRLF is stripped before decoding, and an empty reply is ignored. Only a successful decode
     /// detaches the listeners and notifies subscribers. Otherwise the command keeps waiting.
     /// </summary>
-    protected void ReceiveTg(TelegramWrapper tg)
+    public void ReceiveTg(TelegramWrapper tg)
     {
       var enc = new System.Text.ASCIIEncoding();
       string s = enc.GetString(tg.m_Data).Replace("\r\n", "");

@@ -31,7 +31,10 @@ namespace PageInterfaces
             INSin = 4,
             INSout = 8,
             Hidden = 16,
-            All = 31
+            All = 31,
+            // What the instrument sends out, and what it takes in.
+            AllFromHub = AHRSout | INSout,
+            AllToHub = AHRSin | INSin
         }
 
 

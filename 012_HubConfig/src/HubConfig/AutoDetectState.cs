@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using HubHelper;
+using Ixmebex.HubHelper;
 using HubComms;
 using A5Wrapper;
 using System.IO.Ports;

@@ -47,18 +47,18 @@ namespace HubConfig
 
             switch (pCfg.GetFormat())
             {
-                case StreamFormat.A55A : Fmtr = new A55AStreamFormatter(Conn); break;
-                case StreamFormat.Ascii : Fmtr = new AsciiStreamFormatter(Conn); break;
+                case StreamFormat.A5 : Fmtr = new A55AStreamFormatter(Conn); break;
+                case StreamFormat.ASCII : Fmtr = new AsciiStreamFormatter(Conn); break;
                 case StreamFormat.ByteStuffed : Fmtr = new ByteStuffedStreamFormatter(Conn); break;
-                case StreamFormat.LoadStuffed : Fmtr = new LoadStuffedStreamFormatter(Conn); break;
-                case StreamFormat.ASCII_NSH:
+                case StreamFormat.LsStuff : Fmtr = new LoadStuffedStreamFormatter(Conn); break;
+                case StreamFormat.Nsh:
                 // The combined value is listed because NshPort.getDataConfig ORs ASCII_NSH onto
                 // its base format. An Ascii base therefore arrives as Ascii | ASCII_NSH and must
                 // reach the same formatter.
-                case StreamFormat.Ascii | StreamFormat.ASCII_NSH: Fmtr = new AsciiStreamFormatter(Conn); Fmtr.NshStream = true; break;
-                case StreamFormat.LoadStuffed_NSH: Fmtr = new LoadStuffedStreamFormatter(Conn); Fmtr.NshStream = true; break;
-                case StreamFormat.C2: Fmtr = new BinaryStreamFormatter(Conn, false); break;
-                case StreamFormat.C2_NSH: Fmtr = new BinaryStreamFormatter(Conn, false); Fmtr.NshStream = true; break;
+                case StreamFormat.ASCII | StreamFormat.Nsh: Fmtr = new AsciiStreamFormatter(Conn); Fmtr.NshStream = true; break;
+                case StreamFormat.NshLsStuffed: Fmtr = new LoadStuffedStreamFormatter(Conn); Fmtr.NshStream = true; break;
+                case StreamFormat.sfBinary: Fmtr = new BinaryStreamFormatter(Conn, false); break;
+                case StreamFormat.NshBinary: Fmtr = new BinaryStreamFormatter(Conn, false); Fmtr.NshStream = true; break;
             }
             // An unlisted format leaves Fmtr null, so the alarm triggers are copied only when a
             // formatter was built.

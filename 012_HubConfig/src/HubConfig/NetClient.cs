@@ -30,7 +30,7 @@ namespace HubConfig
         public NetClient()
             : base()
         {
-            SocketId = 4000 + m_Uid;
+            SocketId = (uint)(4000 + m_Uid);
             IpAddress = System.Net.IPAddress.Loopback;
             Udp = false;
             this.bRetry = false;

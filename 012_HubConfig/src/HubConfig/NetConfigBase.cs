@@ -64,7 +64,7 @@ namespace HubConfig
             // Defaults to the first address the local host resolves to. This throws if name
             // resolution returns no addresses.
             IpAddress = Dns.GetHostAddresses(Dns.GetHostName())[0];
-            SocketId = 4000 + this.m_Uid;
+            SocketId = (uint)(4000 + this.m_Uid);
             Udp = false;
         }
 
@@ -73,7 +73,7 @@ namespace HubConfig
         {
             // Each default is set before the XML read so it can serve as the fallback text when
             // the element is absent. For example, Uid 2 gives SocketId 4002.
-            SocketId = 4000 + this.m_Uid;
+            SocketId = (uint)(4000 + this.m_Uid);
             SocketId = Convert.ToUInt32(GetXmlString(el, "SocketId", SocketId.ToString()));
             IpAddress = Dns.GetHostAddresses(Dns.GetHostName())[0];
             IpAddress = IPAddress.Parse(GetXmlString(el, "IpAddress", IpAddress.ToString()));

@@ -18,7 +18,7 @@ namespace HubConfig
             // share a number.
             m_Uid = s_Uid++;
             Name = String.Format("Port {0}", m_Uid);
-            Format = HubComms.StreamFormat.SF_ASCII;
+            Format = HubComms.StreamFormat.ASCII;
             Logging = false;
             LogSuffix = "";
             m_nLogPeriod = 5; // seconds
@@ -90,22 +90,22 @@ namespace HubConfig
 
         static protected HubComms.StreamFormat ConvertStreamFormat(string s)
         {
-            HubComms.StreamFormat sf = HubComms.StreamFormat.SF_ASCII;
+            HubComms.StreamFormat sf = HubComms.StreamFormat.ASCII;
             // Matching ignores case. An unknown name, or one that matches no case, leaves the
             // format ASCII, so a typo loads as ASCII without any error. A null string throws.
             switch (s.ToLower())
             {
-                case "a5": sf = HubComms.StreamFormat.SF_A5; break;
-                case "ascii": sf = HubComms.StreamFormat.SF_ASCII; break;
-                case "bytestuffed": sf = HubComms.StreamFormat.SF_BYTE_STUFFED; break;
-                case "lsstuff": sf = HubComms.StreamFormat.SF_LS_STUFFED; break;
-                case "nshbinary": sf = HubComms.StreamFormat.SF_TRA_Binary; break;
-                case "sfbinary": sf = HubComms.StreamFormat.SF_SA_BINARY; break;
+                case "a5": sf = HubComms.StreamFormat.A5; break;
+                case "ascii": sf = HubComms.StreamFormat.ASCII; break;
+                case "bytestuffed": sf = HubComms.StreamFormat.ByteStuffed; break;
+                case "lsstuff": sf = HubComms.StreamFormat.LsStuff; break;
+                case "nshbinary": sf = HubComms.StreamFormat.NshBinary; break;
+                case "sfbinary": sf = HubComms.StreamFormat.sfBinary; break;
 
                 // short forms
-                case "a": sf = HubComms.StreamFormat.SF_ASCII; break;
-                case "b": sf = HubComms.StreamFormat.SF_BYTE_STUFFED; break;
-                case "l": sf = HubComms.StreamFormat.SF_LS_STUFFED; break;
+                case "a": sf = HubComms.StreamFormat.ASCII; break;
+                case "b": sf = HubComms.StreamFormat.ByteStuffed; break;
+                case "l": sf = HubComms.StreamFormat.LsStuff; break;
             }
             return sf;
         }

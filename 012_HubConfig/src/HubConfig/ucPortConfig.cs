@@ -255,7 +255,7 @@ namespace HubConfig
 
 		private int m_nNshBaudId = 4;
 		private int m_nNshDataBits = 1;
-		private StreamFormat m_sfBaseFormat = StreamFormat.ePlainText;
+		private StreamFormat m_sfBaseFormat = StreamFormat.ASCII;
 		
 		private string m_sDefaultIp = "192.168.179.50";
 		private int m_nDefaultSocket = 4000;
@@ -386,7 +386,7 @@ namespace HubConfig
 
 			PortConfig pg = null;
 
-			StreamFormat sfNew = m_nCfgMultiplex ? StreamFormat.eCmdMultiplexed : StreamFormat.ePlainText;
+			StreamFormat sfNew = m_nCfgMultiplex ? StreamFormat.LsStuff : StreamFormat.ASCII;
 
 			if (m_nCommTypeId == 0)
 			{
@@ -417,7 +417,7 @@ namespace HubConfig
 
 				// The NSH flag applies only to network connections.
 				if (m_bNsh)
-					sfNew |= StreamFormat.eNSH;
+					sfNew |= StreamFormat.Nsh;
 			}
 
 			pg.SetFormat(sfNew);
@@ -506,7 +506,7 @@ namespace HubConfig
 				m_sIpAddress = nc.GetIpAddress().ToString();
 				m_sSocket = nc.GetSocketId().ToString();
 
-				m_bNsh = nc.IsType(StreamFormat.eNSH);
+				m_bNsh = nc.IsType(StreamFormat.Nsh);
 			}
 		}
 
@@ -648,11 +648,11 @@ namespace HubConfig
 				tbSocketId.Enabled = true;
 				tbIpAddress.Enabled = true;
 
-				if(net != null && !net.IsType(StreamFormat.eNSH))
+				if(net != null && !net.IsType(StreamFormat.Nsh))
 					tbIpAddress.Text = net.GetIpAddress().ToString();
 				else
 					tbIpAddress.Text = m_sDefaultIp;
-				if (net != null && !net.IsType(StreamFormat.eNSH))
+				if (net != null && !net.IsType(StreamFormat.Nsh))
 					tbSocketId.Text = net.GetSocketId().ToString();
 				else
 					tbSocketId.Text = m_nDefaultSocket.ToString();
@@ -1138,7 +1138,7 @@ namespace HubConfig
 		/// </summary>
 		private void OpenConnection()
 		{
-			IPortConfig conf = GetNewConfig();
+			PortConfig conf = GetNewConfig();
 
 			m_eState = AutoDetectState.eCONNECT;
 			m_sBuffer = string.Empty;

@@ -77,7 +77,7 @@ namespace NshApi
             get { return m_sPower; }
         }
 
-        private StreamFormat m_sfBaseFormat = StreamFormat.Ascii;
+        private StreamFormat m_sfBaseFormat = StreamFormat.ASCII;
 
         public StreamFormat BaseFormat
         {
@@ -153,7 +153,7 @@ namespace NshApi
                 cc.SetSocketId(nPortNo);
 
                 // ASCII_NSH is added so that CreateFormatter turns on NSH timestamp handling.
-                cc.SetFormat(m_sfBaseFormat | StreamFormat.ASCII_NSH);
+                cc.SetFormat(m_sfBaseFormat | StreamFormat.Nsh);
                 cc.Name = this.ToString();
                 nc = cc;
             }
