@@ -102,10 +102,13 @@ namespace Ixmebex.UID
     }
 
     /// <summary>
-    /// Only one member, New, which is 0 and so also the default for this enum.
+    /// New is 0 and so also the default for this enum; Create is New. BaseUID(UIDType) draws a
+    /// random value for Create and leaves 0 for Unknown.
     /// </summary>
     public enum UIDType
     {
+        Unknown = -1,
         New = 0,
+        Create = New,
     }
 }
