@@ -1172,7 +1172,7 @@ namespace Ixmebex.UI
         /// inside the Popup. Any other layout leaves the host open, but the selection is still
         /// reported.
         /// </summary>
-        void m_OKButton_Click(object sender, EventArgs e)
+        void m_OKButton_Click(object sender, RoutedEventArgs e)
         {
             if (this.Parent != null)
             {
@@ -1198,7 +1198,7 @@ namespace Ixmebex.UI
         /// Same host-closing walk as for OK, then reports a null selection to mean that the dialog
         /// was cancelled.
         /// </summary>
-        void m_CancelButton_Click(object sender, EventArgs e)
+        void m_CancelButton_Click(object sender, RoutedEventArgs e)
         {
 
             if (this.Parent != null)
@@ -1227,7 +1227,7 @@ namespace Ixmebex.UI
         /// The selection is reported after clearing, but m_SelectedCells only becomes empty if the
         /// clearing makes a grid raise a selection change.
         /// </summary>
-        void m_ClearButton_Click(object sender, EventArgs e)
+        void m_ClearButton_Click(object sender, RoutedEventArgs e)
         {
             ClearSelectedCells();
             SelectionMadeEvent?.Invoke(this, this.SelectedCells);
