@@ -94,7 +94,7 @@ namespace FeedPages
         {
             if (pp != null)
             {
-                if (pp.m_Id == m_nId)
+                if (pp.m_Uid == m_nId)
                 {
                     // Always posts, whatever the calling thread.
                     BeginInvoke(new GenericPage.PropertyChangedHandler(PipeUpdated));

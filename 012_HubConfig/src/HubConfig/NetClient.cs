@@ -108,7 +108,7 @@ namespace HubConfig
 
         #region IPortConfig Members
 
-        public bool UpdateDetails(HubComms.IPortConfig pc)
+        public override bool UpdateDetails(HubComms.IPortConfig pc)
         {
             // The base result seeds m_bChanged. Each property setter below then sets it only if
             // its value differs, so the return reports any change.

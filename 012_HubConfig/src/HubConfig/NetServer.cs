@@ -94,7 +94,7 @@ namespace HubConfig
             Udp = b;
         }
 
-        public bool UpdateDetails(HubComms.IPortConfig pc)
+        public override bool UpdateDetails(HubComms.IPortConfig pc)
         {
             // The base result is assigned first; the property setters below can only turn the flag
             // on, never clear what the base reported.

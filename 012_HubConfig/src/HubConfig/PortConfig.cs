@@ -142,7 +142,7 @@ namespace HubConfig
         public int m_nAlarmTriggerRx = 0;
 
         // Overriden by subclass types to obtain "from GUI" values
-        public bool UpdateDetails(HubComms.IPortConfig pc)
+        public virtual bool UpdateDetails(HubComms.IPortConfig pc)
         {
             // Only name and logging settings are compared here. Format, Enabled and the alarm
             // triggers are never copied from pc.

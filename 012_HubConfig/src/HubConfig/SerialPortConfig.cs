@@ -43,7 +43,7 @@ namespace HubConfig
             SetXmlString(doc, eb, "BreakDuration", BreakDuration);
         }
 
-        public bool UpdateDetails(HubComms.IPortConfig pc)
+        public override bool UpdateDetails(HubComms.IPortConfig pc)
         {
             // The base result is stored first. The property setters below can only set the flag,
             // so it ends true if either step found a change.
