@@ -7,6 +7,10 @@ namespace HubComms
     {
         BinaryData,
         TextData,
-        HexData
+        HexData,
+        /// <summary>Text log of the console's own messages.</summary>
+        Debug,
+        /// <summary>Text log of a stand-alone window.</summary>
+        DailyFiles
     }
 }

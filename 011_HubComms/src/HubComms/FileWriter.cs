@@ -258,6 +258,8 @@ namespace HubComms
                     WriteHex(Data);
                     break;
                 case EFileType.TextData:
+                case EFileType.Debug:
+                case EFileType.DailyFiles:
                     WriteText(Data);
                     break;
             }
