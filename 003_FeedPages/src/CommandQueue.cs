@@ -127,7 +127,6 @@ namespace FeedPages
         private void ReplyReceived(TelegramWrapper tg)
         {
             TeldetraHub_Command cmd = m_sLastcommandSend;
-            m_sLastcommandSend = null;
             bAckReceived = true;
             if (cmd != null)
             {
