@@ -101,6 +101,17 @@ namespace ALogPage
             }
         }
 
+        /// <summary>
+        /// Sends "alog list"; the replies refresh the page through AlogCfg.
+        /// </summary>
+        public void Reset()
+        {
+            if (Port != null)
+            {
+                AlogCfg.GetCfg().SendCommands(Port.SendCmd);
+            }
+        }
+
         public void CancelChanges()
         {
             refreshDisplay();
@@ -175,6 +186,21 @@ namespace ALogPage
 
         }
         // ----------- event handlers..
+        private void ucAlogPage_Load(object sender, EventArgs e)
+        {
+            if (!this.DesignMode)
+            {
+                m_AlogCfg = AlogCfg.GetCfg();
+                AlogCfg.SubscribeToListChanged(new GenericPage.PropertyChangedHandler(refreshDisplay));
+                foreach (ComboBox cmb in cmbRps)
+                {
+                    cmb.Items.Clear();
+                    cmb.Items.AddRange(LeverArmCfg.GetPublicRemotePoints());
+                }
+                refreshDisplay();
+            }
+        }
+
         private void tbScale1_Validating(object sender, CancelEventArgs e)
         {
             double dScale = 0.0;

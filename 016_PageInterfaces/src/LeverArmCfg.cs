@@ -24,18 +24,11 @@ namespace PageInterfaces
         {
             List<string> ls = new List<string>();
             
-            // With seven or fewer entries the result is empty. Otherwise only the first eight are
-            // returned, however long the list is.
-            if (s_LeverArmList.Count > 7)
+            // The first eight entries, or all of them when there are fewer, however long the list
+            // is.
+            for (int i = 0; i < s_LeverArmList.Count && i < 8; i++)
             {
-                ls.Add(s_LeverArmList[0].ToString());
-                ls.Add(s_LeverArmList[1].ToString());
-                ls.Add(s_LeverArmList[2].ToString());
-                ls.Add(s_LeverArmList[3].ToString());
-                ls.Add(s_LeverArmList[4].ToString());
-                ls.Add(s_LeverArmList[5].ToString());
-                ls.Add(s_LeverArmList[6].ToString());
-                ls.Add(s_LeverArmList[7].ToString());
+                ls.Add(s_LeverArmList[i].ToString());
             }
             return ls.ToArray();
         }

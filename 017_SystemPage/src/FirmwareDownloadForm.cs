@@ -211,7 +211,7 @@ namespace SystemPage
         {
             String sBaudRate = "";
 
-            if (FeedPages.LodestarPort.s_Config.IsType(HubComms.StreamFormat.TcpIpLodestarStream))
+            if (FeedPages.LodestarPort.s_Config.IsType(HubComms.StreamFormat.Nsh))
             {
                 NshApi.NshController nCtrl = NshApi.NshController.getController();
                 if (nCtrl.isConnected)
@@ -221,8 +221,8 @@ namespace SystemPage
                             sBaudRate = nCtrl.GetPortBaudRateFromDataPort(cfg.GetSocketId().ToString());
                 }
             }
-            else if (FeedPages.LodestarPort.s_Config.IsType(HubComms.StreamFormat.Serial) ||
-            FeedPages.LodestarPort.s_Config.IsType(HubComms.StreamFormat.ANSISerial))
+            else if (FeedPages.LodestarPort.s_Config.IsType(HubComms.StreamFormat.ASCII) ||
+            FeedPages.LodestarPort.s_Config.IsType(HubComms.StreamFormat.LsStuff))
             {
                 HubComms.ISerialConfig cfg = FeedPages.LodestarPort.s_Config as HubComms.ISerialConfig;
                 if (cfg != null) sBaudRate = cfg.GetBaudRate();

@@ -338,6 +338,18 @@ namespace SystemPage
             }
         }
 
+        /// <summary>
+        /// Sends the page's commands (port, sys type, sys sound, eng list); the replies refresh the
+        /// page through SystemCfg.
+        /// </summary>
+        public void Reset()
+        {
+            if (Port != null)
+            {
+                SystemCfg.GetCfg().SendCommands(Port.SendCmd);
+            }
+        }
+
         public void CancelChanges()
         {
             refreshDisplay();
@@ -503,15 +515,15 @@ namespace SystemPage
                 // multiplex.
                 PageInterfaces.GenericPage.s_Port.SetForceEscape(true); //to allow a flush
                 Thread.Sleep(10);
-                nFormatFlags = HubComms.StreamFormat.PLAIN_MULTIPLEX;
-                if (LodestarPort.s_Config.IsType(HubComms.StreamFormat.CMD_MULTIPLEX))
-                { nFormatFlags |= HubComms.StreamFormat.CMD_MULTIPLEX; }
+                nFormatFlags = HubComms.StreamFormat.LsStuff;
+                if (LodestarPort.s_Config.IsType(HubComms.StreamFormat.Nsh))
+                { nFormatFlags |= HubComms.StreamFormat.Nsh; }
             }
             else
             {
-                nFormatFlags = HubComms.StreamFormat.PLAIN;
-                if (LodestarPort.s_Config.IsType(HubComms.StreamFormat.CMD_MULTIPLEX))
-                { nFormatFlags |= HubComms.StreamFormat.CMD_MULTIPLEX; }
+                nFormatFlags = HubComms.StreamFormat.ASCII;
+                if (LodestarPort.s_Config.IsType(HubComms.StreamFormat.Nsh))
+                { nFormatFlags |= HubComms.StreamFormat.Nsh; }
             }
 
             //Send formatting change request...
@@ -532,7 +544,7 @@ namespace SystemPage
             HubComms.ISerialConfig serial = LodestarPort.s_Config as HubComms.ISerialConfig;
             // For a CMD_MULTIPLEX link the settings go to the port through the NSH controller, one
             // "port ..." command per non-empty value, followed by "flash" and "port".
-            if (LodestarPort.s_Config.IsType(HubComms.StreamFormat.CMD_MULTIPLEX)) //connect through NSH API
+            if (LodestarPort.s_Config.IsType(HubComms.StreamFormat.Nsh)) //connect through NSH API
             {
                 nshControl = NshApi.NshController.getController();
                 if (nshControl.isConnected)
@@ -610,8 +622,8 @@ namespace SystemPage
                     }
                 }
             }
-            else if (LodestarPort.s_Config.IsType(HubComms.StreamFormat.PLAIN) ||
-               LodestarPort.s_Config.IsType(HubComms.StreamFormat.PLAIN_MULTIPLEX)) //connection through COM port in simple stream
+            else if (LodestarPort.s_Config.IsType(HubComms.StreamFormat.ASCII) ||
+               LodestarPort.s_Config.IsType(HubComms.StreamFormat.LsStuff)) //connection through COM port in simple stream
             {
                 if (serial != null) // connection is established on Console Port
                 {
@@ -1120,7 +1132,7 @@ namespace SystemPage
 
             if (PageInterfaces.GenericPage.s_Port != null
                 && PageInterfaces.GenericPage.s_Port.GetStatus() == ConnectionStatus.Connected
-                && m_cmdQueue.Count > 0) //Send next command
+                && (m_cmdQueue.Count > 0 || !bAckReceived)) //Send next command, or wait for the last one's reply
             {
                 if (bAckReceived)
                 { 
@@ -1166,10 +1178,9 @@ namespace SystemPage
                 }
             }
 
-            // Entered when the queue is empty, which is also the case right after the last command
-            // is sent. Any reply to that last command is therefore no longer listened for once the
-            // handler unsubscribes here.
-            if (m_cmdQueue.Count == 0) //Nothing left to send!
+            // Entered once the queue is empty and the last command has been answered or given up
+            // on, so a "not ok" for the last command is still listed.
+            if (m_cmdQueue.Count == 0 && bAckReceived) //Nothing left to send!
             {
                 FireQueueState(m_cmdQueue.Count);
                 bAckReceived = true;
@@ -1292,7 +1303,7 @@ namespace SystemPage
                     if ((nPort == 0 && !string.IsNullOrEmpty(m_SystemCfg.m_sFirmware)) || m_SystemCfg.m_bBootLoaderCmdMode)
                     {
                         if (serial != null || LodestarPort.s_Config.IsType
-                            (HubComms.StreamFormat.CMD_MULTIPLEX)) //connection established on MTC Port
+                            (HubComms.StreamFormat.Nsh)) //connection established on MTC Port
                         {
                             bCommandPossible = true;
                         }
@@ -1303,7 +1314,7 @@ namespace SystemPage
 
                 if (!bCommandPossible)
                 {
-                    if (serial != null || LodestarPort.s_Config.IsType(HubComms.StreamFormat.CMD_MULTIPLEX))
+                    if (serial != null || LodestarPort.s_Config.IsType(HubComms.StreamFormat.Nsh))
                     {
                         StringBuilder sb = new StringBuilder();
                         sb.AppendFormat("PC Port on which connection is established may not be Console Port of the Lodestar.");
