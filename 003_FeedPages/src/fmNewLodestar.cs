@@ -20,15 +20,15 @@ namespace FeedPages
         private void fmNewLodestar_Load(object sender, EventArgs e)
         {
             // "Serial" and "Server" match the <Type> values used for AlarmPort configs.
-            cmbPort.Items.AddRange("Serial,Server,Client".Split(','));
+            cmbPort.Items.AddRange(HubConfigMain.sc_PortTypes.Split(','));
         }
 
         private void btnOK_Click(object sender, EventArgs e)
         {
             m_Params.m_sName = "Lodestar"; 
-            // These strings match the <Format> values used for AlarmPort configs. The checkbox
-            // starts checked, so LsStuffed2 is the default.
-            m_Params.m_sFormat = cbLodeStuffed.Checked ? "LsStuffed2" : "LsStuffed";
+            // The checkbox starts checked, so LsStuffed2 is the default. NewPortDlg gives the name
+            // the hub reads for either (LsStuff).
+            m_Params.m_sFormat = NewPortDlg.FormatName(cbLodeStuffed.Checked ? "LsStuffed2" : "LsStuffed");
             // A port type must be chosen first. The list has no initial selection, so SelectedItem
             // is null otherwise.
             m_Params.m_sType = cmbPort.SelectedItem.ToString();     
