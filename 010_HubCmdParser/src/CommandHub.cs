@@ -58,8 +58,7 @@ namespace HubCmdParser
     }
 
     /// <summary>
-    /// Fetches the status. The result is stored, but a valid command always replies with an empty
-    /// string.
+    /// Fetches the status; a valid command replies with the manager's answer.
     /// </summary>
     class GTST_Command : HubParser_Command
     {

@@ -215,8 +215,7 @@ namespace HubCmdParser
     }
 
     /// <summary>
-    /// Fetches the configuration. The fetched text is stored, but a valid command always replies
-    /// with an empty string.
+    /// Fetches the configuration; a valid command replies with the manager's answer.
     /// </summary>
     class GTCF_Command : HubParser_Command
     {
