@@ -13,7 +13,7 @@ using Ixmebex.HubHelper;
 using PageInterfaces;
 using Xunit;
 
-namespace TeldetraConsole.Tests.FeedPages
+namespace TeldetraConsole.Tests.Panels
 {
   // The hub window's port panel, feed monitor and new port/pipe dialogs, against a hub config
   // holding serial port 5 "Gps" and server port 6 "Lodestar", with the management port connected
