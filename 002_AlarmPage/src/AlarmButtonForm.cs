@@ -504,8 +504,10 @@ namespace AlarmPage
         }
     }
 
+#if false // second copy: AlarmButtonPressedEventArgs.cs holds the one that is built
     public class AlarmButtonPressedEventArgs : EventArgs
     {
 
     }
+#endif
 }
