@@ -25,7 +25,7 @@ namespace AlarmPage
             
         }
 
-        private void refreshAlarms()
+        public void refreshAlarms()
         {
 			ListViewItem item = null;
 			lvActive.Items.Clear();

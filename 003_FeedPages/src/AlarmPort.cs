@@ -67,6 +67,8 @@ namespace FeedPages
         public void SetPort()
         {
             s_Port = this;
+            // the program's alarm port feeds the alarm page, which is made here on the UI thread
+            SubscribeToTelegrams(new ParseByteStream.TelegramReceivedEvent(AlarmPage.AlarmHandler.GetHandler().ReceiveTg));
         }
 
         public static AlarmPort GetPort()

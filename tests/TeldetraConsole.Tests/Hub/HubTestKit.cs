@@ -75,9 +75,9 @@ namespace TeldetraConsole.Tests.Hub
       return f == null ? null : Encoding.ASCII.GetString(f, 11, f.Length - 13);
     }
 
-    public void Send(byte[] payload)
+    public void Send(byte[] payload, byte msg = 0xFE)
     {
-      var f = new List<byte> { 0xA5, 0x00, 0xFE };
+      var f = new List<byte> { 0xA5, 0x00, msg };
       f.AddRange(HelperFunctions.ConvertToBytes((short)(payload.Length + 13)));
       f.AddRange(new byte[6]);
       f.AddRange(payload);
@@ -86,7 +86,7 @@ namespace TeldetraConsole.Tests.Hub
       m_Client.GetStream().Write(f.ToArray(), 0, f.Count);
     }
 
-    public void Send(string text) { Send(Encoding.ASCII.GetBytes(text)); }
+    public void Send(string text, byte msg = 0xFE) { Send(Encoding.ASCII.GetBytes(text), msg); }
 
     public void Dispose() { if (m_Client != null) m_Client.Close(); m_Listener.Stop(); }
   }
