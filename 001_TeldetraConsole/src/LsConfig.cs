@@ -968,6 +968,7 @@ namespace TeldetraConsole
         {
             ASCIIEncoding ae = new ASCIIEncoding();
             string sPacket = ae.GetString(tg.Packet);
+            AlarmPage.AlarmHandler.SendAlarm(tg);
         }
         #endregion
 

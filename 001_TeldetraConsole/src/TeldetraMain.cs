@@ -228,6 +228,7 @@ namespace TeldetraConsole
             ASCIIEncoding encoding = new ASCIIEncoding();
 
             string sMsg = encoding.GetString(tg.Packet);
+            AlarmPage.AlarmHandler.SendAlarm(tg);
         }
         delegate void LogDelegate(string sMsg, bool bHandled);
         /// <summary>
