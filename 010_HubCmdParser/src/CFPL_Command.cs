@@ -68,7 +68,7 @@ namespace HubCmdParser
                         // The false argument is passed here, while CFPT passes true when a serial
                         // or network setting changed.
                         m_Manager.UpdatePortConfig(m_nId, false);
-                        m_Manager.GetPort(m_nId);
+                        m_sRet = m_Manager.GetPort(m_nId);
 
                         bRetVal = true;
                     }

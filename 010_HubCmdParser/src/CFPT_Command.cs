@@ -87,7 +87,7 @@ namespace HubCmdParser
                         if (m_bUpdateRequired)
                             m_Manager.UpdatePortConfig(m_nId, true);
 
-                        m_Manager.GetPort(m_nId);
+                        m_sRet = m_Manager.GetPort(m_nId);
 
                         bRetVal = true;
                     }

@@ -554,19 +554,24 @@ namespace Ixmebex.Communication
                         // Pop off a sending socket from the client pool
                         foreach (Socket sock in m_lClientSockets)
                         {
-                            sendEventArgs = m_readWritePool.Pop();
-                            bData.CopyTo(sendEventArgs.Buffer, sendEventArgs.Offset);
-
-                            // Keep this args' own segment of the shared buffer, sized to the data
-                            sendEventArgs.SetBuffer(sendEventArgs.Offset, bData.Length);
-
-                            // Issue the send operation on the connected server
-                            ((AsyncUserToken)sendEventArgs.UserToken).m_Socket = sock;
-
-                            // Send the buffer content to the server, if synchronous completion raise the  otherwise we wait for callback completion
-                            if (!sock.SendAsync(sendEventArgs))
+                            // Data longer than one segment goes out in segment-sized pieces
+                            for (int nOffset = 0; nOffset < bData.Length; nOffset += c_nBufferSize)
                             {
-                                ProcessSend(sendEventArgs);
+                                int nLen = Math.Min(c_nBufferSize, bData.Length - nOffset);
+                                sendEventArgs = m_readWritePool.Pop();
+                                Array.Copy(bData, nOffset, sendEventArgs.Buffer, sendEventArgs.Offset, nLen);
+
+                                // Keep this args' own segment of the shared buffer, sized to the data
+                                sendEventArgs.SetBuffer(sendEventArgs.Offset, nLen);
+
+                                // Issue the send operation on the connected server
+                                ((AsyncUserToken)sendEventArgs.UserToken).m_Socket = sock;
+
+                                // Send the buffer content to the server, if synchronous completion raise the  otherwise we wait for callback completion
+                                if (!sock.SendAsync(sendEventArgs))
+                                {
+                                    ProcessSend(sendEventArgs);
+                                }
                             }
                             b = true;
                         }
