@@ -296,7 +296,7 @@ namespace FeedPages
             {
                 bAckReceived = true; 
             }
-            if (sMsg.Contains("% SAINTS Command Line") || sMsg.Contains("? - ERROR")) // get response "% SAINTS Command Line X1 IpCfg" 
+            if (sMsg.Contains("% SAINTS Command Line") || sMsg.Contains(" - ERROR")) // get response "% SAINTS Command Line X1 IpCfg"; LodestarPort strips the "?" of "? - ERROR"
             {
                 bAckReceived = true;
             }

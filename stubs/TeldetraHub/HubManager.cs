@@ -179,6 +179,16 @@ namespace TeldetraHub
             }
         }
 
+        public void SendRawOn(string sPort, byte[] data)
+        {
+            lock (m_Lock)
+            {
+                HubPort hp = FindPort(sPort);
+                if (hp != null && hp.m_Conn != null)
+                    hp.m_Conn.Write(data);
+            }
+        }
+
         /// <summary>A telegram from the instrument enters the hub through its port, if enabled.</summary>
         public void FromInstrument(Telegram tg)
         {

@@ -127,6 +127,9 @@ namespace TeldetraHub
             m_Hub.SendOn(HubManager.sc_LsCommands, new Telegram() { m_MsgTag = TelegramUid.Filter_LsCommand(), Packet = data, Timestamp = HubManager.Timestamp() });
         }
 
+        /// <summary>XModem's control bytes go out unframed, as the console's own control bytes do.</summary>
+        void SendRaw(byte[] data) { m_Hub.SendRawOn(HubManager.sc_LsCommands, data); }
+
         void SendText(string s) { Send(Encoding.ASCII.GetBytes(s)); }
         void Reply(string sLine) { SendText(sLine + "\r\n"); }
         void Ok() { Reply("OK"); }
@@ -494,7 +497,7 @@ namespace TeldetraHub
                     if (++m_nXPolls > 60)
                         XModemEnd("no transfer started");
                     else
-                        Send(new byte[] { (byte)'C' });
+                        SendRaw(new byte[] { (byte)'C' });
                 }
             }
             else if ((now - m_XLast).TotalSeconds > 20)
@@ -509,7 +512,7 @@ namespace TeldetraHub
                 byte h = m_XBuf[0];
                 if (h == EOT)
                 {
-                    Send(new byte[] { ACK });
+                    SendRaw(new byte[] { ACK });
                     XModemDone();
                     return;
                 }
@@ -531,7 +534,7 @@ namespace TeldetraHub
                 m_XLast = DateTime.UtcNow;
                 ushort crc = (ushort)((blk[nSize + 3] << 8) | blk[nSize + 4]);
                 if ((byte)(blk[1] ^ blk[2]) != 0xFF || Ixmebex.Helpers.CRC16.CRC16_ccitt(blk, 3, nSize) != crc)
-                    Send(new byte[] { NAK });
+                    SendRaw(new byte[] { NAK });
                 else if (blk[1] == m_nXBlock || blk[1] == (byte)(m_nXBlock - 1))
                 {
                     if (blk[1] == m_nXBlock)
@@ -539,11 +542,11 @@ namespace TeldetraHub
                         m_XData.AddRange(blk.Skip(3).Take(nSize));
                         m_nXBlock++;
                     }
-                    Send(new byte[] { ACK });
+                    SendRaw(new byte[] { ACK });
                 }
                 else
                 {
-                    Send(new byte[] { CAN, CAN });
+                    SendRaw(new byte[] { CAN, CAN });
                     XModemEnd("block out of sequence");
                 }
             }
