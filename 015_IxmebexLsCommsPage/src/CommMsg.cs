@@ -1,10 +1,10 @@
 using System;
 using System.Linq;
 using Ixmebex.HubHelper;
-using Ixmebex.PageInterfaces;
+using PageInterfaces;
 using System.Collections.Generic;
 
-namespace Ixmebex.LsCommsPage
+namespace LsCommsPage
 {
     /// <summary>
     /// Object to hold the trigger port settings
@@ -56,28 +56,28 @@ namespace Ixmebex.LsCommsPage
                 switch (p.m_sName)
                 {
                     case "Active":
-                        m_active = Convert.ToByte(p.Value);
+                        m_active = Convert.ToByte(p.sValue);
                         break;
                     case "Width":
-                        m_width = Convert.ToDouble(p.Value);
+                        m_width = Convert.ToDouble(p.sValue);
                         break;                    
                     case "Period":
-                        m_period = Convert.ToDouble(p.Value);
+                        m_period = Convert.ToDouble(p.sValue);
                         break;
                     case "Start":
-                        m_start = Convert.ToDouble(p.Value);
+                        m_start = Convert.ToDouble(p.sValue);
                         break;
                     case "Input":
-                        m_input = Convert.ToByte(p.Value);
+                        m_input = Convert.ToByte(p.sValue);
                         break;
                     // Slave sets m_slaveTrig, while SlaveP stores the same port and clears it.
                     // SlaveNone only resets m_slave and leaves m_slaveTrig unchanged.
                     case "Slave":
-                        m_slave = (byte)(Convert.ToByte(p.Value) + 1);
+                        m_slave = (byte)(Convert.ToByte(p.sValue) + 1);
                         m_slaveTrig = true;
                         break;
                     case "SlaveP":
-                        m_slave = (byte)(Convert.ToByte(p.Value) + 1);
+                        m_slave = (byte)(Convert.ToByte(p.sValue) + 1);
                         m_slaveTrig = false;
                         break;
                     case "SlaveNone":
@@ -86,7 +86,7 @@ namespace Ixmebex.LsCommsPage
                     // Go is true only for the exact text "1". Any other value, including "true" or
                     // "01", reads as false.
                     case "Go":
-                        m_go = (p.Value == "1");
+                        m_go = (p.sValue == "1");
                         break;
                 }
             }
@@ -174,7 +174,7 @@ namespace Ixmebex.LsCommsPage
         {
             // Any port index at or beyond the number of known ports counts as a network port. With
             // five ports, index 5 gives "5 net tcp" and index 4 gives "4".
-            if (m_port >= CommCfg.m_lsPortList.Count)
+            if (m_port >= CommCfg.s_lsPortList.Count)
             {
                 return string.Format("{0} net tcp", m_port);
             }
@@ -471,7 +471,7 @@ namespace Ixmebex.LsCommsPage
                             // LSMsgList and its indexes do not line up with it.
                             if (!oMsg.m_bHidden)
                             {
-                                s_lsMsgListDescription.Add(oMsg.m_sDescription);
+                                s_lsMsgListDescription.Add(oMsg.ToString());
                             }
                         });
                     }
@@ -654,12 +654,12 @@ namespace Ixmebex.LsCommsPage
             TrigParser.GetCfg();
             // The port names are indexed by device port id, so CP is 0 and T2 is 4. The count also
             // sets where network ports begin in AidingMsg.GetPort.
-            m_lsPortList.Clear();
-            m_lsPortList.Add("CP");
-            m_lsPortList.Add("C1");
-            m_lsPortList.Add("C2");
-            m_lsPortList.Add("T1");
-            m_lsPortList.Add("T2");
+            s_lsPortList.Clear();
+            s_lsPortList.Add("CP");
+            s_lsPortList.Add("C1");
+            s_lsPortList.Add("C2");
+            s_lsPortList.Add("T1");
+            s_lsPortList.Add("T2");
             // NetParser runs after the serial ports are listed, so network entries can be added
             // after them.
             NetParser.GetCfg();
@@ -672,7 +672,7 @@ namespace Ixmebex.LsCommsPage
         /// Loads a list of commsettings
         /// </summary>
         /// <param name="xs"></param>
-        public static void SetConfigList(Helpers.IXmlSave xs)
+        public static void SetConfigList(Ixmebex.Helpers.IXmlSave xs)
         {
             // Each port saves into its own child under the CommMap node. With no list, an empty
             // node is still created.
@@ -692,13 +692,13 @@ namespace Ixmebex.LsCommsPage
         /// Loads the comm object from an XML file
         /// </summary>
         /// <param name="xl"></param>
-        public static void LoadConfig(Helpers.IXmlLoad xl)
+        public static void LoadConfig(Ixmebex.Helpers.IXmlLoad xl)
         {
             // Initialise clears the current ports first, so loading replaces rather than merges.
             Initialise();
 
             // Load Comm-Port from XML
-            foreach (Helpers.IXmlLoad m in xl.GetArray(m_configId))
+            foreach (Ixmebex.Helpers.IXmlLoad m in xl.GetArray(m_configId))
             {
                 m_commList.Add(new CommCfg(m));
             }
@@ -727,8 +727,8 @@ namespace Ixmebex.LsCommsPage
             Initialise();
             // Get Standard Hardware setup from LS Comms
             int nId = 0;
-            // Ids follow list order, so each port's id equals its index in m_lsPortList.
-            foreach (string s in m_lsPortList)
+            // Ids follow list order, so each port's id equals its index in s_lsPortList.
+            foreach (string s in s_lsPortList)
             {
                 var c = new CommCfg(nId, s);
                 m_commList.Add(c);
@@ -738,7 +738,7 @@ namespace Ixmebex.LsCommsPage
 
         public static List<CommCfg> m_commList = new List<CommCfg>();
         public static List<TrigCfg> m_trigList = new List<TrigCfg>();
-        public static List<string> m_lsPortList = new List<string>();
+        public static List<string> s_lsPortList = new List<string>();
 
         public static void ClearPorts(ILodestar lodestar)
         {
@@ -886,7 +886,7 @@ namespace Ixmebex.LsCommsPage
         /// Serial values stay as the device's own text, for example Parity "N" or "None".
         /// GetParityId accepts both forms.
         /// </summary>
-        public HubConfig.SerialPortConfig m_serialSettings = new HubConfig.SerialPortConfig(false);
+        public HubConfig.SerialPortConfig m_serialSettings = new HubConfig.SerialPortConfig();
         public LockingList<CommMsg> m_opCommsMsg = new LockingList<CommMsg>();
         public LockingList<CommMsg> m_logCommsMsg = new LockingList<CommMsg>();
         public LockingList<AidingMsg> m_aidings = new LockingList<AidingMsg>();
@@ -1017,17 +1017,17 @@ namespace Ixmebex.LsCommsPage
                 switch (p.m_sName)
                 {
                     case "Plus":
-                        if (!string.IsNullOrEmpty(p.Value))
+                        if (!string.IsNullOrEmpty(p.sValue))
                         {
                             bPlusUsed = false;
                         }
 
                         break;
                     case "AidingId":
-                        sMsg = p.Value;
+                        sMsg = p.sValue;
                         break;
                     case "Lever":
-                        lid = Convert.ToByte(p.Value);
+                        lid = Convert.ToByte(p.sValue);
                         break;
                 }
             }
@@ -1073,23 +1073,23 @@ namespace Ixmebex.LsCommsPage
                 switch (p.m_sName)
                 {
                     case "Plus":
-                        if (!string.IsNullOrEmpty(p.Value))
+                        if (!string.IsNullOrEmpty(p.sValue))
                         {
                             bPlusUsed = false;
                         }
 
                         break;
                     case "MsgId":
-                        sMsg = p.Value;
+                        sMsg = p.sValue;
                         break;
                     case "Rate":
-                        dRate = Convert.ToDouble(p.Value);
+                        dRate = Convert.ToDouble(p.sValue);
                         break;
                     case "Lever":
-                        lid = Convert.ToByte(p.Value);
+                        lid = Convert.ToByte(p.sValue);
                         break;
                     case "Src":
-                        src = Convert.ToByte(p.Value);
+                        src = Convert.ToByte(p.sValue);
                         break;
                 }
             }
@@ -1135,14 +1135,14 @@ namespace Ixmebex.LsCommsPage
                 switch (p.m_sName)
                 {
                     case "Plus":
-                        if (!string.IsNullOrEmpty(p.Value))
+                        if (!string.IsNullOrEmpty(p.sValue))
                         {
                             bPlusUsed = false;
                         }
                         break;
 
                     case "LogID":
-                        da = p.Value.Split(' ');
+                        da = p.sValue.Split(' ');
                         break;
 
                 }
@@ -1189,7 +1189,7 @@ namespace Ixmebex.LsCommsPage
                 }
             }
         }
-        protected CommCfg(Helpers.IXmlLoad xl)
+        protected CommCfg(Ixmebex.Helpers.IXmlLoad xl)
         {
             // Load Comm-Port from XML
             m_sName = xl.Load("Name", "Unused");
@@ -1202,7 +1202,7 @@ namespace Ixmebex.LsCommsPage
             m_sName = sName;
         }
 
-        public void SetConfig(Helpers.IXmlSave xs)
+        public void SetConfig(Ixmebex.Helpers.IXmlSave xs)
         {
             xs = xs.GetChild(m_configId);
             // Save Comm-Port to XML
@@ -1288,25 +1288,25 @@ namespace Ixmebex.LsCommsPage
                     switch (p.m_sName)
                     {
                         case "Baud":
-                            m_serialSettings.BaudRate = p.Value;
+                            m_serialSettings.BaudRate = p.sValue;
                             break;
                         case "Data":
-                            m_serialSettings.DataBits = p.Value;
+                            m_serialSettings.DataBits = p.sValue;
                             break;
                         case "Parity":
-                            m_serialSettings.Parity = p.Value;
+                            m_serialSettings.Parity = p.sValue;
                             break;
                         case "Stop":
-                            m_serialSettings.StopBits = p.Value;
+                            m_serialSettings.StopBits = p.sValue;
                             break;
                         case "Prot":
-                            Protocol = p.Value;
+                            Protocol = p.sValue;
                             break;
                         case "Echo":
-                            IsEchoEnabled = p.Value == "1";
+                            IsEchoEnabled = p.sValue == "1";
                             break;
                         case "Enable":
-                            IsOutputEnabled = p.Value == "1";
+                            IsOutputEnabled = p.sValue == "1";
                             break;
                         // MsgZero clears the output messages only and keeps the log messages.
                         case "MsgZero":
@@ -1315,13 +1315,13 @@ namespace Ixmebex.LsCommsPage
                             CommsMsg.AddRange(m_logCommsMsg);
                             break;
                         case "Binary":
-                            IsPortMultiplexed = p.Value == "1";
+                            IsPortMultiplexed = p.sValue == "1";
                             break;
                         case "Power":
-                            IsPortPowered = p.Value == "1";
+                            IsPortPowered = p.sValue == "1";
                             break;
                         case "PowerEnable":
-                            IsPowerPassThroughEnabled = p.Value == "1";
+                            IsPowerPassThroughEnabled = p.sValue == "1";
                             break;
                     }
                 }

@@ -1,7 +1,7 @@
 using System;
-using Ixmebex.PageInterfaces;
+using PageInterfaces;
 
-namespace Ixmebex.LsCommsPage
+namespace LsCommsPage
 {
     /// <summary>
     /// Single shared instance; all parsing and subscriptions go through the copy held in s_config.
@@ -37,7 +37,7 @@ namespace Ixmebex.LsCommsPage
         protected override void InitCommandResponses()
         {
             InitDvlMode();
-            m_cmdResponseList.Add("dvl list");
+            m_CmdResponseList.Add("dvl list");
         }
 
         private void InitDvlMode()
@@ -79,7 +79,7 @@ namespace Ixmebex.LsCommsPage
                 
                 // Any mode text other than BODY or BEAM sets None; the first Mode parameter found
                 // ends the loop.
-                switch (param.Value)
+                switch (param.sValue)
                 {
                     case "BODY":
                         // Writes to the shared instance rather than this, which is the same object

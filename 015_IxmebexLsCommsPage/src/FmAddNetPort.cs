@@ -3,7 +3,7 @@ using System.Net;
 using System.Linq;
 using System.Windows.Forms;
 
-namespace Ixmebex.LsCommsPage
+namespace LsCommsPage
 {
     /// <summary>
     /// Dialog that fills m_np with a new network output port. m_np must be assigned before the form

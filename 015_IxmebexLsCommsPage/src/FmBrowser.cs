@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 
-namespace Ixmebex.LsCommsPage
+namespace LsCommsPage
 {
     /// <summary>
     /// Viewer for guidance pages that hides instead of closing when the user closes it, so one

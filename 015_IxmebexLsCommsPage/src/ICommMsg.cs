@@ -1,4 +1,4 @@
-namespace Ixmebex.LsCommsPage
+namespace LsCommsPage
 {
     /// <summary>
     /// Defines the common properties of a comm message.

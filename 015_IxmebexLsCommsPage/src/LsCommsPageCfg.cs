@@ -1,13 +1,14 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using Ixmebex.PageInterfaces;
-using Ixmebex.FeedPages;
+using PageInterfaces;
+using FeedPages;
 using Ixmebex.HubHelper;
-using Ixmebex.SystemPage;
+using Ixmebex.Communication;
+using SystemPage;
 using Convert = System.Convert;
 
-namespace Ixmebex.LsCommsPage
+namespace LsCommsPage
 {
     /// <summary>
     /// One message configured on a network port, either an output message or, when LogMessage is
@@ -190,20 +191,20 @@ namespace Ixmebex.LsCommsPage
                 switch (pcp.m_sName)
                 {
                     case "Plus":
-                        if (!string.IsNullOrEmpty(pcp.Value))
+                        if (!string.IsNullOrEmpty(pcp.sValue))
                             bClearList = false;
                         break;
                     case "MsgId":
-                        sMsg = pcp.Value;
+                        sMsg = pcp.sValue;
                         break;
                     case "Rate":
-                        dRate = Convert.ToDouble(pcp.Value);
+                        dRate = Convert.ToDouble(pcp.sValue);
                         break;
                     case "Lever":
-                        lid = Convert.ToByte(pcp.Value);
+                        lid = Convert.ToByte(pcp.sValue);
                         break;
                     case "Src":
-                        src = Convert.ToByte(pcp.Value);
+                        src = Convert.ToByte(pcp.sValue);
                         break;
                 }
             }
@@ -245,11 +246,11 @@ namespace Ixmebex.LsCommsPage
                 switch (p.m_sName)
                 {
                     case "Plus":
-                        if (!string.IsNullOrEmpty(p.Value))
+                        if (!string.IsNullOrEmpty(p.sValue))
                             bClearList = false;
                         break;
                     case "LogId":
-                        param = p.Value.Split(' ');
+                        param = p.sValue.Split(' ');
                         break;
                     default:
                         break;
@@ -378,7 +379,7 @@ namespace Ixmebex.LsCommsPage
         }
 
         /// <summary>
-        /// Each Init method registers one reply pattern; the strings in m_cmdResponseList are the
+        /// Each Init method registers one reply pattern; the strings in m_CmdResponseList are the
         /// queries sent to obtain those replies.
         /// </summary>
         protected override void InitCommandResponses()
@@ -393,9 +394,9 @@ namespace Ixmebex.LsCommsPage
             InitLogDetails();
             InitClose();
 
-            m_cmdResponseList.Add("op net list");
-            m_cmdResponseList.Add("in net list");
-            m_cmdResponseList.Add("log net list");
+            m_CmdResponseList.Add("op net list");
+            m_CmdResponseList.Add("in net list");
+            m_CmdResponseList.Add("log net list");
         }
 
         private void InitNet()
@@ -404,7 +405,7 @@ namespace Ixmebex.LsCommsPage
             cs.m_lsParams.Add(new ParseCfgParam("IpAddress"));
             cs.m_lsParams.Add(new ParseCfgParam("SubNet"));
             m_lsRegEx.Add(cs);
-            m_cmdResponseList.Add("sys net");
+            m_CmdResponseList.Add("sys net");
         }
 
         private void InitHoldoff()
@@ -561,13 +562,13 @@ namespace Ixmebex.LsCommsPage
                 switch (pcp.m_sName)
                 {
                     case "IpAddress":
-                        m_sIpAddress = pcp.Value;
+                        m_sIpAddress = pcp.sValue;
                         break;
                     case "SubNet":
-                        m_sIpMask = pcp.Value;
+                        m_sIpMask = pcp.sValue;
                         break;
                     case "Socket":
-                        int nPort = Convert.ToInt32(pcp.Value);
+                        int nPort = Convert.ToInt32(pcp.sValue);
                         PortParams(nPort, cs);
                         bDone = true;
                         break;
@@ -617,16 +618,16 @@ namespace Ixmebex.LsCommsPage
                 switch (pcp.m_sName)
                 {
                     case "Protocol":
-                        np.SetProtocol(pcp.Value);
+                        np.SetProtocol(pcp.sValue);
                         break;
                     case "UdpIp":
-                        np.m_sUdpIp = pcp.Value;
+                        np.m_sUdpIp = pcp.sValue;
                         break;
                     case "Holdoff":
-                        np.m_sHoldoff = pcp.Value;
+                        np.m_sHoldoff = pcp.sValue;
                         break;
                     case "Mplex":
-                        np.m_bMultiplex = pcp.Value == "1";
+                        np.m_bMultiplex = pcp.sValue == "1";
                         break;
                     case "AidingClear":
                         np.ClearAiding();

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using Convert = System.Convert;
 
-namespace Ixmebex.LsCommsPage
+namespace LsCommsPage
 {
     /// <summary>
     /// Grid cell edited with a numeric up/down control; it takes its range, step and decimal places

@@ -1,12 +1,12 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Helpers;
+using Ixmebex.Helpers;
 
 // NB - The following class creates the Data Grid 'Drop-down' / 'Up Down' editing control
 //      used to edit numeric values within a data grid.
 
-namespace Ixmebex.LsCommsPage
+namespace LsCommsPage
 {
     public class NumericUpDownEditingControl : NumericUpDown, IDataGridViewEditingControl
     {

@@ -1,8 +1,8 @@
 using System;
 using System.Text.RegularExpressions;
-using Ixmebex.PageInterfaces;
+using PageInterfaces;
 
-namespace Ixmebex.LsCommsPage
+namespace LsCommsPage
 {
 	/// <summary>
 	/// Singleton config that turns SYS RP, SYS LA and SYS MA replies into lever arm entries, keyed
@@ -78,7 +78,7 @@ namespace Ixmebex.LsCommsPage
 			cmdSet.m_lsParams.Add(new ParseCfgParam("B"));
 			cmdSet.m_lsParams.Add(new ParseCfgParam("C"));
 			m_lsRegEx.Add(cmdSet);
-			m_cmdResponseList.Add("sys rp");
+			m_CmdResponseList.Add("sys rp");
 		}
 
 		private void InitOffsetLA()
@@ -117,9 +117,9 @@ namespace Ixmebex.LsCommsPage
             // Loop through and find the string
             foreach (CommandSet cs in m_lsRegEx)
             {
-                if (cs.m_regEx.IsMatch(sMsg))
+                if (cs.m_RegEx.IsMatch(sMsg))
                 {
-                    foreach (Match m in cs.m_regEx.Matches(sMsg))
+                    foreach (Match m in cs.m_RegEx.Matches(sMsg))
                     {
                         // A match only updates a lever arm when ParseCmds accepts it.
                         if (cs.ParseCmds(m))

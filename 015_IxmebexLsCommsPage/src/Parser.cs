@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Schema;
-using Ixmebex.PageInterfaces;
+using PageInterfaces;
 
-namespace Ixmebex.LsCommsPage
+namespace LsCommsPage
 {
     // Class to handle parameterising the configuration strings and updating objects held by the comms page
     public class Parser : GenericCfg
@@ -65,13 +65,13 @@ namespace Ixmebex.LsCommsPage
             InitPortPowerPassThroughCommand();
 
             // Command only responses
-            m_cmdResponseList.Add("op msg list");
-            m_cmdResponseList.Add("op list");
-            m_cmdResponseList.Add("in msg list");
-            m_cmdResponseList.Add("in list");
-            m_cmdResponseList.Add("log msg list");
-            m_cmdResponseList.Add("log list");
-            m_cmdResponseList.Add("port pwrpass");
+            m_CmdResponseList.Add("op msg list");
+            m_CmdResponseList.Add("op list");
+            m_CmdResponseList.Add("in msg list");
+            m_CmdResponseList.Add("in list");
+            m_CmdResponseList.Add("log msg list");
+            m_CmdResponseList.Add("log list");
+            m_CmdResponseList.Add("port pwrpass");
         }
 
         private void InitOPPowerResp()
@@ -360,7 +360,7 @@ namespace Ixmebex.LsCommsPage
                         break;
                     case "AidingName":
                         // The list is built one name per reply, after a LIST reply has cleared it.
-                        AidingMsg.AddMsg(ps.Value);
+                        AidingMsg.AddMsg(ps.sValue);
 
                         // Can be a stand alone message
                         bEntryFound = true;
@@ -384,7 +384,7 @@ namespace Ixmebex.LsCommsPage
                         break;
 
                     case "MsgName":
-                        CommMsg.AddOPMsg(ps.Value);
+                        CommMsg.AddOPMsg(ps.sValue);
 
                         // Can be a stand alone message
                         bEntryFound = true;
@@ -392,8 +392,8 @@ namespace Ixmebex.LsCommsPage
 
 
                     case "LogMsgName":
-                        CommMsg.AddLogMsg(ps.Value);
-                        LogMsg.AddMsg(ps.Value);
+                        CommMsg.AddLogMsg(ps.sValue);
+                        LogMsg.AddMsg(ps.sValue);
                         // Can be a stand alone message
                         bEntryFound = true;
                         break;

@@ -1,7 +1,7 @@
 using System;
-using Ixmebex.PageInterfaces;
+using PageInterfaces;
 
-namespace Ixmebex.LsCommsPage
+namespace LsCommsPage
 {
 	/// <summary>
 	/// Singleton parser for trigger status replies; each recognised reply is handed to the matching
@@ -36,7 +36,7 @@ namespace Ixmebex.LsCommsPage
             InitTrigWidthResp();
 
             // Also recorded as a known response.
-            m_cmdResponseList.Add("trig list");
+            m_CmdResponseList.Add("trig list");
         }
 
         private void InitTrigActiveResp()

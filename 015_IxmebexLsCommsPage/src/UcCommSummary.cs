@@ -1,8 +1,8 @@
 using System;
 using System.Windows.Forms;
-using Ixmebex.PageInterfaces;
+using PageInterfaces;
 
-namespace Ixmebex.LsCommsPage
+namespace LsCommsPage
 {
     public partial class UcCommSummary : UserControl, IWrappedPage
     {
@@ -92,6 +92,11 @@ namespace Ixmebex.LsCommsPage
         }
 
         public void CancelChanges()
+        {
+            RefreshDisplay();
+        }
+
+        public void Reset()
         {
             RefreshDisplay();
         }

@@ -1,4 +1,4 @@
-namespace Ixmebex.LsCommsPage
+namespace LsCommsPage
 {
     partial class UcCommWrap
     {
@@ -31,8 +31,8 @@ namespace Ixmebex.LsCommsPage
             System.Windows.Forms.TreeNode treeNode1 = new System.Windows.Forms.TreeNode("Port Summary");
             this.splitContainer1 = new System.Windows.Forms.SplitContainer();
             this.tvComms = new System.Windows.Forms.TreeView();
-            this.ucCommSummary1 = new Ixmebex.LsCommsPage.UcCommSummary();
-            this.ucLsComms1 = new Ixmebex.LsCommsPage.UcLsComms();
+            this.ucCommSummary1 = new LsCommsPage.UcCommSummary();
+            this.ucLsComms1 = new LsCommsPage.ucPortSettings();
             this.splitContainer1.Panel1.SuspendLayout();
             this.splitContainer1.Panel2.SuspendLayout();
             this.splitContainer1.SuspendLayout();
@@ -106,7 +106,7 @@ namespace Ixmebex.LsCommsPage
 
         #endregion
         private UcCommSummary ucCommSummary1;
-        private UcLsComms ucLsComms1;
+        private ucPortSettings ucLsComms1;
         private System.Windows.Forms.SplitContainer splitContainer1;
         private System.Windows.Forms.TreeView tvComms;
     }

@@ -1,8 +1,8 @@
 using System;
 using System.Windows.Forms;
-using Ixmebex.PageInterfaces;
+using PageInterfaces;
 
-namespace Ixmebex.LsCommsPage
+namespace LsCommsPage
 {
     public partial class UcCommWrap : UserControl, IWrappedPage
     {
@@ -96,6 +96,7 @@ namespace Ixmebex.LsCommsPage
             {
                 ucCommSummary1.Visible = false;
                 ucLsComms1.Dock = DockStyle.Fill;
+                ucLsComms1.nSelectedPort = (ushort)(CommCfg.SelectedPort - 1);
                 // Hiding then showing makes the detail page raise VisibleChanged even when it was
                 // already visible.
                 ucLsComms1.Visible = false;

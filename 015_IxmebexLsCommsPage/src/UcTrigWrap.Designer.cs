@@ -1,4 +1,4 @@
-namespace Ixmebex.LsCommsPage
+namespace LsCommsPage
 {
     partial class UcTrigWrap
     {
@@ -33,8 +33,8 @@ namespace Ixmebex.LsCommsPage
             System.Windows.Forms.TreeNode treeNode2 = new System.Windows.Forms.TreeNode("Port Summary");
             this.splitContainer1 = new System.Windows.Forms.SplitContainer();
             this.tvTrig = new System.Windows.Forms.TreeView();
-            this.ucTriggerPort1 = new Ixmebex.LsCommsPage.UcTriggerPort();
-            this.ucTriggerSummary1 = new Ixmebex.LsCommsPage.UcTriggerSummary();
+            this.ucTriggerPort1 = new LsCommsPage.UcTriggerPort();
+            this.ucTriggerSummary1 = new LsCommsPage.UcTriggerSummary();
             this.splitContainer1.Panel1.SuspendLayout();
             this.splitContainer1.Panel2.SuspendLayout();
             this.splitContainer1.SuspendLayout();

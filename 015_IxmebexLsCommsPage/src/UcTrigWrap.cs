@@ -1,4 +1,4 @@
-namespace Ixmebex.LsCommsPage
+namespace LsCommsPage
 {
     using System;
     using System.Windows.Forms;
@@ -129,7 +129,8 @@ namespace Ixmebex.LsCommsPage
         }
 
         /// <summary>
-        /// SelectedTriggerPort 0 shows the summary, and n shows the port page for trigger n-1.
+        /// SelectedTriggerPort 0 shows the summary, and n shows the port page for trigger n
+        /// (m_trigList[n-1]).
         /// </summary>
         private void PortChanged()
         {
@@ -166,8 +167,8 @@ namespace Ixmebex.LsCommsPage
         {
             if (e.Node.Tag is TrigCfg port)
             {
-                // Stored 1-based so that 0 stays free for the summary; m_nId 2 becomes 3.
-                CommCfg.SelectedTriggerPort = (ushort)(port.m_nId + 1);
+                // Trigger ids already run 1-4, so 0 stays free for the summary.
+                CommCfg.SelectedTriggerPort = port.m_nId;
             }
             else
             {

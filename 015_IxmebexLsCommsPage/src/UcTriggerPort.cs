@@ -1,4 +1,4 @@
-namespace Ixmebex.LsCommsPage
+namespace LsCommsPage
 {
     using System;
     using System.Linq;
@@ -34,7 +34,7 @@ namespace Ixmebex.LsCommsPage
             {
                 // Each setting is compared with its stored value and sent only when it differs,
                 // one command per setting.
-                _ = Port.SendCmd(string.Format("Trig {0} Active {1}", this.m_pTrig.m_nId,
+                Port.SendCmd(string.Format("Trig {0} Active {1}", this.m_pTrig.m_nId,
                     this.rbHigh.Checked ? "1" : "0"), false);
             }
 
@@ -44,21 +44,21 @@ namespace Ixmebex.LsCommsPage
                 // The text is compared with the stored value formatted to three decimals and is
                 // sent as typed. For example, "2.5" against a stored 2.5 ("2.500") counts as a
                 // change and is sent.
-                _ = Port.SendCmd(
+                Port.SendCmd(
                     string.Format("Trig {0} period {1}", this.m_pTrig.m_nId, this.tbTrigP.Text), false);
             }
 
             // Trigger Width
             if (this.tbTrigW.Text != this.m_pTrig.m_width.ToString("F3"))
             {
-                _ = Port.SendCmd(
+                Port.SendCmd(
                     string.Format("Trig {0} Width {1}", this.m_pTrig.m_nId, this.tbTrigW.Text), false);
             }
 
             // Trigger Start
             if (this.tbTrigS.Text != this.m_pTrig.m_start.ToString("F3"))
             {
-                _ = Port.SendCmd(
+                Port.SendCmd(
                     string.Format("Trig {0} Start {1}", this.m_pTrig.m_nId, this.tbTrigS.Text), false);
             }
 
@@ -67,7 +67,7 @@ namespace Ixmebex.LsCommsPage
             {
                 // The input list has no "None" entry, so the selected index is used as the trigger
                 // index as it stands.
-                _ = Port.SendCmd(string.Format("Trig {0} Input {1}", this.m_pTrig.m_nId,
+                Port.SendCmd(string.Format("Trig {0} Input {1}", this.m_pTrig.m_nId,
                     this.cmbTrigInput.SelectedIndex), false);
             }
 
@@ -76,7 +76,7 @@ namespace Ixmebex.LsCommsPage
             {
                 // Slave index 0 is the "None" entry added in Load, and index n names trigger n-1.
                 // Choosing the third item sends "Trig 1".
-                _ = Port.SendCmd(string.Format("Trig {0} Slave {1}", this.m_pTrig.m_nId,
+                Port.SendCmd(string.Format("Trig {0} Slave {1}", this.m_pTrig.m_nId,
                     this.cmbTrigSlave.SelectedIndex == 0
                     ? "0"
                     : string.Format("Trig {0}", this.cmbTrigSlave.SelectedIndex - 1)), false);
@@ -85,7 +85,7 @@ namespace Ixmebex.LsCommsPage
             // Trigger Enable
             if (this.cbTrigGo.Checked != this.m_pTrig.m_go)
             {
-                _ = Port.SendCmd(string.Format("Trig {0} Go {1}", this.m_pTrig.m_nId,
+                Port.SendCmd(string.Format("Trig {0} Go {1}", this.m_pTrig.m_nId,
                     this.cbTrigGo.Checked ? "1" : "0"), false);
             }
         }
@@ -98,6 +98,14 @@ namespace Ixmebex.LsCommsPage
             // Reloads the controls from the selected trigger's stored values, which drops unsent
             // edits. Nothing changes while SelectedTriggerPort is 0.
             this.RefreshDisplay(); // revert back to what it was
+        }
+
+        /// <summary>
+        /// Sends "trig list"; the replies update the trigger list.
+        /// </summary>
+        public void Reset()
+        {
+            TrigParser.GetCfg().SendCommands(Port.SendCmd);
         }
 
         /// <summary>

@@ -1,4 +1,4 @@
-namespace Ixmebex.LsCommsPage
+namespace LsCommsPage
 {
     using System;
     using System.Globalization;
@@ -37,6 +37,14 @@ namespace Ixmebex.LsCommsPage
         public void CancelChanges()
         {
             this.RefreshDisplay(); // revert back to what it was
+        }
+
+        /// <summary>
+        /// Sends "trig list"; the replies redraw the list through CommCfg's list-changed event.
+        /// </summary>
+        public void Reset()
+        {
+            TrigParser.GetCfg().SendCommands(Port.SendCmd);
         }
 
         /// <summary>
@@ -89,7 +97,7 @@ namespace Ixmebex.LsCommsPage
 
             // This will end up downloading all commands and re-drawing the screen once the
             // response comes back.
-            if (!this.m_parser.IsCommandsSent)
+            if (!this.m_parser.m_bCommandsSent)
             {
                 this.Reset();
             }
@@ -110,15 +118,14 @@ namespace Ixmebex.LsCommsPage
                 return;
             }
 
-            // Rows are addressed by m_nId as the list-view index. This only lines up if the list
-            // holds triggers in id order starting at 0.
+            // Trigger ids run 1-4, so row m_nId - 1 holds trigger m_nId.
             foreach (TrigCfg port in CommCfg.m_trigList)
             {
                 ListViewItem lvItem;
 
                 // A row is created only when none exists yet at this id. Later passes rewrite the
                 // existing row in place.
-                if (this.lvTrig.Items.Count <= port.m_nId)
+                if (this.lvTrig.Items.Count < port.m_nId)
                 {
                     lvItem = new ListViewItem(port.ToString());
                     _ = lvItem.SubItems.Add(new ListViewItem.ListViewSubItem(lvItem, port.m_active == 1 ? "HIGH" : "LOW"));
@@ -154,7 +161,7 @@ namespace Ixmebex.LsCommsPage
                     // Sub-item 0 holds the name and is not rewritten. The order here must match
                     // the columns Active, Width, Period, Input, Start, Slave.
                     int i = 1;
-                    lvItem = this.lvTrig.Items[port.m_nId];
+                    lvItem = this.lvTrig.Items[port.m_nId - 1];
                     lvItem.SubItems[i++].Text = port.m_active == 1 ? "HIGH" : "LOW";
                     lvItem.SubItems[i++].Text = port.m_width.ToString("F3");
                     lvItem.SubItems[i++].Text = port.m_period.ToString("F3");
@@ -189,7 +196,7 @@ namespace Ixmebex.LsCommsPage
             // Only rows tagged with a TrigCfg send a command.
             if (e.Item.Tag is TrigCfg port)
             {
-                _ = Port.SendCmd(string.Format("Trig {0} Go {1}", port.m_nId, e.Item.Checked ? "1" : "0"), false);
+                Port.SendCmd(string.Format("Trig {0} Go {1}", port.m_nId, e.Item.Checked ? "1" : "0"), false);
             }
         }
 

@@ -19,7 +19,33 @@ namespace PageInterfaces
 
         protected abstract void InitCommandResponses();
 
-        public abstract bool ParseMsg(string sMsg);
+        /// <summary>
+        /// The usual match loop: the first pattern that matches handles the line; each of its
+        /// matches that sets a parameter goes to ProcessCmd.
+        /// </summary>
+        public virtual bool ParseMsg(string sMsg)
+        {
+            foreach (CommandSet cs in m_lsRegEx)
+            {
+                if (cs.m_RegEx.IsMatch(sMsg))
+                {
+                    foreach (System.Text.RegularExpressions.Match m in cs.m_RegEx.Matches(sMsg))
+                    {
+                        if (cs.ParseCmds(m))
+                        {
+                            ProcessCmd(cs);
+                        }
+                    }
+                    m_sDescription = cs.ToString();
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        protected virtual void ProcessCmd(CommandSet cs)
+        {
+        }
 
         /// <summary>
         /// Runs only once per instance. Later calls do nothing, so the object is added to

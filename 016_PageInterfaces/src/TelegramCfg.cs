@@ -32,6 +32,8 @@ namespace PageInterfaces
             INSout = 8,
             Hidden = 16,
             All = 31,
+            // Telegrams the instrument can write to its log.
+            Logger = 32,
             // What the instrument sends out, and what it takes in.
             AllFromHub = AHRSout | INSout,
             AllToHub = AHRSin | INSin
@@ -76,7 +78,8 @@ namespace PageInterfaces
 			TelegramFilters.INSin,
 			TelegramFilters.INSout,
 			TelegramFilters.Hidden,
-            TelegramFilters.All
+            TelegramFilters.All,
+            TelegramFilters.Logger
 		};
 
         /// <summary>
@@ -216,6 +219,10 @@ namespace PageInterfaces
         public bool m_bINSout = false;
         public bool m_bHidden = false;
         /// <summary>
+        /// Set from the Logger flag: the telegram may be put in a port's log list.
+        /// </summary>
+        public bool m_bLOGMsg = false;
+        /// <summary>
         /// Built from the five booleans in the XML constructor, then replaced by the Flags element
         /// when one is present.
         /// </summary>
@@ -290,6 +297,25 @@ namespace PageInterfaces
             return cfg;
         }
 
+        /// <summary>
+        /// Looks a telegram up by name, ignoring case when bIgnoreCase is set. On a miss a hidden
+        /// placeholder with that name and id Undefined is returned (IsNull), not added to the list,
+        /// so the result is never null.
+        /// </summary>
+        public static TelegramCfg FindTelegramFromMsgName(string sName, bool bIgnoreCase)
+        {
+            foreach (TelegramCfg chl in s_TelegramList)
+            {
+                if (string.Compare(chl.m_sName, sName, bIgnoreCase) == 0)
+                {
+                    return chl;
+                }
+            }
+            return new TelegramCfg((ushort)TelegramMsgs.Undefined, sName, true);
+        }
+
+        public bool IsNull { get { return m_nId == (ushort)TelegramMsgs.Undefined; } }
+
         protected TelegramCfg(XmlElement xEl)
         {
             m_sName = GetXmlString(xEl, "Name", "Unused");
@@ -318,6 +344,7 @@ namespace PageInterfaces
             // The booleans only supply the default. A Flags element overrides them. With no Flags
             // element, the default round-trips through its text, e.g. "AHRSout, INSin".
             m_Flags =  CvtStringToFlags(GetXmlString(xEl, "Flags", m_Flags.ToString()));
+            m_bLOGMsg = (m_Flags & TelegramFilters.Logger) != 0;
 
             // Only a SubTypes child is read, and each of its child element names becomes one sub
             // type. Without one, m_SubTypes stays null.

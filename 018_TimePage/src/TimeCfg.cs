@@ -513,7 +513,7 @@ namespace TimePage
             }
             else if (theNetCfg != null)
             {
-                NetPortMsg theNetMsg = theNetCfg.FindMsg("PSONTMS", 0, "AHRS");
+                NetMsg theNetMsg = theNetCfg.FindNetMsg("PSONTMS", 0, 0);
                 if (theNetMsg == null)
                 {
                     bPSONTMSLog = false;

@@ -16,7 +16,7 @@ namespace TimePage
 		bool m_bTimeReceived;
         bool m_bPSONTMSCheck;
         DateTime m_dtLodestarTime = DateTime.UtcNow;
-        private int m_HwVer;
+        private int m_HwVer = -1;
         private ILodestar Port
         {
             get { return GenericPage.s_Port; }
@@ -127,7 +127,7 @@ namespace TimePage
             cmbPort.Items.RemoveAt(0);
 
             //Load cmbEthernetPort with available ethernet ports
-            NetPortCfg[] NetPortLst = NetParser.GetCfg().m_Ports;
+            List<NetPortCfg> NetPortLst = NetParser.GetCfg().m_ports;
             foreach (NetPortCfg CurrPort in NetPortLst)
             {
                 cmbEthernetPort.Items.Add(CurrPort.m_nSocket.ToString());
@@ -177,10 +177,9 @@ namespace TimePage
                     break;
             }
 
-            refreshComms();
-
-            // The cast truncates, so version 3.x counts as 3. m_HwVer starts at 0, which makes the
-            // first refresh build the trigger list for any nonzero version.
+            // The cast truncates, so version 3.x counts as 3. m_HwVer starts at -1, so the first
+            // refresh builds the trigger list (None first) whatever the version, before
+            // refreshComms selects the PPS port in it.
             int nHardwareVer = (int)SystemCfg.GetCfg().m_fHardwareVersion;
             //Check for updated hardware version incase new port is being added/removed
             if (m_HwVer != nHardwareVer)
@@ -188,6 +187,8 @@ namespace TimePage
                 m_HwVer = nHardwareVer;
                 ReloadTriggerPortList();
             }
+
+            refreshComms();
         }
 
         private void StopZdaLog()
@@ -239,10 +240,10 @@ namespace TimePage
         {
             if (nPort != 0)
             {
-                // s_TrigList is zero-based while trigger numbers start at 1, so trigger 1 is
-                // s_TrigList[0].
-                TrigCfg cCfg = (TrigCfg)CommCfg.s_TrigList[nPort - 1];
-                cmbEdge.SelectedIndex = (int)cCfg.m_Active;
+                // m_trigList is zero-based while trigger numbers start at 1, so trigger 1 is
+                // m_trigList[0].
+                TrigCfg cCfg = (TrigCfg)CommCfg.m_trigList[nPort - 1];
+                cmbEdge.SelectedIndex = (int)cCfg.m_active;
                 cmbPpsMode.SelectedIndex = m_TimeCfg.GetPpsSequenceIndex();
             }
         }
@@ -530,11 +531,11 @@ namespace TimePage
             if (m_TimeCfg.m_sPpsPort != "NONE")
             {
                 int nPpsPort = Convert.ToInt32(m_TimeCfg.m_sPpsPort);
-                TrigCfg cCfg = (TrigCfg)CommCfg.s_TrigList[nPpsPort - 1];
+                TrigCfg cCfg = (TrigCfg)CommCfg.m_trigList[nPpsPort - 1];
                 // Differences count only in ZDA_1PPS mode. In other modes the PPS controls are
                 // ignored.
                 bRetVal = cmbMode.SelectedIndex == 2 && (cmbPpsPort.SelectedIndex != (nPpsPort) ||
-                    cmbEdge.SelectedIndex != (int)cCfg.m_Active ||
+                    cmbEdge.SelectedIndex != (int)cCfg.m_active ||
                     cmbPpsMode.SelectedIndex != m_TimeCfg.GetPpsSequenceIndex());
 
             }
@@ -605,6 +606,31 @@ namespace TimePage
 
 		#endregion
 
+        /// <summary>
+        /// Gets TimeCfg and hooks the page's refresh handlers to its events and to the port's
+        /// values, then asks for the PPS mode.
+        /// </summary>
+        public void Initialise()
+        {
+            m_TimeCfg = TimeCfg.GetCfg();
+            TimeCfg.SubscribeToListChanged(refreshDisplay);
+            m_TimeCfg.SubscribeToTimeChanged(refreshTime);
+            m_TimeCfg.SubscribeToZdaTimeChanged(refreshZdaTime);
+            m_TimeCfg.SubscribeToPSONTMSChanged(refreshPSONTMS);
+            m_TimeCfg.SubscribeToPpsChanged(refreshComms);
+            ResubscribeOnPortChange();
+            ucSystem.SubscribeToNewPort(ResubscribeOnPortChange);
+            AquirePpsmode();
+        }
+
+        /// <summary>
+        /// Sends the time settings' list commands; the replies refresh the page through TimeCfg.
+        /// </summary>
+        public void Reset()
+        {
+            m_TimeCfg.SendCommands(Port.SendCmd);
+        }
+
         private void ucTime_Load(object sender, EventArgs e)
         {
             // Initialise runs only at run time, not inside the Forms designer.
@@ -656,11 +682,11 @@ namespace TimePage
         {
             if (cmbPpsPort.SelectedIndex != cmbPpsPort.Items.IndexOf("None"))
             {
-                // The selected index n maps to s_TrigList[n - 1], the same offset as ReloadPps.
-                TrigCfg xTrigCfg = (TrigCfg)CommCfg.s_TrigList[cmbPpsPort.SelectedIndex - 1];
+                // The selected index n maps to m_trigList[n - 1], the same offset as ReloadPps.
+                TrigCfg xTrigCfg = (TrigCfg)CommCfg.m_trigList[cmbPpsPort.SelectedIndex - 1];
                 if (xTrigCfg != null)
                 {
-                    cmbEdge.SelectedIndex = (int)xTrigCfg.m_Active;
+                    cmbEdge.SelectedIndex = (int)xTrigCfg.m_active;
                     cmbEdge.Enabled = true;
                     cmbPpsMode.Enabled = true;
                 }

@@ -1,11 +1,11 @@
 using System;
 using System.Windows.Forms;
-using Ixmebex.PageInterfaces;
+using PageInterfaces;
 
-namespace Ixmebex.LsCommsPage {
+namespace LsCommsPage {
 
 
-    public partial class UcOffsets : UserControl, IWrappedPage
+    public partial class ucOffsets : UserControl, IWrappedPage
     {
         private OffsetsCfg m_offsetCfg;
 
@@ -13,7 +13,7 @@ namespace Ixmebex.LsCommsPage {
 
         private static ILodestar Port { get { return GenericPage.s_Port; } }
 
-        public UcOffsets()
+        public ucOffsets()
         {
             InitializeComponent(); Initialise();
         }
@@ -26,6 +26,25 @@ namespace Ixmebex.LsCommsPage {
             }
         }
         public void CancelChanges() { RefreshDisplay(); }
+
+        /// <summary>
+        /// Gets OffsetsCfg (registering its reply patterns) and redraws on each offsets change.
+        /// Called from the constructor and from Load, so it unsubscribes first.
+        /// </summary>
+        public void Initialise()
+        {
+            m_offsetCfg = OffsetsCfg.GetCfg();
+            OffsetsCfg.UnsubscribeToListChanged(RefreshDisplay);
+            OffsetsCfg.SubscribeToListChanged(RefreshDisplay);
+        }
+
+        /// <summary>
+        /// Sends "sys rp"; the SYS RP replies refresh the page through OffsetsCfg.
+        /// </summary>
+        public void Reset()
+        {
+            m_offsetCfg.SendCommands(Port.SendCmd);
+        }
         public bool IsApplyValid() { return CheckForChanges(); }
         public bool IsResetValid() { return !(CheckForChanges()); }
 
@@ -41,7 +60,7 @@ namespace Ixmebex.LsCommsPage {
             // holds the opposite sign, so the value is negated before comparing. For example, Up
             // 1.5000 is compared against a stored -1.5. Arguments run as the three angles, then
             // forward, starboard, down.
-            ret = offset.IsNotEqual(nudA.Value, nudB.Value, nudC.Value, nudForward.Value, nudStarboard.Value, -nudUp.Value);
+            ret = offset.isNotEqual(nudA.Value, nudB.Value, nudC.Value, nudForward.Value, nudStarboard.Value, -nudUp.Value);
 
             DataGridViewRow sprintRow = null;
 
@@ -63,7 +82,7 @@ namespace Ixmebex.LsCommsPage {
                 {
                     if (sprintRow.Cells[0].Value.ToString() == offset.ToString())
                     {
-                        if (offset.IsNotEqual(Convert.ToDecimal(sprintRow.Cells[4].Value), Convert.ToDecimal(sprintRow.Cells[5].Value), Convert.ToDecimal(sprintRow.Cells[6].Value),
+                        if (offset.isNotEqual(Convert.ToDecimal(sprintRow.Cells[4].Value), Convert.ToDecimal(sprintRow.Cells[5].Value), Convert.ToDecimal(sprintRow.Cells[6].Value),
                                               Convert.ToDecimal(sprintRow.Cells[1].Value), Convert.ToDecimal(sprintRow.Cells[2].Value), -Convert.ToDecimal(sprintRow.Cells[3].Value)))
                         {
                             ret = true;
@@ -76,7 +95,7 @@ namespace Ixmebex.LsCommsPage {
                     }
                     else
                     {
-                        if (offset.IsSet())
+                        if (offset.isSet())
                         {
                             ret = true;
                         }
@@ -84,7 +103,7 @@ namespace Ixmebex.LsCommsPage {
                 }
                 else
                 {
-                    if (offset.IsSet())
+                    if (offset.isSet())
                     {
                         ret = true;
                     }
@@ -97,10 +116,10 @@ namespace Ixmebex.LsCommsPage {
         private void ApplyChanges()
         {
             LeverArmCfg offset = LeverArmCfg.FindLeverArmFromId((Byte)1);
-            if(offset.IsNotEqual(nudA.Value, nudB.Value, nudC.Value, nudForward.Value, nudStarboard.Value, -nudUp.Value))
+            if(offset.isNotEqual(nudA.Value, nudB.Value, nudC.Value, nudForward.Value, nudStarboard.Value, -nudUp.Value))
             {
                 // Command fields run forward, starboard, down, then A, B, C, each with four
-                // decimals. This is not the IsNotEqual argument order.
+                // decimals. This is not the isNotEqual argument order.
                 Port.SendCmd($"sys rp 1 {nudForward.Value:F04} {nudStarboard.Value:F04} {-(nudUp.Value):F04} {nudA.Value:F04} {nudB.Value:F04} {nudC.Value:F04}", false);
             }
 
@@ -121,12 +140,12 @@ namespace Ixmebex.LsCommsPage {
                 {
                     if (sprintRow.Cells[0].Value.ToString() == offset.ToString())
                     {
-                        if (offset.IsNotEqual(Convert.ToDecimal(sprintRow.Cells[4].Value), Convert.ToDecimal(sprintRow.Cells[5].Value), Convert.ToDecimal(sprintRow.Cells[6].Value),
+                        if (offset.isNotEqual(Convert.ToDecimal(sprintRow.Cells[4].Value), Convert.ToDecimal(sprintRow.Cells[5].Value), Convert.ToDecimal(sprintRow.Cells[6].Value),
                                               Convert.ToDecimal(sprintRow.Cells[1].Value), Convert.ToDecimal(sprintRow.Cells[2].Value), -Convert.ToDecimal(sprintRow.Cells[3].Value)))
                         {
                             // Cell 3 goes through Convert.ToDecimal instead of FormattedValue so
                             // it can be negated back to the stored sign.
-                            Port.SendCmd($"sys rp {offset.Id} {sprintRow.Cells[1].FormattedValue} {sprintRow.Cells[2].FormattedValue} {-Convert.ToDecimal(sprintRow.Cells[3].Value)} {sprintRow.Cells[4].FormattedValue} {sprintRow.Cells[5].FormattedValue} {sprintRow.Cells[6].FormattedValue}", false);
+                            Port.SendCmd($"sys rp {offset.m_nId} {sprintRow.Cells[1].FormattedValue} {sprintRow.Cells[2].FormattedValue} {-Convert.ToDecimal(sprintRow.Cells[3].Value)} {sprintRow.Cells[4].FormattedValue} {sprintRow.Cells[5].FormattedValue} {sprintRow.Cells[6].FormattedValue}", false);
                         }
 
                         // A matched row is consumed even when unchanged, so the next id is
@@ -137,17 +156,17 @@ namespace Ixmebex.LsCommsPage {
                     else
                     {
                         // A set id with no matching row is zeroed on the device.
-                        if (offset.IsSet())
+                        if (offset.isSet())
                         {
-                            Port.SendCmd($"sys rp {offset.Id} 0 0 0 0 0 0", false);
+                            Port.SendCmd($"sys rp {offset.m_nId} 0 0 0 0 0 0", false);
                         }
                     }
                 }
                 else
                 {
-                    if (offset.IsSet())
+                    if (offset.isSet())
                     {
-                        Port.SendCmd($"sys rp {offset.Id} 0 0 0 0 0 0", false);
+                        Port.SendCmd($"sys rp {offset.m_nId} 0 0 0 0 0 0", false);
                     }
                 }
             }
@@ -174,13 +193,13 @@ namespace Ixmebex.LsCommsPage {
                 dgvOffsets.Rows.Clear();
 
                 LeverArmCfg offset = LeverArmCfg.FindLeverArmFromId((Byte)1);
-                nudA.Value = Convert.ToDecimal(offset.MountingAngle[0]);
-                nudB.Value = Convert.ToDecimal(offset.MountingAngle[1]);
-                nudC.Value = Convert.ToDecimal(offset.MountingAngle[2]);
-                nudForward.Value = Convert.ToDecimal(offset.LeverArm[0]);
-                nudStarboard.Value = Convert.ToDecimal(offset.LeverArm[1]);
+                nudA.Value = Convert.ToDecimal(offset.m_MountingAngle[0]);
+                nudB.Value = Convert.ToDecimal(offset.m_MountingAngle[1]);
+                nudC.Value = Convert.ToDecimal(offset.m_MountingAngle[2]);
+                nudForward.Value = Convert.ToDecimal(offset.m_LeverArm[0]);
+                nudStarboard.Value = Convert.ToDecimal(offset.m_LeverArm[1]);
                 // Negated back so Up reads positive above the reference point.
-                nudUp.Value = -Convert.ToDecimal(offset.LeverArm[2]);
+                nudUp.Value = -Convert.ToDecimal(offset.m_LeverArm[2]);
 
                 for (Byte id = 3; id < 5; id++)
                 {
@@ -188,12 +207,12 @@ namespace Ixmebex.LsCommsPage {
                     DataGridViewRow row = new DataGridViewRow();
                     int index = dgvOffsets.Rows.Add(row);
                     dgvOffsets.Rows[index].Cells[0].Value = offset.ToString();
-                    dgvOffsets.Rows[index].Cells[1].Value = offset.LeverArm[0].ToString("F04");
-                    dgvOffsets.Rows[index].Cells[2].Value = offset.LeverArm[1].ToString("F04");
-                    dgvOffsets.Rows[index].Cells[3].Value = (-offset.LeverArm[2]).ToString("F04");
-                    dgvOffsets.Rows[index].Cells[4].Value = offset.MountingAngle[0].ToString("F04");
-                    dgvOffsets.Rows[index].Cells[5].Value = offset.MountingAngle[1].ToString("F04");
-                    dgvOffsets.Rows[index].Cells[6].Value = offset.MountingAngle[2].ToString("F04");
+                    dgvOffsets.Rows[index].Cells[1].Value = offset.m_LeverArm[0].ToString("F04");
+                    dgvOffsets.Rows[index].Cells[2].Value = offset.m_LeverArm[1].ToString("F04");
+                    dgvOffsets.Rows[index].Cells[3].Value = (-offset.m_LeverArm[2]).ToString("F04");
+                    dgvOffsets.Rows[index].Cells[4].Value = offset.m_MountingAngle[0].ToString("F04");
+                    dgvOffsets.Rows[index].Cells[5].Value = offset.m_MountingAngle[1].ToString("F04");
+                    dgvOffsets.Rows[index].Cells[6].Value = offset.m_MountingAngle[2].ToString("F04");
                 }
             }
         }

@@ -2,9 +2,9 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace Ixmebex.LsCommsPage
+namespace LsCommsPage
 {
-    partial class UcOffsets
+    partial class ucOffsets
     {
         /// <summary> 
         /// Required designer variable.
@@ -57,19 +57,19 @@ namespace Ixmebex.LsCommsPage
             this.dgvOffsets = new System.Windows.Forms.DataGridView();
             this.btnRemove = new System.Windows.Forms.Button();
             this.dataGridViewTextBoxColumn1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.numericUpDownColumn1 = new Ixmebex.LsCommsPage.NumericUpDownColumn();
-            this.numericUpDownColumn2 = new Ixmebex.LsCommsPage.NumericUpDownColumn();
-            this.numericUpDownColumn3 = new Ixmebex.LsCommsPage.NumericUpDownColumn();
-            this.numericUpDownColumn4 = new Ixmebex.LsCommsPage.NumericUpDownColumn();
-            this.numericUpDownColumn5 = new Ixmebex.LsCommsPage.NumericUpDownColumn();
-            this.numericUpDownColumn6 = new Ixmebex.LsCommsPage.NumericUpDownColumn();
+            this.numericUpDownColumn1 = new LsCommsPage.NumericUpDownColumn();
+            this.numericUpDownColumn2 = new LsCommsPage.NumericUpDownColumn();
+            this.numericUpDownColumn3 = new LsCommsPage.NumericUpDownColumn();
+            this.numericUpDownColumn4 = new LsCommsPage.NumericUpDownColumn();
+            this.numericUpDownColumn5 = new LsCommsPage.NumericUpDownColumn();
+            this.numericUpDownColumn6 = new LsCommsPage.NumericUpDownColumn();
             this.colOffset = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.colX = new Ixmebex.LsCommsPage.NumericUpDownColumn();
-            this.colY = new Ixmebex.LsCommsPage.NumericUpDownColumn();
-            this.colZ = new Ixmebex.LsCommsPage.NumericUpDownColumn();
-            this.colA = new Ixmebex.LsCommsPage.NumericUpDownColumn();
-            this.colB = new Ixmebex.LsCommsPage.NumericUpDownColumn();
-            this.colC = new Ixmebex.LsCommsPage.NumericUpDownColumn();
+            this.colX = new LsCommsPage.NumericUpDownColumn();
+            this.colY = new LsCommsPage.NumericUpDownColumn();
+            this.colZ = new LsCommsPage.NumericUpDownColumn();
+            this.colA = new LsCommsPage.NumericUpDownColumn();
+            this.colB = new LsCommsPage.NumericUpDownColumn();
+            this.colC = new LsCommsPage.NumericUpDownColumn();
             this.groupBox1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.nudUp)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.nudStarboard)).BeginInit();
@@ -707,14 +707,14 @@ namespace Ixmebex.LsCommsPage
             this.colC.MinimumWidth = 30;
             this.colC.Name = "colC";
             // 
-            // UcOffsets
+            // ucOffsets
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.groupBox2);
             this.Controls.Add(this.groupBox1);
             this.MinimumSize = new System.Drawing.Size(559, 334);
-            this.Name = "UcOffsets";
+            this.Name = "ucOffsets";
             this.Size = new System.Drawing.Size(559, 334);
             this.Load += new System.EventHandler(this.ucOffsets_Load);
             this.EnabledChanged += new System.EventHandler(this.ucOffsets_EnabledChanged);

@@ -5,17 +5,17 @@ using System.Drawing;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Windows.Forms;
-using Ixmebex.PageInterfaces;
-using Ixmebex.FeedPages;
+using PageInterfaces;
+using FeedPages;
 using Ixmebex.HubHelper;
-using Ixmebex.SystemPage;
-namespace Ixmebex.LsCommsPage
+using SystemPage;
+namespace LsCommsPage
 {
     /// <summary>
     /// Settings page for one device port. It never changes m_cfg itself: every edit goes to the
     /// device as a text command through Port, and the controls are reloaded from CommCfg.
     /// </summary>
-    public class UcLsComms : UserControl, IWrappedPage
+    public class ucPortSettings : UserControl, IWrappedPage
     {
         private CommCfg m_cfg;
         private IContainer components = null;
@@ -79,7 +79,18 @@ namespace Ixmebex.LsCommsPage
         private static ILodestar Port { get { return GenericPage.s_Port; } }
         protected string m_sBuffer = "";
 
-		public UcLsComms()
+        /// <summary>
+        /// Device index of the port this page shows (Console 0, C1 1, C2 2, T1 3, T2 4), the id
+        /// of its CommCfg. Set by the host.
+        /// </summary>
+        public ushort nSelectedPort { get; set; }
+
+        /// <summary>
+        /// Whether the protocol list offers full duplex RS485 ("485F"); applied on Load.
+        /// </summary>
+        public bool ShowFullDuplex { get; set; }
+
+		public ucPortSettings()
         {
             InitializeComponent();
         }
@@ -90,10 +101,12 @@ namespace Ixmebex.LsCommsPage
             {
                 SystemCfg systemCfg = SystemCfg.GetCfg();
                 Initialise();
+                if (!ShowFullDuplex)
+                    cmbProtocol.Items.Remove("485F");
                 // These lists are filled from the same arrays that RefreshDisplay and
                 // CheckForChanges pass to the FindIndexOf helpers, so a combo index and a found
                 // index point at the same entry.
-                cmbBaud.Items.AddRange(systemCfg.GetLodestarSupportedBaudRates());
+                cmbBaud.Items.AddRange(PortSettings.Baudrates((int)systemCfg.m_fHardwareVersion));
                 cmbParity.Items.AddRange(PortSettings.LodestarParitybits);
                 cmbData.Items.AddRange(PortSettings.LodestarDatabits);
                 UpdateMessages();
@@ -125,11 +138,15 @@ namespace Ixmebex.LsCommsPage
         {
             if (InvokeRequired) { Invoke(new GenericPage.PropertyChangedHandler(UpdateMessages), null); return; }
             // This always applies the AHRS filter, whichever source button is checked.
-            telegramSelect1.ApplyFilter(TelegramCfg.TelegramFilters.Ahrs);
+            telegramSelect1.ApplyFilter(TelegramCfg.TelegramFilters.AHRSout);
             
         }
         public void Initialise()
         {
+            // The port replies are parsed by Parser into CommCfg's ports, built from the
+            // defaults the first time.
+            Parser.GetParser().Initialise();
+            CommCfg.CheckInitialisation();
             CommCfg.SubscribeToListChanged(new GenericPage.PropertyChangedHandler(RefreshDisplay));
         }
 
@@ -158,16 +175,15 @@ namespace Ixmebex.LsCommsPage
                 return;
             }
 
-            if(CommCfg.SelectedPort > 0) 
+            // An unknown port leaves the page showing whatever it last held.
+            if(CommCfg.FindCommFromId(nSelectedPort) != null) 
             {
                 SystemCfg systemCfg = SystemCfg.GetCfg();
-                // SelectedPort is one-based here. Port 1 reads m_commList[0], and zero leaves the
-                // page showing whatever it last held.
-                m_cfg = CommCfg.m_commList[CommCfg.SelectedPort-1];
+                m_cfg = CommCfg.FindCommFromId(nSelectedPort);
 				lblTitle.Text = m_cfg.m_sName;
-                cmbBaud.SelectedIndex = HubConfigMain.FindIndexOfBaudRate(m_cfg.m_serialSettings.BaudRate, systemCfg.GetLodestarSupportedBaudRates());
-                cmbParity.SelectedIndex = HubConfigMain.FindIndexOfParity(m_cfg.m_serialSettings.Parity, PortSettings.LodestarParitybits);
-                cmbData.SelectedIndex = HubConfigMain.FindIndexOfDataBits(m_cfg.m_serialSettings.DataBits, PortSettings.LodestarDatabits);
+                cmbBaud.SelectedIndex = HubConfigMain.FindIndexOfBaudRate(m_cfg.m_serialSettings.BaudRate, (int)systemCfg.m_fHardwareVersion);
+                cmbParity.SelectedIndex = HubConfigMain.FindIndexOfParity(m_cfg.m_serialSettings.Parity);
+                cmbData.SelectedIndex = HubConfigMain.FindIndexOfDataBits(m_cfg.m_serialSettings.DataBits);
                 // StopBits is held as text. Only "1" and "2" map onto cmbStop's two items (index 0
                 // and 1); any other value gives an index outside the list.
                 cmbStop.SelectedIndex = Convert.ToInt32(m_cfg.m_serialSettings.StopBits) - 1;
@@ -241,7 +257,7 @@ namespace Ixmebex.LsCommsPage
         public void Reset()
         {
             // Retrieve port information from the system
-            Port.SendCmd(string.Format("op {0} list", m_cfg.m_nId), false);
+            Port.SendCmd(string.Format("op {0} list", nSelectedPort), false);
         }
 
         public bool IsApplyValid()
@@ -266,10 +282,10 @@ namespace Ixmebex.LsCommsPage
             // This needs RefreshDisplay to have run for a port first. m_cfg must be set and
             // cmbStop must have a selection, or the comparisons throw. Protocol is ignored when
             // the port reports none.
-            if(cmbBaud.SelectedIndex != HubConfigMain.FindIndexOfBaudRate(m_cfg.m_serialSettings.BaudRate, systemCfg.GetLodestarSupportedBaudRates()) ||
-               cmbParity.SelectedIndex != HubConfigMain.FindIndexOfParity(m_cfg.m_serialSettings.Parity, PortSettings.LodestarParitybits) ||
+            if(cmbBaud.SelectedIndex != HubConfigMain.FindIndexOfBaudRate(m_cfg.m_serialSettings.BaudRate, (int)systemCfg.m_fHardwareVersion) ||
+               cmbParity.SelectedIndex != HubConfigMain.FindIndexOfParity(m_cfg.m_serialSettings.Parity) ||
                cmbStop.SelectedItem.ToString() != m_cfg.m_serialSettings.StopBits ||
-               cmbData.SelectedIndex != HubConfigMain.FindIndexOfDataBits(m_cfg.m_serialSettings.DataBits, PortSettings.LodestarDatabits) ||
+               cmbData.SelectedIndex != HubConfigMain.FindIndexOfDataBits(m_cfg.m_serialSettings.DataBits) ||
                 cbBinary.Checked != m_cfg.IsPortMultiplexed ||
                 (!string.IsNullOrEmpty(m_cfg.Protocol) && cmbProtocol.SelectedItem.ToString() != m_cfg.Protocol) ||
                cbEcho.Checked != m_cfg.IsEchoEnabled ||
@@ -286,18 +302,18 @@ namespace Ixmebex.LsCommsPage
         {
             SystemCfg systemCfg = SystemCfg.GetCfg();
             // Check if anything has changed
-            if (cmbBaud.SelectedIndex != HubConfigMain.FindIndexOfBaudRate(m_cfg.m_serialSettings.BaudRate, systemCfg.GetLodestarSupportedBaudRates()))
+            if (cmbBaud.SelectedIndex != HubConfigMain.FindIndexOfBaudRate(m_cfg.m_serialSettings.BaudRate, (int)systemCfg.m_fHardwareVersion))
             {
                 Port.SendCmd(string.Format("OP {0} baud {1}", m_cfg.m_nId, cmbBaud.SelectedItem), false);
             }
 
-            if (cmbParity.SelectedIndex != HubConfigMain.FindIndexOfParity(m_cfg.m_serialSettings.Parity, PortSettings.LodestarParitybits))
+            if (cmbParity.SelectedIndex != HubConfigMain.FindIndexOfParity(m_cfg.m_serialSettings.Parity))
             {
                 // Only the first character of the parity item's text is sent.
                 Port.SendCmd(string.Format("OP {0} par {1}", m_cfg.m_nId, cmbParity.SelectedItem.ToString()[0]), false);
             }
             
-            if (cmbData.SelectedIndex != HubConfigMain.FindIndexOfDataBits(m_cfg.m_serialSettings.DataBits, PortSettings.LodestarDatabits))
+            if (cmbData.SelectedIndex != HubConfigMain.FindIndexOfDataBits(m_cfg.m_serialSettings.DataBits))
             {
                 Port.SendCmd(string.Format("OP {0} data {1}", m_cfg.m_nId, cmbData.SelectedItem), false);
             }
@@ -342,12 +358,12 @@ namespace Ixmebex.LsCommsPage
             if (rbLog.Checked)
             {
                 // Log messages carry only the type. Rate, lever arm and source are not sent.
-                Port.SendCmd(string.Format("log {0} msg + {1}", m_cfg.m_nId, tu.MsgType), false);
+                Port.SendCmd(string.Format("log {0} msg + {1}", m_cfg.m_nId, TelegramCfg.FindTelegramFromId(tu.Msg).m_sName), false);
             }
             else
             {
                 // The rate is the decimal from nudMsgRate, shown to three decimal places.
-                Port.SendCmd(string.Format("op {0} msg + {1} {2} rp {3} src {4}", m_cfg.m_nId, tu.MsgType, nudMsgRate.Value, tu.LeverArm, src), false);
+                Port.SendCmd(string.Format("op {0} msg + {1} {2} rp {3} src {4}", m_cfg.m_nId, TelegramCfg.FindTelegramFromId(tu.Msg).m_sName, nudMsgRate.Value, tu.LeverArm, src), false);
             }
             
         }
@@ -362,13 +378,13 @@ namespace Ixmebex.LsCommsPage
                     var ft = telegramSelect1.Uid;
                     if (rbLog.Checked)
                     {
-                        Port.SendCmd(string.Format("log {0} msg - {1}", m_cfg.m_nId, ft.MsgType), false);
+                        Port.SendCmd(string.Format("log {0} msg - {1}", m_cfg.m_nId, TelegramCfg.FindTelegramFromId(ft.Msg).m_sName), false);
                     }
                     else
                     {
                         // The message type and lever arm come from the selector above, not from
                         // the selected row. Only the source is taken from the row.
-                        Port.SendCmd(string.Format("op {0} msg - {1} lid {2} src {3}", m_cfg.m_nId, ft.MsgType, ft.LeverArm, cacsm.m_src), false);
+                        Port.SendCmd(string.Format("op {0} msg - {1} lid {2} src {3}", m_cfg.m_nId, TelegramCfg.FindTelegramFromId(ft.Msg).m_sName, ft.LeverArm, cacsm.m_src), false);
                     }
                     // This asks the device to report the port's messages again. The list view
                     // itself is only rebuilt in RefreshDisplay.
@@ -383,7 +399,7 @@ namespace Ixmebex.LsCommsPage
             if (l!=null)
             {
                 // Nothing is sent unless a lever arm is selected. The lever arm goes by its Id.
-                Port.SendCmd(string.Format("in {0} msg + {1} rp {2}", m_cfg.m_nId, cmbInMsg.SelectedItem,l.Id), false);
+                Port.SendCmd(string.Format("in {0} msg + {1} rp {2}", m_cfg.m_nId, cmbInMsg.SelectedItem,l.m_nId), false);
             }
         }
 
@@ -411,11 +427,11 @@ namespace Ixmebex.LsCommsPage
             var filter = TelegramCfg.TelegramFilters.None;
             if (rbAhrs.Checked)
             {
-                filter |= TelegramCfg.TelegramFilters.Ahrs;
+                filter |= TelegramCfg.TelegramFilters.AHRSout;
             }
             else if (rbTeldetra.Checked)
             {
-                filter |= TelegramCfg.TelegramFilters.Teldetra;
+                filter |= TelegramCfg.TelegramFilters.INSout;
             }
             else if (rbLog.Checked)
             {
@@ -1122,13 +1138,13 @@ namespace Ixmebex.LsCommsPage
             this.lblTitle.TabIndex = 1;
             this.lblTitle.TextAlign = ContentAlignment.MiddleCenter;
             // 
-            // UcLsComms
+            // ucPortSettings
             // 
             this.AutoScaleDimensions = new SizeF(6F, 13F);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.Controls.Add(this.lblTitle);
             this.Controls.Add(this.tabControl1);
-            this.Name = "UcLsComms";
+            this.Name = "ucPortSettings";
             this.Size = new Size(573, 432);
             this.Load += new EventHandler(this.ucLsComms_Load);
             this.EnabledChanged += new EventHandler(this.ucLsComms_EnabledChanged);
