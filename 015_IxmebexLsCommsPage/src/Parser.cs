@@ -308,9 +308,9 @@ namespace LsCommsPage
                 m_bChanged = true;
             }
 
-            // The refresh waits until a reply containing "ok" arrives, which ends the batch.
-            // Because the test is case sensitive, "OK" will not trigger it.
-            if (sMsg.Contains("ok") && m_bChanged)
+            // The refresh waits until a reply containing "OK" (in any case) arrives, which ends
+            // the batch.
+            if (sMsg.IndexOf("ok", StringComparison.OrdinalIgnoreCase) >= 0 && m_bChanged)
             {
                 CommCfg.FireListChanged();
                 m_bChanged = false;

@@ -96,8 +96,9 @@ namespace LsCommsPage
         }
         private void ucLsComms_Load(object sender, EventArgs e)
         {
-            // Skipped in the designer and while the page is disabled.
-            if(!DesignMode && Enabled)
+            // Skipped in the designer. A host shows its pages disabled, so the lists must be filled
+            // here even then, before the first refresh.
+            if(!DesignMode)
             {
                 SystemCfg systemCfg = SystemCfg.GetCfg();
                 Initialise();
