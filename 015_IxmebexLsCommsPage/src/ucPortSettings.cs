@@ -104,9 +104,8 @@ namespace LsCommsPage
                 Initialise();
                 if (!ShowFullDuplex)
                     cmbProtocol.Items.Remove("485F");
-                // These lists are filled from the same arrays that RefreshDisplay and
-                // CheckForChanges pass to the FindIndexOf helpers, so a combo index and a found
-                // index point at the same entry.
+                // These lists match, index for index, the arrays HubConfigMain's FindIndexOf
+                // helpers search, so a combo index and a found index point at the same entry.
                 cmbBaud.Items.AddRange(PortSettings.Baudrates((int)systemCfg.m_fHardwareVersion));
                 cmbParity.Items.AddRange(PortSettings.LodestarParitybits);
                 cmbData.Items.AddRange(PortSettings.LodestarDatabits);
@@ -177,10 +176,11 @@ namespace LsCommsPage
             }
 
             // An unknown port leaves the page showing whatever it last held.
-            if(CommCfg.FindCommFromId(nSelectedPort) != null) 
+            CommCfg cfg = CommCfg.FindCommFromId(nSelectedPort);
+            if(cfg != null) 
             {
                 SystemCfg systemCfg = SystemCfg.GetCfg();
-                m_cfg = CommCfg.FindCommFromId(nSelectedPort);
+                m_cfg = cfg;
 				lblTitle.Text = m_cfg.m_sName;
                 cmbBaud.SelectedIndex = HubConfigMain.FindIndexOfBaudRate(m_cfg.m_serialSettings.BaudRate, (int)systemCfg.m_fHardwareVersion);
                 cmbParity.SelectedIndex = HubConfigMain.FindIndexOfParity(m_cfg.m_serialSettings.Parity);
