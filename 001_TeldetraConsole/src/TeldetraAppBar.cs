@@ -10,6 +10,7 @@ using HubComms;
 using ShellLib;
 using LsCommsPage;
 using SystemPage;
+using HubConfigMain = FeedPages.HubConfigMain;
 
 namespace TeldetraConsole
 {
