@@ -39,7 +39,7 @@ namespace ViewWrapper
         {
             m_nId = pc.m_Uid;
             // The input port must exist in the config, because its name is read without a check.
-            PortConfig cfgPort = HubConfigMain.GetConfig().FindPortFromId(pc.InPort);
+            PortConfig cfgPort = FeedPages.HubConfigMain.GetConfig().FindPortFromId(pc.InPort);
             m_sSrc = cfgPort.Name;
             m_tcTag = pc.Filter;
         }

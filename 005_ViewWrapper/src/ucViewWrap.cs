@@ -111,7 +111,7 @@ namespace ViewWrapper
                 {
                     // Hidden ports and invalid tags are not offered. The item name is written into
                     // the shared tag object as "lever arm,telegram from port".
-                    if (!hcm.FindPortFromId(htag.m_PortId).IsHidden() && htag.m_Tag.IsValid())
+                    if (hcm.FindPortFromId(htag.m_PortId) != null && !hcm.FindPortFromId(htag.m_PortId).IsHidden() && htag.m_Tag.IsValid())
                     {
                         htag.m_sName = string.Format("{1},{2} from {0}",
                             hcm.FindPortFromId(htag.m_PortId).Name,
@@ -235,7 +235,9 @@ namespace ViewWrapper
                             {
                                 pd.m_sSrc = pp.Name;
                             }
+                            m_bUpdatingDisplay = true;
                             clbPipeList.SetItemChecked(nIndex, pc.bEnabled);
+                            m_bUpdatingDisplay = false;
                             pd.m_tcTag = pc.Filter;
                             bFound = true;
                             break;
@@ -298,6 +300,7 @@ namespace ViewWrapper
 
             ucMonitor1.Connect(pCfg);
             ucMonitor1.SubscribeToConnection(ConnectionHandler);
+            HubConfigMain.GetConfig().SubscribeConfigDelegate(ConfigUpdate);
             RefreshPipeList();
         }
 
@@ -324,7 +327,6 @@ namespace ViewWrapper
                 m_bUpdatingDisplay = true;
                 clbPipeList.Items.Clear();
                 HubConfigMain hcm = HubConfigMain.GetConfig();
-                hcm.SubscribeConfigDelegate(ConfigUpdate);
                 PipeDetails pd = null;
                 // Pipe names have the form "_pNN_MM", where NN is this port's id and MM is a
                 // counter. For example, with m_nUid 5 the tag is "_p05_", and the name "_p05_03"
@@ -384,21 +386,21 @@ namespace ViewWrapper
             {
                 // The log line is written before the reply is checked, so it also appears when the
                 // hub returns an error.
-                case ZalviZo.TeldetraHub_Command.CommandMnemonics.NEW_PIPE:
+                case ZalviZo.TeldetraHub_Command.CommandMnemonics.NewPipe:
                     vwMain.LogMsg(string.Format("New Pipe {0} created", m_sCurrentPipe));
                     if (CommandSuccess(oResp))
                     {
                         GetPipeDetails();
                     }
                     break;
-                case ZalviZo.TeldetraHub_Command.CommandMnemonics.ENABLE_PIPE:
+                case ZalviZo.TeldetraHub_Command.CommandMnemonics.EnablePipe:
                     vwMain.LogMsg(string.Format("Pipe {0} Enabled", m_sCurrentPipe));
                     if (CommandSuccess(oResp))
                     {
                         RefreshPipeList();
                     }
                     break;
-                case ZalviZo.TeldetraHub_Command.CommandMnemonics.DISABLE_PIPE:
+                case ZalviZo.TeldetraHub_Command.CommandMnemonics.DisablePipe:
                     vwMain.LogMsg(string.Format("Pipe {0} Disabled", m_sCurrentPipe));
                     if (CommandSuccess(oResp))
                     {
@@ -410,7 +412,7 @@ namespace ViewWrapper
 
         /// <summary>
         /// A reply counts as success unless it is an XmlDocument whose first node is named
-        /// "ErrorResponse". Any other reply, including a non-XML one, is treated as success.
+        /// "ErrorString". Any other reply, including a non-XML one, is treated as success.
         /// </summary>
         private bool CommandSuccess(object oResp)
         {
@@ -418,7 +420,7 @@ namespace ViewWrapper
             if (oResp is XmlDocument)
             {
                 XmlDocument xdoc = oResp as XmlDocument;
-                if (xdoc.FirstChild.Name == "ErrorResponse")
+                if (xdoc.FirstChild.Name == "ErrorString")
                 {
                     bSuccess = false;
                     string sMsg = Ixmebex.Helpers.XMLHelper.LoadAttribute(xdoc.FirstChild as XmlElement, "Error", "Invalid");
@@ -543,7 +545,7 @@ namespace ViewWrapper
             HubConfigMain hcm = HubConfigMain.GetConfig();
             foreach (HubReportTagItem htag in HubReport.GetReport().GetTagList())
             {
-                if (!hcm.FindPortFromId(htag.m_PortId).IsHidden() && htag.m_Tag.IsValid())
+                if (hcm.FindPortFromId(htag.m_PortId) != null && !hcm.FindPortFromId(htag.m_PortId).IsHidden() && htag.m_Tag.IsValid())
                 {
                     htag.m_sName = string.Format("{1},{2} from {0}",
                         hcm.FindPortFromId(htag.m_PortId).Name,

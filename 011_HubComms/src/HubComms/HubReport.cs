@@ -387,8 +387,8 @@ namespace HubComms
         public HubReportTagItem[] GetTagList()
         {
             List<HubReportTagItem> ls = new List<HubReportTagItem>();
-            // Throws if no report has been loaded yet, because the port list is still null.
-            foreach (HubPortReport pr in m_lsPorts)
+            // Before the first report the port list is still null and the list is empty.
+            foreach (HubPortReport pr in m_lsPorts ?? new List<HubPortReport>())
             {
                 foreach (TelegramUid tg in pr.m_lsTags)
                 {
