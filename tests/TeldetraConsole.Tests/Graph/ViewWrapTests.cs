@@ -50,7 +50,7 @@ namespace TeldetraConsole.Tests.Graph
         s_Hub = hub.AcceptTcpClient().GetStream();
       }
       s_Mp.SetPort();
-      HubReport.s_Report = null;
+      HubReport.GetReport().m_lsPorts = null;
       HubConfigMain.GetConfig().ProcessXml(Xml("<TeldetraHub><Ports>" + Port(2, "Gyro") + Port(7, "_Mon01") + Port(9, "_Mon02")
         + "</Ports><Routing>" + Pipe(30, "_p07_01", 7, false) + "</Routing></TeldetraHub>"));
     }
