@@ -281,6 +281,7 @@ namespace HubComms
         public static IErrorReport s_ErrorLogging;
         public static string s_BaseLogPath;
         protected static string s_sApplication = "HubComms";
+        private static bool s_bSettingAccess = false;
 
         public static void LogMessage(string sMsg)
         {
@@ -319,6 +320,13 @@ namespace HubComms
                     s_ErrorLogging.LogMsg(String.Format("FileWriter exception SpecialDirectories: {0}", e.ToString()));
                     sPath = String.Format(@"C:\Documents and Settings\All Users\Shared Documents\Ixmebex\{0}", s_sApplication);
                 }
+                // A failure below is logged through a FileWriter, which asks for this folder again:
+                // that inner call takes the folder as it is.
+                if (s_bSettingAccess)
+                {
+                    return sPath;
+                }
+                s_bSettingAccess = true;
                 if (!Directory.Exists(sPath))
                 {
                     DirectorySecurity sec = new DirectorySecurity();
@@ -337,6 +345,7 @@ namespace HubComms
                 string sErrorMsg = String.Format(@"FileWriter exception : {0}", e.ToString());
                 s_ErrorLogging.LogMsg(sErrorMsg);
             }
+            s_bSettingAccess = false;
             return sPath;
 
         }

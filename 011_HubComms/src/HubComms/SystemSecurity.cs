@@ -222,8 +222,8 @@ namespace HubComms
         }
 
         /// <summary>
-        /// All three rules are InheritOnly, so none of them applies to ds itself. Rule 1 has no
-        /// inheritance flags at all, rule 2 reaches only subfolders, and rule 3 reaches only files.
+        /// Rule 1 applies to ds itself (InheritOnly needs inheritance flags), rule 2 reaches only
+        /// subfolders, and rule 3 reaches only files.
         /// </summary>
         public static void AddFullControlToDirectorySecurity(DirectorySecurity ds, SecurityIdentifier iAccount, FileSystemRights rights, AccessControlType controltype)
         {
@@ -233,7 +233,7 @@ namespace HubComms
                                     iAccount,
                                     rights,
                                     InheritanceFlags.None,
-                                    PropagationFlags.InheritOnly,
+                                    PropagationFlags.None,
                                     controltype);
 
                 FileSystemAccessRule fsar2 = new FileSystemAccessRule(
