@@ -59,6 +59,9 @@ namespace TeldetraConsole
                 Settings.GetSettings();
             }
 
+            // The pages read GenericPage.s_Port when they load, which under Mono is before this
+            // form's Load.
+            GetPort();
             InitializeComponent();
         }
 

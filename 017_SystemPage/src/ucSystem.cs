@@ -327,6 +327,8 @@ namespace SystemPage
                 // Subscribes on every Load; NewPortEv then attaches ConnectionHandler to whichever
                 // port is current.
                 ucSystem.SubscribeToNewPort(new GenericPage.PropertyChangedHandler(NewPortEv));
+                // and to the port that is current now
+                NewPortEv();
             }
         }
         public void Apply()
