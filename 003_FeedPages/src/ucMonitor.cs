@@ -131,6 +131,13 @@ namespace FeedPages
             if (disposing)
             {
                 if (components != null) components.Dispose();
+                // A closed view lets go of its link, so no more data reaches this control.
+                if (m_Port != null)
+                {
+                    m_Port.Disconnect();
+                    m_Port.UnsubscribeToData(DataHandler);
+                    m_Port = null;
+                }
             }
 
             base.Dispose (disposing);

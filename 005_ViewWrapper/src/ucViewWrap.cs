@@ -581,6 +581,12 @@ namespace ViewWrapper
             {
                 components.Dispose();
             }
+            if (disposing && !DesignMode)
+            {
+                HubConfigMain hcm = HubConfigMain.GetConfig();
+                hcm.UnsubscribePipeStatus(PipeUpdate);
+                hcm.UnsubscribeConfigDelegate(ConfigUpdate);
+            }
             base.Dispose(disposing);
         }
 
