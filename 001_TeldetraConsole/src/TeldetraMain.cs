@@ -542,12 +542,15 @@ namespace TeldetraConsole
             hubCon.m_nSocket = m_Settings.m_ManagementPort.GetSocketId();
             if (hubCon.ShowDialog() == DialogResult.OK)
             {
+                // The operator's own reconnect is no lost link: no prompt while it runs.
+                m_bAskingForHub = true;
                 m_Manager.Disconnect();
                 m_Settings.m_ManagementPort.SetIpAddress(System.Net.IPAddress.Parse(hubCon.m_sIpAddress));
                 m_Settings.m_ManagementPort.SetSocketId(hubCon.m_nSocket);
                 m_Manager.NewConfig(m_Settings.m_ManagementPort);
                 m_Manager.Connect();
                 m_Manager.GetConfig(null);
+                m_bAskingForHub = false;
             }
         }
 

@@ -163,7 +163,12 @@ namespace FeedPages
         {
             GenericPage.s_Report.LogMsg(string.Format("{0} Port: try to connect", m_PortName));
 
-            m_Connection.Open();
+            // A link already up, or on its way up, is not opened a second time: a second open
+            // leaves the first socket behind, still reporting into this port.
+            if (m_Connection.m_Connected != ConnectionStatus.Connected && m_Connection.m_Connected != ConnectionStatus.Connecting)
+            {
+                m_Connection.Open();
+            }
             m_bDisconnect = false;
         }
 

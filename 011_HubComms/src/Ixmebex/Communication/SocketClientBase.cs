@@ -397,6 +397,13 @@ namespace Ixmebex.Communication
             }
             catch (System.Exception ex)
             {
+                // A read left over from a socket that Open has since replaced tells nothing about
+                // the new one.
+                ClientStateObject old = asyncResult.AsyncState as ClientStateObject;
+                if (old != null && old.m_Socket != m_ClientSocket)
+                {
+                    return;
+                }
                 m_RxThreadStop = true;
                 Log(string.Format("OnCompleteRead: {0}", ex.ToString()));
                 ConnectionUpdate(ConnectionStatus.ConnectFailed);
