@@ -343,7 +343,7 @@ namespace TeldetraConsole
                         }
                     }
                 }
-                if ((m_fmLS == null) && bConnected)
+                if ((m_fmLS != null) && bConnected)
                 {
                     m_fmLS.Show();
                     tsBtnLodestar.Checked = true;

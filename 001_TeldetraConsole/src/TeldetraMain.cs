@@ -452,7 +452,7 @@ namespace TeldetraConsole
                 {
                     tvMain.SelectedNode = selNode;
                 }
-                else
+                else if (selNode != null)
                 {
                     foreach (TreeNode pipenode in selNode.Nodes)
                     {

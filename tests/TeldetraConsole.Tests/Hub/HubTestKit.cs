@@ -42,6 +42,8 @@ namespace TeldetraConsole.Tests.Hub
     TcpClient m_Client;
     readonly List<byte> m_Buf = new List<byte>();
     public readonly int Port;
+    /// <summary>Bytes that came outside frames (the Lodestar link's escape and command-mode bytes).</summary>
+    public readonly List<byte> Loose = new List<byte>();
 
     public TestHub() { m_Listener.Start(); Port = ((IPEndPoint)m_Listener.LocalEndpoint).Port; }
 
@@ -57,8 +59,10 @@ namespace TeldetraConsole.Tests.Hub
     {
       var sw = Stopwatch.StartNew();
       NetworkStream s = m_Client.GetStream();
-      while (m_Buf.Count < 5 || m_Buf.Count < (m_Buf[3] | m_Buf[4] << 8))
+      while (true)
       {
+        while (m_Buf.Count > 0 && m_Buf[0] != 0xA5) { Loose.Add(m_Buf[0]); m_Buf.RemoveAt(0); }
+        if (m_Buf.Count >= 5 && m_Buf.Count >= (m_Buf[3] | m_Buf[4] << 8)) break;
         if (s.DataAvailable) { var b = new byte[4096]; m_Buf.AddRange(b.Take(s.Read(b, 0, b.Length))); }
         else if (sw.ElapsedMilliseconds > ms) return null;
         else Thread.Sleep(10);
