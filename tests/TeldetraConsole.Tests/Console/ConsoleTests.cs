@@ -33,6 +33,7 @@ namespace TeldetraConsole.Tests.ConsoleWindows
     public TeldetraMain Main;
     public LSConfig Lodestar;
     public bool SplashClosed;
+    public bool[] Started;   // bar, hub window, Lodestar window visible; hub window's Tag is the bar
 
     public ConsoleHost()
     {
@@ -60,6 +61,7 @@ namespace TeldetraConsole.Tests.ConsoleWindows
       });
       Main = F<TeldetraMain>(Bar, "m_fmHub");
       Lodestar = F<LSConfig>(Bar, "m_fmLS");
+      Started = Ui.Run(() => new[] { Bar.Visible, Main.Visible, Lodestar.Visible, Main.Tag == Bar });
       Hub.Accept();
     }
 
@@ -74,7 +76,8 @@ namespace TeldetraConsole.Tests.ConsoleWindows
       {
         typeof(TeldetraMain).GetField("m_bAskingForHub", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Main, true);
         foreach (string p in new[] { "m_Manager", "m_Monitor", "m_LsPort", "m_AlPort" }) F<CommandQueue>(Main, p).Disconnect();
-        Main.Dispose(); Lodestar.Dispose(); Bar.Dispose();
+        Bar.Hide(); Application.DoEvents();
+        Main.Dispose(); Lodestar.Dispose(); Bar.Close();
         return 0;
       });
       // Handlers of the disposed windows come off the shared singletons and static events.
@@ -107,24 +110,35 @@ namespace TeldetraConsole.Tests.ConsoleWindows
 
     void Click(object form, string item) { Ui.Run(() => { F<ToolStripItem>(form, item).PerformClick(); return 0; }); }
 
-    /// <summary>Runs a menu job on the UI thread, each modal window it opens answered in turn by a step.</summary>
+    /// <summary>
+    /// Runs a menu job on the UI thread, each window it opens answered in turn by a step; a window
+    /// still open after 5 s is closed and fails the job.
+    /// </summary>
     void Job(object form, string item, params Action<Form>[] steps)
     {
       Exception failed = null;
       Ui.Run(() =>
       {
-        var seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+        var before = Application.OpenForms.Cast<Form>().ToList();
+        var seen = new HashSet<Form>(before);
+        var sw = System.Diagnostics.Stopwatch.StartNew();
         int i = 0;
         var t = new System.Windows.Forms.Timer { Interval = 50 };
         t.Tick += (s, e) =>
         {
+          if (sw.ElapsedMilliseconds > 5000)
+          {
+            t.Stop();
+            failed = failed ?? new TimeoutException("window left open");
+            foreach (Form x in Application.OpenForms.Cast<Form>().Except(before).ToList()) x.Close();
+          }
           Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Visible && !seen.Contains(x));
-          if (f == null) return;
+          if (f == null || i == steps.Length) return;
           seen.Add(f);
-          if (++i == steps.Length) t.Stop();
-          try { steps[i - 1](f); } catch (Exception ex) { failed = ex; f.Close(); }
+          Action<Form> step = steps[i++];   // posted, so that the timer goes on while it waits on a window
+          f.BeginInvoke(new Action(() => { try { step(f); } catch (Exception ex) { failed = ex; f.Close(); } }));
         };
-        if (steps.Length > 0) t.Start();
+        t.Start();
         F<ToolStripItem>(form, item).PerformClick();
         t.Stop();
         return 0;
@@ -132,13 +146,27 @@ namespace TeldetraConsole.Tests.ConsoleWindows
       if (failed != null) throw failed;
     }
 
+    /// <summary>Fills the named boxes (name, text, ...) and presses OK.</summary>
     static Action<Form> Ok(params string[] fields)
     {
       return f =>
       {
         for (int i = 0; i < fields.Length; i += 2) Ctl<Control>(f, fields[i]).Text = fields[i + 1];
-        f.DialogResult = DialogResult.OK;
+        f.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick();
       };
+    }
+
+    static Action<Form> Confirm(string title) { return f => { Assert.Equal(title, f.Text); f.DialogResult = DialogResult.OK; }; }
+
+    void Select(string path)
+    {
+      Ui.Run(() =>
+      {
+        TreeNode n = F<TreeView>(H.Main, "tvMain").Nodes[0];
+        foreach (string name in path.Split('/')) n = n.Nodes.Cast<TreeNode>().First(c => c.Text == name);
+        n.TreeView.SelectedNode = n;
+        return 0;
+      });
     }
 
     /// <summary>The next management command; the reply lets the queue send the one after it.</summary>
@@ -169,7 +197,8 @@ namespace TeldetraConsole.Tests.ConsoleWindows
     [Fact]
     public void StartBuildsTheBarTheHubWindowAndTheHostedLodestarWindow()
     {
-      Ui.Wait(() => H.SplashClosed && H.Bar.Visible && H.Main.Visible && !H.Lodestar.Visible && H.Main.Tag == H.Bar);
+      Assert.Equal(new[] { true, true, false, true }, H.Started);
+      Ui.Wait(() => H.SplashClosed);
       // Hosted, the Lodestar window takes neither the log nor a link of its own.
       Assert.Same(H.Main, GenericPage.s_Report);
       Assert.Same(LodestarPort.GetPort(), GenericPage.s_Port);
@@ -191,6 +220,140 @@ namespace TeldetraConsole.Tests.ConsoleWindows
       // A pipe into a hidden port, picked in the diagram, shows the pipe panel.
       Ui.Run(() => { Cfg.GetConfig().SelectedPipe = m_ToAlarms.m_Uid; return 0; });
       Assert.True(Ui.Run(() => F<Control>(H.Main, "ucPipeConfig1").Visible));
+    }
+
+    // Advanced > Connections > Monitor opens the hub monitor; a status report sets the port's light to
+    // the image HubPortReport.GetConnImageIndex names (the placeholder art painted apart here).
+    [Fact]
+    public void MonitorReportTurnsThePortLight()
+    {
+      Refresh();
+      Color[] paint = { Color.Red, Color.Yellow, Color.Lime, Color.Blue, Color.Magenta, Color.Cyan };
+      ImageList lights = F<ImageList>(H.Bar, "imgIndicators");
+      Ui.Run(() =>
+      {
+        Assert.Equal(6, lights.Images.Count);
+        lights.Images.Clear();
+        foreach (Color c in paint) { var b = new Bitmap(16, 16); using (Graphics g = Graphics.FromImage(b)) g.Clear(c); lights.Images.Add(b); }
+        return 0;
+      });
+      Click(H.Main, "monitorToolStripMenuItem");
+      H.Monitor.Accept();
+      var port = new HubPortReport { m_Id = m_Gyro.Uid, m_nConnectionStatus = 2, m_rx = 10, m_tx = 0 };
+      Color want = paint[port.GetConnImageIndex()];   // green, rx only
+      var report = new List<byte> { (byte)HubReportMsg.Stats, 1, 0 };
+      report.AddRange(port.GetStats(1));
+      report.AddRange(new byte[] { 0, 0 });
+      H.Monitor.Send(report.ToArray());
+      Ui.Wait(() => ((Bitmap)H.Bar.FindPortButton(m_Gyro.Uid).Image).GetPixel(8, 8).ToArgb() == want.ToArgb());
+    }
+
+    [Fact]
+    public void FileMenuJobsSendTheirCommands()
+    {
+      Refresh();
+      Job(H.Main, "loadToolStripMenuItem", Ok("tbSelected", "hub2"));
+      Assert.Equal("LDCF:FLhub2\r\n", Next());
+
+      File.Delete(H.SavedFile);
+      Job(H.Main, "saveToolStripMenuItem");
+      Assert.Equal("SVCF:\r\n", Next());
+      Assert.True(File.Exists(H.SavedFile));
+
+      Job(H.Main, "configurationAsToolStripMenuItem", Ok("tbFile", "hub3"));
+      Assert.Equal("svcn:FL hub3\r\n", Next());
+      Job(H.Main, "flushLogsToolStripMenuItem");
+      Assert.Equal("LGFL:\r\n", Next());
+      Job(H.Main, "stopHubToolStripMenuItem");
+      Assert.Equal("Exit:\r\n", Next());
+    }
+
+    [Fact]
+    public void ConfigureAndViewMenuJobsSendTheirCommands()
+    {
+      Refresh();
+      string[] shown = null;
+      Job(H.Main, "loggingToolStripMenuItem", f =>
+      {
+        shown = new[] { "tbLogPath", "tbLogSize", "tbPeriod" }.Select(n => Ctl<TextBox>(f, n).Text).ToArray();
+        Ok("tbLogPath", @"D:\Logs", "tbLogSize", "100")(f);
+      });
+      Assert.Equal(new[] { @"C:\Logs", "50", "15" }, shown);
+      Assert.Equal("CFLG:DR \"D:\\Logs\",SZ 100,\r\n", Next());
+
+      Job(H.Main, "addPortToolStripMenuItem", f =>
+      {
+        Ctl<ComboBox>(f, "cmbFormat").SelectedItem = "A5";
+        Ctl<ComboBox>(f, "cmbType").SelectedItem = "Client";
+        Ok("tbName", "Echo")(f);
+      });
+      Assert.Equal("NWPT:NMEcho,FMA5,TPClient\r\n", Next());
+
+      Select("Gyro");
+      Job(H.Main, "removePortToolStripMenuItem", Confirm("Delete Port"));
+      Assert.Equal("DLPT:ID" + m_Gyro.Uid + "\r\n", Next());
+
+      Job(H.Main, "addPipeToolStripMenuItem", f =>
+      {
+        Ctl<ComboBox>(f, "cmbInPort").SelectedItem = "Gyro";
+        Ctl<ComboBox>(f, "cmbOutPort").SelectedItem = "Lodestar";
+        Ctl<TelegramSelect>(f, "tgSelect").Uid = new TelegramUid(1, 2);
+        Ok("tbName", "p2")(f);
+      });
+      Assert.Equal(string.Format("NWPP:NMp2,IN{0},OT{1},FL0102\r\n", m_Gyro.Uid, m_Ls.Uid), Next());
+      Assert.Equal("gtcf:\r\n", Next());
+
+      Select("Lodestar/toLs");
+      Job(H.Main, "removePipeToolStripMenuItem", Confirm("Delete Pipe"));
+      Assert.Equal("DLPP:ID" + m_ToLs.m_Uid + "\r\n", Next());
+      Assert.Equal("gtcf:\r\n", Next());
+
+      string graph = string.Format("NWPT:NM_Mon{0:D2},FMA5,TPServer\r\n", Cfg.GetConfig().m_nViewerCount + 1);
+      Job(H.Main, "addGraphToolStripMenuItem");
+      Assert.Equal(graph, Next());
+      Job(H.Bar, "tsBtnChart");
+      Assert.Equal(graph, Next());
+    }
+
+    // The hub going away brings the hub-connection prompt with its reason; OK there connects to the
+    // address given.
+    [Fact]
+    public void LostManagementLinkBringsTheHubConnectionPrompt()
+    {
+      H.Hub.Dispose();
+      fmHubConnect prompt = null;
+      Ui.Wait(() => (prompt = Application.OpenForms.OfType<fmHubConnect>().FirstOrDefault(f => f.Visible)) != null);
+      Assert.True(Ui.Run(() => Ctl<Label>(prompt, "lblReason").Visible));
+
+      H.Hub = new TestHub();
+      Ui.Run(() =>
+      {
+        Ctl<NumericUpDown>(prompt, "nudSocket").Value = H.Hub.Port;
+        Ok("tbIpAddress", "127.0.0.1")(prompt);
+        return 0;
+      });
+      H.Hub.Accept();
+      Ui.Wait(() => !prompt.Visible && F<ToolStripMenuItem>(H.Main, "managementToolStripMenuItem").Checked);
+      Assert.Equal((uint)H.Hub.Port, H.Settings.m_ManagementPort.GetSocketId());
+      Refresh();
+    }
+
+    // Configure > Hub Connection: an address that does not parse keeps the dialog open with a message.
+    [Fact]
+    public void HubConnectionWithBadAddressStaysOpenWithMessage()
+    {
+      bool open = false;
+      string box = null;
+      Job(H.Main, "hubConnectionToolStripMenuItem", f =>
+      {
+        Ok("tbIpAddress", "hub.local")(f);
+        open = f.Visible;
+        f.Close();
+      }, f => { box = f.Text; f.Close(); });
+      Assert.Equal("Hub Connection", box);
+      Assert.True(open);
+      Assert.Null(H.Hub.ReadFrame(500));   // nothing sent, the link stays
+      Assert.Equal((uint)H.Hub.Port, H.Settings.m_ManagementPort.GetSocketId());
     }
   }
 }

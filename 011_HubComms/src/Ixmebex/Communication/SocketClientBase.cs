@@ -387,7 +387,12 @@ namespace Ixmebex.Communication
                         AddToDataQueue(bytes);
                         rs.m_Store.Clear();
                     }
-                    if (rs.m_Socket.Connected && !m_bClose)
+                    if (size == 0 && !m_bClose)
+                    {
+                        // The far end has closed the link.
+                        ConnectionUpdate(ConnectionStatus.ConnectFailed);
+                    }
+                    else if (rs.m_Socket.Connected && !m_bClose)
                     {
                         // Start another recv
                         SocketError error = SocketError.Success;
