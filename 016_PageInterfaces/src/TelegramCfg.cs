@@ -68,7 +68,8 @@ namespace PageInterfaces
 		};
 
         /// <summary>
-        /// CvtStringToFlags tests each of these names as a substring of the saved text.
+        /// CvtStringToFlags looks for each of these names among the comma-separated names of the
+        /// saved text.
         /// </summary>
         public static object[] s_TelegramFilter = 
 		{
@@ -79,7 +80,9 @@ namespace PageInterfaces
 			TelegramFilters.INSout,
 			TelegramFilters.Hidden,
             TelegramFilters.All,
-            TelegramFilters.Logger
+            TelegramFilters.Logger,
+            TelegramFilters.AllFromHub,
+            TelegramFilters.AllToHub
 		};
 
         /// <summary>
@@ -455,16 +458,18 @@ namespace PageInterfaces
         }
 
         /// <summary>
-        /// A substring test, so order does not matter. "AHRSout, INSin" yields 6, "All" yields 31,
-        /// and text containing none of the names yields None.
+        /// Order does not matter. "AHRSout, INSin" yields 6, "All" yields 31, "AllFromHub" (as
+        /// m_Flags.ToString() writes AHRSout | INSout) yields 10, and text naming none of them yields
+        /// None.
         /// </summary>
         private TelegramFilters CvtStringToFlags(string fg)
         {
             TelegramFilters tf = TelegramFilters.None;
+            string[] names = fg.Replace(" ", "").Split(',');
 
             foreach (TelegramFilters t in s_TelegramFilter)
             {
-                if (fg.Contains(t.ToString()))
+                if (Array.IndexOf(names, t.ToString()) >= 0)
                 {
                     tf |= t;
                 }

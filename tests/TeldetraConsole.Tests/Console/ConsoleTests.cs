@@ -355,5 +355,33 @@ namespace TeldetraConsole.Tests.ConsoleWindows
       Assert.Null(H.Hub.ReadFrame(500));   // nothing sent, the link stays
       Assert.Equal((uint)H.Hub.Port, H.Settings.m_ManagementPort.GetSocketId());
     }
+
+    // What SaveXml writes LoadXml reads back whole (links, Lodestar link, telegram and lever-arm maps),
+    // and loading makes its Lodestar link the live one; a serial Lodestar link comes back serial.
+    [Fact]
+    public void SettingsSaveThenLoadKeepsEverySection()
+    {
+      string a = Path.GetTempFileName(), b = Path.GetTempFileName();
+      try
+      {
+        H.Settings.SaveXml(a);
+        var back = new Settings();
+        back.LoadXml(a);
+        back.SaveXml(b);
+        Assert.Equal(File.ReadAllText(a), File.ReadAllText(b));
+        Assert.Same(back.m_LsPort, LodestarPort.s_Config);
+        Assert.Contains("<TelegramType>", File.ReadAllText(a));
+
+        back.m_LsPort = new LsPortSerialCfg("COM3");
+        back.SaveXml(b);
+        back.LoadXml(b);
+        Assert.Equal("COM3", ((LsPortSerialCfg)back.m_LsPort).GetPortId());
+      }
+      finally
+      {
+        LodestarPort.s_Config = H.Settings.m_LsPort;
+        File.Delete(a); File.Delete(b);
+      }
+    }
   }
 }
