@@ -58,6 +58,8 @@ namespace TeldetraConsole
 
                 Settings.GetSettings();
             }
+            // The pages take GenericPage.s_Port when they load, which is before this form's Load.
+            GetPort();
 
             InitializeComponent();
         }

@@ -207,7 +207,9 @@ namespace TeldetraConsole
 			}
 			lvTerminal.Items.Add(newItem);
 			lvTerminal.EnsureVisible(lvTerminal.Items.Count - 1);
+			m_bSettingCommandMode = true;
 			cbCommandMode.Checked = Port.isCommandMode();
+			m_bSettingCommandMode = false;
 		}
 
 		private void tbCmd_KeyPress(object sender, KeyPressEventArgs e)

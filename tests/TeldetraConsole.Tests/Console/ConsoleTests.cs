@@ -34,6 +34,7 @@ namespace TeldetraConsole.Tests.ConsoleWindows
     public LSConfig Lodestar;
     public bool SplashClosed;
     public bool[] Started;   // bar, hub window, Lodestar window visible; hub window's Tag is the bar
+    public bool LsLinked;
 
     public ConsoleHost()
     {
@@ -382,6 +383,71 @@ namespace TeldetraConsole.Tests.ConsoleWindows
         LodestarPort.s_Config = H.Settings.m_LsPort;
         File.Delete(a); File.Delete(b);
       }
+    }
+
+    /// <summary>The Lodestar link opened (Advanced > Connections > Lodestar), its window shown on the Terminal tab.</summary>
+    ucTerminal OpenTerminal()
+    {
+      if (!H.LsLinked) { Click(H.Main, "lodestarToolStripMenuItem"); H.Ls.Accept(); H.LsLinked = true; }
+      Ui.Wait(() => F<bool>(H.Lodestar, "m_bInitTermianlTab"));
+      Click(H.Bar, "tsBtnLodestar");
+      return Ui.Run(() =>
+      {
+        F<TabControl>(H.Lodestar, "tabControl1").SelectedTab = F<TabPage>(H.Lodestar, "tabTerminal");
+        return F<ucTerminal>(H.Lodestar, "ucTerminal1");
+      });
+    }
+
+    /// <summary>Reads the Lodestar link until that line comes; false when it does not within ms.</summary>
+    bool LsSends(string line, int ms)
+    {
+      var sw = System.Diagnostics.Stopwatch.StartNew();
+      for (string t; sw.ElapsedMilliseconds < ms && (t = H.Ls.ReadText(ms - (int)sw.ElapsedMilliseconds)) != null; )
+        if (t == line) return true;
+      return false;
+    }
+
+    void Type(ucTerminal term, string cmd)
+    {
+      Ui.Run(() =>
+      {
+        TextBox tb = F<TextBox>(term, "tbCmd");
+        tb.Text = cmd;
+        typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tb, new object[] { new KeyPressEventArgs('\r') });
+        return 0;
+      });
+    }
+
+    // Typed commands go out upper-cased, the next only once the instrument has answered OK.
+    [Fact]
+    public void TerminalSendsTypedCommandWhenInstrumentAnswersOk()
+    {
+      ucTerminal term = OpenTerminal();
+      Type(term, "sys type");
+      Type(term, "op 1 list");
+      Assert.True(LsSends("SYS TYPE\r\n", 5000));
+      Assert.False(LsSends("OP 1 LIST\r\n", 1000));
+      H.Ls.Send("OK\r\n", 0);
+      Assert.True(LsSends("OP 1 LIST\r\n", 3000));
+      H.Ls.Send("OK\r\n", 0);
+    }
+
+    // A command mode entered elsewhere (as the Time page does) shows in the Command Mode box and is
+    // not sent to the instrument a second time.
+    [Fact]
+    public void TerminalShowsCommandModeWithoutSendingItAgain()
+    {
+      ucTerminal term = OpenTerminal();
+      byte[] entry = { 0x10, (byte)'c', (byte)'m', (byte)'d' };
+      Func<int> entries = () => Enumerable.Range(0, Math.Max(0, H.Ls.Loose.Count - 3)).Count(i => H.Ls.Loose.Skip(i).Take(4).SequenceEqual(entry));
+      H.Ls.ReadFrame(300);
+      int before = entries();
+      LodestarPort.GetPort().SetCommandMode(true);
+      H.Ls.Send("OK\r\n", 0);
+      Ui.Wait(() => F<CheckBox>(term, "cbCommandMode").Checked);
+      H.Ls.ReadFrame(500);
+      LodestarPort.GetPort().SetEscape(true);
+      Assert.Equal(1, entries() - before);
     }
   }
 }
