@@ -19,6 +19,7 @@ namespace TeldetraConsole.Tests.Alarms
   static class Ui
   {
     static Control s_Ctl;
+    static readonly ManualResetEventSlim s_Free = new ManualResetEventSlim(true);
 
     public static T Run<T>(Func<T> f)
     {
@@ -30,7 +31,18 @@ namespace TeldetraConsole.Tests.Alarms
         t.Start();
         ready.Wait();
       }
+      s_Free.Set();
       return (T)s_Ctl.Invoke(f);
+    }
+
+    /// <summary>
+    /// Holds the thread until the next Run. Left pumping, it takes X events other threads' windows
+    /// wait for (Mono), and a tree scrolled on a test thread can then wait for ever.
+    /// </summary>
+    public static void Park()
+    {
+      s_Free.Reset();
+      if (s_Ctl != null) s_Ctl.BeginInvoke(new Action(() => s_Free.Wait()));
     }
 
     public static void Wait(Func<bool> f)
@@ -54,7 +66,7 @@ namespace TeldetraConsole.Tests.Alarms
         AlarmHandler h = Ui.Run(() => { AlarmStore.s_AlarmList.Clear(); port.SetPort(); return AlarmHandler.GetHandler(); });
         port.Connect();
         try { hub.Accept(); body(hub, h); }
-        finally { port.Disconnect(); Ui.Run(() => { h.m_fmButton.Hide(); h.m_fmViewer.Hide(); return 0; }); }
+        finally { port.Disconnect(); Ui.Run(() => { h.m_fmButton.Hide(); h.m_fmViewer.Hide(); return 0; }); Ui.Park(); }
       }
     }
 

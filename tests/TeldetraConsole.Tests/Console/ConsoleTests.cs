@@ -5,6 +5,8 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Reflection;
+using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using FeedPages;
@@ -28,7 +30,7 @@ namespace TeldetraConsole.Tests.ConsoleWindows
     public TestHub Hub = new TestHub();
     public readonly TestHub Monitor = new TestHub(), Ls = new TestHub();
     public readonly Settings Settings = Settings.GetSettings();
-    public readonly string SavedFile = Path.Combine(Path.GetTempPath(), "t9.Settings.xml");
+    public readonly string SavedFile = Path.Combine(Path.GetTempPath(), "ConsoleTests.Settings.xml");
     public TeldetraAppBar Bar;
     public TeldetraMain Main;
     public LSConfig Lodestar;
@@ -66,36 +68,37 @@ namespace TeldetraConsole.Tests.ConsoleWindows
       Hub.Accept();
     }
 
-    public static T F<T>(object o, string name)
-    {
-      return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
-    }
+    public static T F<T>(object o, string name) { return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o); }
 
     public void Dispose()
     {
+      var ports = new[] { "m_Manager", "m_Monitor", "m_LsPort", "m_AlPort" }.Select(p => F<CommandQueue>(Main, p)).ToList();
       Ui.Run(() =>
       {
         typeof(TeldetraMain).GetField("m_bAskingForHub", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Main, true);
-        foreach (string p in new[] { "m_Manager", "m_Monitor", "m_LsPort", "m_AlPort" }) F<CommandQueue>(Main, p).Disconnect();
+        ports.ForEach(p => p.Disconnect());
         Bar.Hide(); Application.DoEvents();
         Main.Dispose(); Lodestar.Dispose(); Bar.Close();
         return 0;
       });
-      // Handlers of the disposed windows come off the shared singletons and static events.
+      // The closed program's windows and links come off the shared singletons and static events.
+      Func<object, bool> gone = o => (o is Control && ((Control)o).IsDisposed) || ports.Contains(o);
       foreach (Type t in typeof(TeldetraMain).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters))
         foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public))
-          Strip(f, null);
+          Strip(f, null, gone);
       foreach (FieldInfo f in typeof(Cfg).GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public))
-        Strip(f, Cfg.GetConfig());
+        Strip(f, Cfg.GetConfig(), gone);
       Hub.Dispose(); Monitor.Dispose(); Ls.Dispose();
+      File.Delete(SavedFile);
+      Ui.Park();
     }
 
-    static void Strip(FieldInfo f, object o)
+    static void Strip(FieldInfo f, object o, Func<object, bool> gone)
     {
       var d = typeof(Delegate).IsAssignableFrom(f.FieldType) ? (Delegate)f.GetValue(o) : null;
       if (d == null) return;
       foreach (Delegate x in d.GetInvocationList())
-        if (x.Target is Control && ((Control)x.Target).IsDisposed) d = Delegate.Remove(d, x);
+        if (gone(x.Target)) d = Delegate.Remove(d, x);
       f.SetValue(o, d);
     }
   }
@@ -123,15 +126,15 @@ namespace TeldetraConsole.Tests.ConsoleWindows
         var before = Application.OpenForms.Cast<Form>().ToList();
         var seen = new HashSet<Form>(before);
         var sw = System.Diagnostics.Stopwatch.StartNew();
-        int i = 0;
         var t = new System.Windows.Forms.Timer { Interval = 50 };
+        int i = 0;
         t.Tick += (s, e) =>
         {
           if (sw.ElapsedMilliseconds > 5000)
           {
-            t.Stop();
-            failed = failed ?? new TimeoutException("window left open");
+            t.Stop(); failed = failed ?? new TimeoutException("window left open");
             foreach (Form x in Application.OpenForms.Cast<Form>().Except(before).ToList()) x.Close();
+            return;
           }
           Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Visible && !seen.Contains(x));
           if (f == null || i == steps.Length) return;
@@ -139,9 +142,7 @@ namespace TeldetraConsole.Tests.ConsoleWindows
           Action<Form> step = steps[i++];   // posted, so that the timer goes on while it waits on a window
           f.BeginInvoke(new Action(() => { try { step(f); } catch (Exception ex) { failed = ex; f.Close(); } }));
         };
-        t.Start();
-        F<ToolStripItem>(form, item).PerformClick();
-        t.Stop();
+        t.Start(); F<ToolStripItem>(form, item).PerformClick(); t.Stop();
         return 0;
       });
       if (failed != null) throw failed;
@@ -159,24 +160,18 @@ namespace TeldetraConsole.Tests.ConsoleWindows
 
     static Action<Form> Confirm(string title) { return f => { Assert.Equal(title, f.Text); f.DialogResult = DialogResult.OK; }; }
 
-    void Select(string path)
+    void Select(string path)   // a click in the tree
     {
       Ui.Run(() =>
       {
         TreeNode n = F<TreeView>(H.Main, "tvMain").Nodes[0];
         foreach (string name in path.Split('/')) n = n.Nodes.Cast<TreeNode>().First(c => c.Text == name);
-        n.TreeView.SelectedNode = n;
-        return 0;
+        return n.TreeView.SelectedNode = n;
       });
     }
 
     /// <summary>The next management command; the reply lets the queue send the one after it.</summary>
-    string Next(string reply = "<HubMonitoring Status=\"ON\"/>")
-    {
-      string s = H.Hub.ReadText(5000);
-      H.Hub.Send(reply);
-      return s;
-    }
+    string Next(string reply = "<HubMonitoring Status=\"ON\"/>") { string s = H.Hub.ReadText(5000); H.Hub.Send(reply); return s; }
 
     SerialPortConfig m_Gyro = new SerialPortConfig { Name = "Gyro" }, m_Ls = new SerialPortConfig { Name = "Lodestar" };
     PipeConfig m_ToLs, m_ToAlarms;
@@ -192,7 +187,7 @@ namespace TeldetraConsole.Tests.ConsoleWindows
       Assert.Equal("gtcf:\r\n", Next(HubXml.Hub(new PortConfig[] { m_Gyro, m_Ls, mon, ls, al }, m_ToLs, m_ToAlarms).OuterXml));
       Assert.Equal("LSSR:\r\n", Next("<SerialList Com=\"COM1\"/>"));
       Assert.Equal("LSFL:\r\n", Next("<FileList Names=\"hub1,hub2\"/>"));
-      Ui.Wait(() => Cfg.GetConfig().m_FileList != null && Cfg.GetConfig().m_FileList.Contains("hub2") && F<List<ToolStripItem>>(H.Bar, "m_tsBtnPorts").Count == 2);
+      Ui.Wait(() => F<List<ToolStripItem>>(H.Bar, "m_tsBtnPorts").Select(b => ((PortConfig)b.Tag).Uid).SequenceEqual(new[] { m_Gyro.Uid, m_Ls.Uid }));
     }
 
     [Fact]
@@ -336,7 +331,6 @@ namespace TeldetraConsole.Tests.ConsoleWindows
       H.Hub.Accept();
       Ui.Wait(() => !prompt.Visible && F<ToolStripMenuItem>(H.Main, "managementToolStripMenuItem").Checked);
       Assert.Equal((uint)H.Hub.Port, H.Settings.m_ManagementPort.GetSocketId());
-      Refresh();
     }
 
     // Configure > Hub Connection: an address that does not parse keeps the dialog open with a message.
@@ -407,24 +401,14 @@ namespace TeldetraConsole.Tests.ConsoleWindows
       return false;
     }
 
-    void Type(ucTerminal term, string cmd)
-    {
-      Ui.Run(() =>
-      {
-        TextBox tb = F<TextBox>(term, "tbCmd");
-        tb.Text = cmd;
-        typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tb, new object[] { new KeyPressEventArgs('\r') });
-        return 0;
-      });
-    }
-
     // Typed commands go out upper-cased, the next only once the instrument has answered OK.
     [Fact]
     public void TerminalSendsTypedCommandWhenInstrumentAnswersOk()
     {
-      ucTerminal term = OpenTerminal();
-      Type(term, "sys type");
-      Type(term, "op 1 list");
+      TextBox tb = F<TextBox>(OpenTerminal(), "tbCmd");
+      foreach (string cmd in new[] { "sys type", "op 1 list" })
+        Ui.Run(() => { tb.Text = cmd; return typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance)
+          .Invoke(tb, new object[] { new KeyPressEventArgs('\r') }); });
       Assert.True(LsSends("SYS TYPE\r\n", 5000));
       Assert.False(LsSends("OP 1 LIST\r\n", 1000));
       H.Ls.Send("OK\r\n", 0);
@@ -438,8 +422,7 @@ namespace TeldetraConsole.Tests.ConsoleWindows
     public void TerminalShowsCommandModeWithoutSendingItAgain()
     {
       ucTerminal term = OpenTerminal();
-      byte[] entry = { 0x10, (byte)'c', (byte)'m', (byte)'d' };
-      Func<int> entries = () => Enumerable.Range(0, Math.Max(0, H.Ls.Loose.Count - 3)).Count(i => H.Ls.Loose.Skip(i).Take(4).SequenceEqual(entry));
+      Func<int> entries = () => Regex.Matches(Encoding.ASCII.GetString(H.Ls.Loose.ToArray()), "\u0010cmd\r\n").Count;
       H.Ls.ReadFrame(300);
       int before = entries();
       LodestarPort.GetPort().SetCommandMode(true);
