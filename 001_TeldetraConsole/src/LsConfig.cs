@@ -58,8 +58,6 @@ namespace TeldetraConsole
 
                 Settings.GetSettings();
             }
-            // The pages take GenericPage.s_Port when they load, which is before this form's Load.
-            GetPort();
 
             // The pages read GenericPage.s_Port when they load, which under Mono is before this
             // form's Load.
