@@ -13,6 +13,7 @@ using Xunit;
 
 namespace TeldetraConsole.Tests.Comms
 {
+  [Collection("Hub")]
   public class HubCommsTests
   {
     [Fact]
