@@ -418,6 +418,9 @@ namespace HubComms
                 }
                 catch (Exception e)
                 {
+                    // The failure is reported through the error sink, which may write through this
+                    // very writer: it stops logging first, so the report does not come back here.
+                    Logging = false;
                     string sErrorMsg = String.Format("Failed to open log file {0}, error {1}", m_strLogFile, e.ToString());
                     s_ErrorLogging.LogMsg(sErrorMsg);
                 }
