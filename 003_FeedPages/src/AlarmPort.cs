@@ -113,28 +113,7 @@ namespace FeedPages
         // just update ip/socket
         private void PortCfgHandler(NetServer nc)
         {
-            GenericPage.s_Report.LogMsg(string.Format("Update {0} Port to {1}:{2}",
-                                                                nc.Name, nc.GetIpAddress(), nc.GetSocketId())
-                                                                );
-            try
-            {
-                // Disconnect runs before the config changes so no connection stays open to the old
-                // endpoint. No reconnect follows. Any exception, such as a null address, is only
-                // logged.
-                if ((nc.GetSocketId() != m_Config.GetSocketId()) ||
-                    (!nc.GetIpAddress().Equals(m_Config.GetIpAddress())))
-                {
-                    // cfg has changed, disconnect, update cfg
-                    Disconnect();
-                    // update cfg
-                    m_Config.SetIpAddress(nc.GetIpAddress());
-                    m_Config.SetSocketId(nc.GetSocketId());
-                }
-            }
-            catch (Exception ex)
-            {
-                GenericPage.s_Report.LogMsg(ex.ToString());
-            }
+            FollowHubPort(nc, m_Config);
         }
 
         public void SendCmd(string sCmd)

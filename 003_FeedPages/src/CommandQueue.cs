@@ -188,6 +188,36 @@ namespace FeedPages
         }
         #endregion
 
+        /// <summary>
+        /// The hub has (re)announced the port this link connects to: a link to another endpoint is
+        /// closed and cfg takes the new address and socket.
+        /// </summary>
+        protected void FollowHubPort(HubConfig.NetServer nc, INetClient cfg)
+        {
+            GenericPage.s_Report.LogMsg(string.Format("Update {0} Port to {1}:{2}",
+                                                                nc.Name, nc.GetIpAddress(), nc.GetSocketId())
+                                                                );
+            try
+            {
+                // Disconnect runs before the config changes so no connection stays open to the old
+                // endpoint. No reconnect follows. Any exception, such as a null address, is only
+                // logged.
+                if ((nc.GetSocketId() != cfg.GetSocketId()) ||
+                    (!nc.GetIpAddress().Equals(cfg.GetIpAddress())))
+                {
+                    // cfg has changed, disconnect, update cfg
+                    Disconnect();
+                    // update cfg
+                    cfg.SetIpAddress(nc.GetIpAddress());
+                    cfg.SetSocketId(nc.GetSocketId());
+                }
+            }
+            catch (Exception ex)
+            {
+                GenericPage.s_Report.LogMsg(ex.ToString());
+            }
+        }
+
         #region Commands Queue
 
         protected void InitTimer()

@@ -84,24 +84,7 @@ namespace FeedPages
         // just update ip/socket
         private void PortCfgHandler(NetServer nc)
         {
-            GenericPage.s_Report.LogMsg(string.Format("Update {0} Port to {1}:{2}",
-                                                                nc.Name, nc.GetIpAddress(), nc.GetSocketId())
-                                                                );
-            try
-            {
-                if ((nc.GetSocketId() != m_Config.GetSocketId()) ||
-                    (!nc.GetIpAddress().Equals(m_Config.GetIpAddress())))
-                {
-                    // cfg has changed, disconnect, update cfg
-                    Disconnect();
-                    m_Config.SetIpAddress(nc.GetIpAddress());
-                    m_Config.SetSocketId(nc.GetSocketId());
-                }
-            }
-            catch (Exception ex)
-            {
-                GenericPage.s_Report.LogMsg(ex.ToString());
-            }
+            FollowHubPort(nc, m_Config);
         }
 
         #region Sends

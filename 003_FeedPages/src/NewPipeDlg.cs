@@ -28,7 +28,7 @@ namespace FeedPages
             // The same ports ucPipeConfig lists: those named '_' only when m_bShowHubPorts is set.
             foreach (PortConfig pc in m_Config.m_PortList)
             {
-                if (!(pc.Name[0] == '_' && !m_Config.m_bShowHubPorts))
+                if (m_Config.m_bShowHubPorts || !pc.IsHidden())
                 {
                     cmbInPort.Items.Add(pc.Name);
                     cmbOutPort.Items.Add(pc.Name);

@@ -80,7 +80,7 @@ namespace FeedPages
             foreach (PortConfig pc in m_Config.m_PortList)
             {
                 // Ports whose names start with '_' are listed only when m_bShowHubPorts is set.
-                if (!(pc.Name[0] == '_' && !m_Config.m_bShowHubPorts))
+                if (m_Config.m_bShowHubPorts || !pc.IsHidden())
                 {
                     ListViewItem lvi = new ListViewItem(new string[] { pc.Name, pc.ToString(), pc.GetFormat().ToString(), "", "", "" });
                     lvi.Tag = pc.Uid;

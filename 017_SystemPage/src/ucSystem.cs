@@ -505,8 +505,8 @@ namespace SystemPage
 
         static bool m_bSendTabCmds = true;
         /// <summary>
-        /// Keeps the CMD_MULTIPLEX bit of the current configuration and only toggles between PLAIN
-        /// and PLAIN_MULTIPLEX.
+        /// Keeps the Nsh bit of the current configuration and only toggles between ASCII
+        /// and LsStuff.
         /// </summary>
         public static void ResetPortConfig(bool bMultiplex)
         {
@@ -544,7 +544,7 @@ namespace SystemPage
 
             NshApi.NshController nshControl;
             HubComms.ISerialConfig serial = LodestarPort.s_Config as HubComms.ISerialConfig;
-            // For a CMD_MULTIPLEX link the settings go to the port through the NSH controller, one
+            // For an Nsh link the settings go to the port through the NSH controller, one
             // "port ..." command per non-empty value, followed by "flash" and "port".
             if (LodestarPort.s_Config.IsType(HubComms.StreamFormat.Nsh)) //connect through NSH API
             {
@@ -1301,7 +1301,7 @@ namespace SystemPage
                 try   //it is possible that port is open but communication is not established
                 {
                     // Commands are possible on port 0 with a known firmware string, or in
-                    // bootloader command mode, and only over a serial or CMD_MULTIPLEX link.
+                    // bootloader command mode, and only over a serial or Nsh link.
                     if ((nPort == 0 && !string.IsNullOrEmpty(m_SystemCfg.m_sFirmware)) || m_SystemCfg.m_bBootLoaderCmdMode)
                     {
                         if (serial != null || LodestarPort.s_Config.IsType

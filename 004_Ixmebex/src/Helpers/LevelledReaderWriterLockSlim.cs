@@ -27,22 +27,7 @@ namespace Ixmebex.Helpers
     /// </summary>
     public IDisposable EnterRead()
     {
-      PushLevel(RW.Read);
-      bool bEntered = false;
-      try
-      {
-        bEntered = m_Lock.TryEnterReadLock(LockTimeOut.Default);
-      }
-      finally
-      {
-        if (!bEntered)
-          PopLevel(RW.Read);
-      }
-      if (!bEntered)
-      {
-        throw new TimeoutException("LevelledReaderWriterLockSlim.EnterRead timed out on lock " + m_Info.ToString());
-      }
-      return new Releaser(this, RW.Read);
+      return Enter(RW.Read, LockTimeOut.Default);
     }
 
     /// <summary>
@@ -50,22 +35,27 @@ namespace Ixmebex.Helpers
     /// </summary>
     public IDisposable EnterWrite(int timeoutMs = LockTimeOut.Default)
     {
-      PushLevel(RW.Write);
+      return Enter(RW.Write, timeoutMs);
+    }
+
+    private IDisposable Enter(RW rw, int timeoutMs)
+    {
+      PushLevel(rw);
       bool bEntered = false;
       try
       {
-        bEntered = m_Lock.TryEnterWriteLock(timeoutMs);
+        bEntered = (rw == RW.Read) ? m_Lock.TryEnterReadLock(timeoutMs) : m_Lock.TryEnterWriteLock(timeoutMs);
       }
       finally
       {
         if (!bEntered)
-          PopLevel(RW.Write);
+          PopLevel(rw);
       }
       if (!bEntered)
       {
-        throw new TimeoutException("LevelledReaderWriterLockSlim.EnterWrite timed out on lock " + m_Info.ToString());
+        throw new TimeoutException(string.Format("LevelledReaderWriterLockSlim.Enter{0} timed out on lock {1}", rw, m_Info));
       }
-      return new Releaser(this, RW.Write);
+      return new Releaser(this, rw);
     }
 
     private void PushLevel(RW rw)
