@@ -693,7 +693,10 @@ namespace TeldetraConsole
         private void managementToolStripMenuItem_Click(System.Object sender, System.EventArgs e)
         {
             FeedPages.ManagementPort port = FeedPages.ManagementPort.GetPort();
+            // The operator's own toggle is no lost link: no prompt while it runs.
+            m_bAskingForHub = true;
             PortStateToggle(port);
+            m_bAskingForHub = false;
         }
 
         /// <summary>

@@ -39,11 +39,11 @@ namespace TeldetraConsole
             if (!IPAddress.TryParse(tbIpAddress.Text, out ip))
             {
                 MessageBox.Show(this, String.Format("'{0}' is not a valid IP address.", tbIpAddress.Text), "Hub Connection");
-                DialogResult = DialogResult.None;
                 return;
             }
             m_sIpAddress = tbIpAddress.Text;
             m_nSocket = (uint)nudSocket.Value;
+            DialogResult = DialogResult.OK;
         }
     }
 }

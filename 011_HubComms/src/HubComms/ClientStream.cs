@@ -29,6 +29,16 @@ namespace HubComms
         /// </summary>
         public override void Open()
         {
+            // An open again lets go of the last links first: left open, a dropped link's retry
+            // timer would later report into this stream and open a socket of its own.
+            if (m_Port != null)
+            {
+                m_Port.Close();
+            }
+            if (m_CtlPort != null)
+            {
+                m_CtlPort.Close();
+            }
             // The data link uses the configured socket id; for the Nsh format a second control
             // link is opened on the next id up.
             Ixmebex.Communication.SocketClient nc = new Ixmebex.Communication.SocketClient(m_Config.GetIpAddress(), (int)m_Config.GetSocketId());

@@ -12,6 +12,7 @@ using System.Windows.Forms;
 using FeedPages;
 using HubComms;
 using HubConfig;
+using Ixmebex.Communication;
 using Ixmebex.HubHelper;
 using PageInterfaces;
 using TeldetraConsole.Tests.Alarms;
@@ -333,7 +334,8 @@ namespace TeldetraConsole.Tests.ConsoleWindows
       Assert.Equal((uint)H.Hub.Port, H.Settings.m_ManagementPort.GetSocketId());
     }
 
-    // Configure > Hub Connection: an address that does not parse keeps the dialog open with a message.
+    // Configure > Hub Connection: an address that does not parse keeps the dialog open with a message,
+    // still open once the dialog's loop has run on after the click.
     [Fact]
     public void HubConnectionWithBadAddressStaysOpenWithMessage()
     {
@@ -342,8 +344,7 @@ namespace TeldetraConsole.Tests.ConsoleWindows
       Job(H.Main, "hubConnectionToolStripMenuItem", f =>
       {
         Ok("tbIpAddress", "hub.local")(f);
-        open = f.Visible;
-        f.Close();
+        f.BeginInvoke(new Action(() => { open = f.Visible; f.Close(); }));
       }, f => { box = f.Text; f.Close(); });
       Assert.Equal("Hub Connection", box);
       Assert.True(open);
@@ -377,6 +378,21 @@ namespace TeldetraConsole.Tests.ConsoleWindows
         LodestarPort.s_Config = H.Settings.m_LsPort;
         File.Delete(a); File.Delete(b);
       }
+    }
+
+    // Advanced > Connections > Manager is the operator's own act: turning the link off brings no
+    // lost-link prompt (a window left open fails the job), and turning it on connects again.
+    [Fact]
+    public void ManagerToggleDisconnectsWithoutPromptAndConnectsAgain()
+    {
+      ToolStripMenuItem manager = F<ToolStripMenuItem>(H.Main, "managementToolStripMenuItem");
+      Ui.Wait(() => manager.Checked);
+      Job(H.Main, "managementToolStripMenuItem");
+      Assert.False(Ui.Run(() => manager.Checked));
+      Assert.Equal(ConnectionStatus.Disconnected, F<CommandQueue>(H.Main, "m_Manager").GetStatus());
+      Job(H.Main, "managementToolStripMenuItem");
+      H.Hub.Accept();
+      Ui.Wait(() => manager.Checked);
     }
 
     /// <summary>The Lodestar link opened (Advanced > Connections > Lodestar), its window shown on the Terminal tab.</summary>

@@ -2,10 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
+using System.Reflection;
 using System.Threading;
 using FeedPages;
 using HubComms;
 using HubConfig;
+using Ixmebex.Communication;
 using Ixmebex.HubHelper;
 using Xunit;
 using ZalviZo;
@@ -107,6 +109,29 @@ namespace TeldetraConsole.Tests.Hub
         for (int i = 0; i < 100 && !(Cfg.GetConfig().m_SerialList ?? new List<string>()).Contains("COM9"); i++) Thread.Sleep(20);
         Assert.Equal(new[] { "COM9" }, Cfg.GetConfig().m_SerialList);
         Assert.False(called);
+      });
+    }
+
+    // A link opened again after the hub dropped it lets go of the dropped socket: that socket's retry
+    // neither reports into the new link nor opens a socket of its own.
+    [Fact]
+    public void ReopenedLinkLetsGoOfTheDroppedSocket()
+    {
+      WithManagementPort((hub, mp) =>
+      {
+        Func<object, string, object> field = (o, n) => o.GetType().GetField(n, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        object stream = field(mp, "m_Connection"), dropped = field(stream, "m_Port");
+        hub.Drop();
+        for (int i = 0; i < 250 && mp.GetStatus() != ConnectionStatus.ConnectFailed; i++) Thread.Sleep(20);
+        mp.Connect();
+        hub.Accept();
+        for (int i = 0; i < 250 && mp.GetStatus() != ConnectionStatus.Connected; i++) Thread.Sleep(20);
+        var seen = new List<ConnectionStatus>();
+        mp.SubscribeToConnection(c => seen.Add(c));
+        dropped.GetType().GetMethod("m_tmRetry_Elapsed", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dropped, new object[] { null, null });
+        Thread.Sleep(300);
+        Assert.Empty(seen);
+        Assert.Equal(ConnectionStatus.Connected, mp.GetStatus());
       });
     }
 

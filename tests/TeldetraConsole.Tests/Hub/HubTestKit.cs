@@ -92,6 +92,9 @@ namespace TeldetraConsole.Tests.Hub
 
     public void Send(string text, byte msg = 0xFE) { Send(Encoding.ASCII.GetBytes(text), msg); }
 
+    /// <summary>The hub drops the console's link and goes on listening.</summary>
+    public void Drop() { m_Client.Close(); }
+
     public void Dispose() { if (m_Client != null) m_Client.Close(); m_Listener.Stop(); }
   }
 

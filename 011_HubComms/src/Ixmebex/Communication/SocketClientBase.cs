@@ -247,6 +247,8 @@ namespace Ixmebex.Communication
                             m_RxThread.Abort();
                         }
                         m_RxThread = new Thread(new ThreadStart(RxThreadProcess));
+                        // A link's receive thread does not keep the program running once it ends.
+                        m_RxThread.IsBackground = true;
                         m_bRxCollection = new BlockingCollection<byte[]>();
 
                         // Connect to the remote endpoint.
