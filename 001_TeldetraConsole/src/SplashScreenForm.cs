@@ -8,7 +8,7 @@ namespace TeldetraConsole
 {
     public partial class SplashScreenForm : BaseForm
     {
-        Color TextThemeColour = Color.FromArgb(0, 55, 160, 150)  ;
+        Color TextThemeColour = Color.FromArgb(255, 55, 160, 150)  ;
 
         /// <summary>
         /// True if in splash mode, false if in about box mode
@@ -27,18 +27,17 @@ namespace TeldetraConsole
             m_ProductNameLabel.Text = "Lodestar";
             m_VersionLabel.Text = String.Format("Version {0}", AssemblyVersion);
             m_CopyrightLabel.Text = AssemblyCopyright;
-            // Control.CompanyName is read from the assembly's company attribute, not from
-            // AssemblyCompany below.
-            m_CompanyNameLabel.Text = this.CompanyName;
+            // AssemblyCompany below reads this assembly's company attribute; Mono's
+            // Control.CompanyName gives Mono's own name instead.
+            m_CompanyNameLabel.Text = AssemblyCompany;
             m_CompanyWebAddressLabel.Text = "www.company.example";
             // Left empty in about mode. It is shown only after StartSplashScreenMode makes the
             // label visible.
             m_StatusLabel.Text = "";
 
             // UI Theme colour changes
-            // Note due to some bizarre characteristic of the VS designer
-            // alpha component of colour affects the LABEL display
-            // set alpha value to zero since the containing form is transparent
+            // The labels' colour is opaque: the containing form is transparent, and Mono draws
+            // text with a zero alpha as nothing
             m_ProductNameLabel.ForeColor = TextThemeColour;
             m_VersionLabel.ForeColor = TextThemeColour;
             m_CopyrightLabel.ForeColor = TextThemeColour;

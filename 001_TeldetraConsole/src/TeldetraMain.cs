@@ -299,6 +299,9 @@ namespace TeldetraConsole
         private void PopulateNodes()
         {
             // The root node comes from the designer and stays; only its children are replaced.
+            // Clearing them lets the tree select another node itself, which is no choice of the
+            // operator's: the selection is kept and its node selected again below.
+            m_bUpdatingDisplay = true;
             tvMain.Nodes[0].Nodes.Clear();
             TreeNode node;
             String sName;
@@ -317,6 +320,10 @@ namespace TeldetraConsole
                     node.Name = sName;
                     node.Tag = port.Uid;
                     tvMain.Nodes[0].Nodes.Add(node);
+                    if (port.Uid == config.SelectedPort)
+                    {
+                        tvMain.SelectedNode = node;
+                    }
                 }
             }
             foreach (HubConfig.PipeConfig pipe in config.m_PipeList)
@@ -333,11 +340,16 @@ namespace TeldetraConsole
                         if (Convert.ToUInt16(railnode.Tag) == pipe.OutPort)
                         {
                             railnode.Nodes.Add(node);
+                            if (pipe.m_Uid == config.SelectedPipe)
+                            {
+                                tvMain.SelectedNode = node;
+                            }
                             break;
                         }
                     }
                 }
             }
+            m_bUpdatingDisplay = false;
         }
 
         /// <summary>

@@ -9,7 +9,7 @@ namespace FeedPages
 {
     /// <summary>
     /// Edits the pipe whose id is the hub config's SelectedPipe. Field edits go to the hub through
-    /// ApplyConfig; enable and disable are sent at once.
+    /// ApplyConfig when Apply is pressed; enable and disable are sent at once.
     /// </summary>
     public class ucPipeConfig : UserControl
     {
@@ -37,6 +37,7 @@ namespace FeedPages
         private Label label1;
         private CheckBox cbEnabled;
         private TelegramSelect tgSelect;
+        private Button btnApply;
 
         public ucPipeConfig()
         {
@@ -261,6 +262,11 @@ namespace FeedPages
             }
         }
 
+        private void btnApply_Click(object sender, EventArgs e)
+        {
+            m_Config.FireApplyPipeConfig();
+        }
+
         /// <summary>
         /// Sent to the hub straight away, independent of ApplyConfig and m_bModified.
         /// </summary>
@@ -309,6 +315,7 @@ namespace FeedPages
             this.lblPipeName = new Label();
             this.tgSelect = new TelegramSelect();
             this.cbEnabled = new CheckBox();
+            this.btnApply = new Button();
             this.cmbDestPort = new ComboBox();
             this.cmbInPort = new ComboBox();
             this.tbName = new TextBox();
@@ -345,6 +352,7 @@ namespace FeedPages
             this.splitC1.Panel1MinSize = 29;
             this.splitC1.Panel2.Controls.Add(this.tgSelect);
             this.splitC1.Panel2.Controls.Add(this.cbEnabled);
+            this.splitC1.Panel2.Controls.Add(this.btnApply);
             this.splitC1.Panel2.Controls.Add(this.cmbDestPort);
             this.splitC1.Panel2.Controls.Add(this.cmbInPort);
             this.splitC1.Panel2.Controls.Add(this.tbName);
@@ -383,6 +391,16 @@ namespace FeedPages
             this.cbEnabled.Text = "Pipe Enabled";
             this.cbEnabled.UseVisualStyleBackColor = true;
             this.cbEnabled.CheckedChanged += new EventHandler(this.cbEnabled_CheckedChanged);
+            // 
+            // btnApply
+            // 
+            this.btnApply.Location = new Point(190, 163);
+            this.btnApply.Name = "btnApply";
+            this.btnApply.Size = new Size(75, 29);
+            this.btnApply.TabIndex = 30;
+            this.btnApply.Text = "Apply";
+            this.btnApply.UseVisualStyleBackColor = true;
+            this.btnApply.Click += new EventHandler(this.btnApply_Click);
             // 
             // cmbDestPort
             // 

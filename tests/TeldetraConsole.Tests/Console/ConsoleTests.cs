@@ -219,6 +219,31 @@ namespace TeldetraConsole.Tests.ConsoleWindows
       Assert.True(Ui.Run(() => F<Control>(H.Main, "ucPipeConfig1").Visible));
     }
 
+    // A reload of the configuration keeps the operator's selection: the tree rebuilt under it does
+    // not select another port by itself.
+    [Fact]
+    public void ReloadKeepsTheSelectedPort()
+    {
+      Refresh();
+      Select("Lodestar");
+      Refresh();
+      Assert.Equal(m_Ls.Uid, Cfg.GetConfig().SelectedPort);
+      Assert.Equal("Lodestar", Ui.Run(() => F<TreeView>(H.Main, "tvMain").SelectedNode.Text));
+    }
+
+    // The pipe panel's Apply sends the edited fields of the pipe selected in the tree, then asks for
+    // the configuration again.
+    [Fact]
+    public void PipePanelApplySendsTheEditedPipe()
+    {
+      Refresh();
+      Select("Lodestar/toLs");
+      Control panel = F<Control>(H.Main, "ucPipeConfig1");
+      Ui.Run(() => { Ctl<TextBox>(panel, "tbName").Text = "toLs2"; Ctl<Button>(panel, "btnApply").PerformClick(); return 0; });
+      Assert.StartsWith("CFPP:ID " + m_ToLs.m_Uid + ",NM toLs2,", Next());
+      Assert.Equal("gtcf:\r\n", Next());
+    }
+
     // Advanced > Connections > Monitor opens the hub monitor; a status report sets the port's light to
     // the image HubPortReport.GetConnImageIndex names (the placeholder art painted apart here).
     [Fact]
