@@ -167,6 +167,9 @@ namespace FeedPages
             // leaves the first socket behind, still reporting into this port.
             if (m_Connection.m_Connected != ConnectionStatus.Connected && m_Connection.m_Connected != ConnectionStatus.Connecting)
             {
+                // A command that went out on the closed link gets no reply there: it is not sent
+                // again on this one (as Full Reset's sys rst would be after its restart).
+                bAckReceived = true;
                 m_Connection.Open();
             }
             m_bDisconnect = false;

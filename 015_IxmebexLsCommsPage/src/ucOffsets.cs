@@ -189,7 +189,9 @@ namespace LsCommsPage {
             else
             {
                 // Rows are rebuilt in id order so CheckForChanges and ApplyChanges can pair them
-                // by position.
+                // by position. An edit left open (text that did not parse) is dropped first: the
+                // grid cannot clear rows under an open edit.
+                dgvOffsets.CancelEdit();
                 dgvOffsets.Rows.Clear();
 
                 LeverArmCfg offset = LeverArmCfg.FindLeverArmFromId((Byte)1);
@@ -236,11 +238,12 @@ namespace LsCommsPage {
         }
 
         /// <summary>
-        /// Handling this event, even with an empty body, stops the grid showing its default error
-        /// dialog for values it cannot parse or format.
+        /// Handling this event stops the grid showing its default error dialog for values it
+        /// cannot parse or format; the edit goes back to the cell's number.
         /// </summary>
         private void dgvOffsets_DataError(object sender, DataGridViewDataErrorEventArgs e)
         {
+            dgvOffsets.CancelEdit();
         }
 
         private void dgvOffsets_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)

@@ -111,6 +111,9 @@ namespace LsCommsPage
                 cmbData.Items.AddRange(PortSettings.LodestarDatabits);
                 UpdateMessages();
                 CommMsg.SubscribeToListChanged(new GenericPage.PropertyChangedHandler(UpdateMessages));
+                // A page follows its port once loaded with its lists: LoadTabs enables the Console
+                // page long before it loads, and a page is enabled again on every tab change.
+                CommCfg.SubscribeToListChanged(new GenericPage.PropertyChangedHandler(RefreshDisplay));
 
                 // Input messages/aiding
                 rbAhrs.Checked = true;
@@ -147,7 +150,6 @@ namespace LsCommsPage
             // defaults the first time.
             Parser.GetParser().Initialise();
             CommCfg.CheckInitialisation();
-            CommCfg.SubscribeToListChanged(new GenericPage.PropertyChangedHandler(RefreshDisplay));
         }
 
         private void ucLsComms_VisibleChanged(object sender, EventArgs e)

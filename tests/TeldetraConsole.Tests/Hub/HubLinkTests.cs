@@ -135,6 +135,31 @@ namespace TeldetraConsole.Tests.Hub
       });
     }
 
+    // The Lodestar link as the System page's Full Reset uses it: sys rst, then the link closes before
+    // any reply. On the next link that command is not sent again, and the next one goes out at once.
+    [Fact]
+    public void CommandInFlightOnAClosedLodestarLinkIsNotSentOnTheNext()
+    {
+      using (var hub = new TestHub())
+      {
+        LodestarPort port = LodestarPort.NewPort(new LodestarPortCfg(IPAddress.Loopback, (uint)hub.Port));
+        try
+        {
+          port.Connect();
+          hub.Accept();
+          for (int i = 0; i < 250 && port.GetStatus() != ConnectionStatus.Connected; i++) Thread.Sleep(20);
+          port.SendCmd("sys rst");
+          port.CloseWhenEmpty();
+          for (int i = 0; i < 250 && port.GetStatus() == ConnectionStatus.Connected; i++) Thread.Sleep(20);
+          port.Connect();
+          hub.Accept();
+          port.SendCmd("sys type");
+          Assert.Equal("sys type\r\n", hub.ReadText(2000));
+        }
+        finally { port.Disconnect(); }
+      }
+    }
+
     // The hub monitor link turns a status report into port status.
     [Fact]
     public void HubMonitorTurnsStatusReportIntoPortStatus()

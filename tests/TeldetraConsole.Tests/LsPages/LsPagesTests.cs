@@ -97,6 +97,33 @@ namespace TeldetraConsole.Tests.LsPages
       Assert.Equal(new[] { "OP 1 baud 19200", "OP 1 echo 1" }, Port.Take());
     }
 
+    // LoadTabs enables the Console page before it is ever shown: a port reply still refreshes the
+    // port page shown after it, which then has no edit pending.
+    [Fact]
+    public void PortReplyRefreshesTheShownPageBesideAnEnabledUnshownOne()
+    {
+      ucPortSettings console = new ucPortSettings { nSelectedPort = 0 }, c2 = new ucPortSettings { nSelectedPort = 2 };
+      TabPage[] tabs = new[] { console, c2 }.Select(p => new TabPage { Tag = p }).ToArray();
+      for (int i = 0; i < 2; i++) { tabs[i].Controls.Add((Control)tabs[i].Tag); ((Control)tabs[i].Tag).Enabled = false; m_Host.Tabs.TabPages.Add(tabs[i]); }
+      try
+      {
+        console.Enabled = true;
+        IWrappedPage page = m_Host.Open(c2);
+        Port.Reply("OP 2 SER 38400 8 N 1\r\nOP 2 PROT 232\r\nOP 2 ECHO 1\r\nOP 2 EN 1\r\nOP 2 MULTIPLEX 0\r\nOP 2 POWER 0\r\nOK\r\n");
+        Assert.Equal("38400", Find<ComboBox>(c2, "cmbBaud").SelectedItem);
+        Assert.False(page.IsApplyValid());
+      }
+      finally
+      {
+        foreach (TabPage t in tabs)
+        {
+          CommCfg.UnsubscribeToListChanged((GenericPage.PropertyChangedHandler)Delegate.CreateDelegate(typeof(GenericPage.PropertyChangedHandler), t.Tag, "RefreshDisplay"));
+          m_Host.Tabs.TabPages.Remove(t);
+          t.Dispose();
+        }
+      }
+    }
+
     [Fact]
     public void EthernetListsParsedNetworkPort()
     {
