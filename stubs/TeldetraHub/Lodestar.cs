@@ -265,11 +265,21 @@ namespace TeldetraHub
                 Reply("? - ERROR");
         }
 
+        /// <summary>
+        /// The lines and OK go out in one frame: the hub's socket drops frames sent faster than its
+        /// send buffers come back. A group's first message line is listed as it is (it replaces the
+        /// console's list), the others with "+" (they add to it): "OP 1 MSG + HDT 1 RP 0 SRC 0".
+        /// </summary>
         void List(IEnumerable<Setting> settings)
         {
+            StringBuilder sb = new StringBuilder();
+            HashSet<string> groups = new HashSet<string>();
             foreach (Setting s in settings)
-                Reply(s.ToString());
-            Ok();
+            {
+                Match m = Regex.Match(s.m_sKey, @"^(.+ MSG) \S+$");
+                sb.Append(m.Success && !groups.Add(m.Groups[1].Value) ? s.ToString().Insert(m.Groups[1].Length, " +") : s.ToString()).Append("\r\n");
+            }
+            SendText(sb.Append("OK\r\n").ToString());
         }
 
         bool IsKnownGroup(string sWord)
