@@ -269,6 +269,8 @@ namespace TeldetraConsole
             // Gives the hub form a reference back to this bar.
             m_fmHub.Tag = this;
             m_fmLS.Hide();
+            // The hub may have reported its ports while the bar was loading, before it subscribed.
+            UpdateDisplay();
         }
         
         // SystemPage.SystemCfg.SubscribeToListChanged -> SysCfgChanged
@@ -430,27 +432,29 @@ namespace TeldetraConsole
         // 
         private void tsmLeft_Click(object sender, EventArgs e)
         {
-            this.Edge = ShellLib.ApplicationDesktopToolbar.AppBarEdges.Left;
             // Side edges stack the items vertically, while top and bottom stack them horizontally.
+            // The layout changes before the edge resizes the bar, so the strip never lays out in
+            // the old orientation at the new size (items left overflowed and out of place).
             tsBar.LayoutStyle = ToolStripLayoutStyle.VerticalStackWithOverflow;
+            this.Edge = ShellLib.ApplicationDesktopToolbar.AppBarEdges.Left;
         }
 
         private void tsmRight_Click(object sender, EventArgs e)
         {
-            this.Edge = ShellLib.ApplicationDesktopToolbar.AppBarEdges.Right;
             tsBar.LayoutStyle = ToolStripLayoutStyle.VerticalStackWithOverflow;
+            this.Edge = ShellLib.ApplicationDesktopToolbar.AppBarEdges.Right;
         }
 
         private void tsmTop_Click(object sender, EventArgs e)
         {
-            this.Edge = ShellLib.ApplicationDesktopToolbar.AppBarEdges.Top;
             tsBar.LayoutStyle = ToolStripLayoutStyle.HorizontalStackWithOverflow;
+            this.Edge = ShellLib.ApplicationDesktopToolbar.AppBarEdges.Top;
         }
 
         private void tsmBottom_Click(object sender, EventArgs e)
         {
-            this.Edge = ShellLib.ApplicationDesktopToolbar.AppBarEdges.Bottom;
             tsBar.LayoutStyle = ToolStripLayoutStyle.HorizontalStackWithOverflow;
+            this.Edge = ShellLib.ApplicationDesktopToolbar.AppBarEdges.Bottom;
         }
 
         //

@@ -7,7 +7,7 @@ namespace AlarmPage
 	/// <summary>
 	/// Brings the alarms to the operator. Each alarm telegram, from the hub's alarm port or handed to
 	/// IErrorReport.SendAlarm, is decoded by ParseAlarms into AlarmStore; the alarm button is then
-	/// shown flashing, and pressing it shows fmAlarmViewer.
+	/// shown flashing while an alarm is unacknowledged, and pressing it shows fmAlarmViewer.
 	/// </summary>
 	public class AlarmHandler
 	{
@@ -72,9 +72,12 @@ namespace AlarmPage
 			{
 				AlarmStore.AddAlarm(ref m_Parser);
 
-				m_fmButton.On = true;
-				m_fmButton.Flashing = true;
-				m_fmButton.Show();
+				// The button shows and flashes while some stored alarm is unacknowledged; hidden, it
+				// stops its sound.
+				bool bUnacknowledged = AlarmStore.s_AlarmList.Exists(a => !a.m_bAcknowledged);
+				m_fmButton.On = bUnacknowledged;
+				m_fmButton.Flashing = bUnacknowledged;
+				m_fmButton.Visible = bUnacknowledged;
 
 				if (m_fmViewer.Visible)
 				{

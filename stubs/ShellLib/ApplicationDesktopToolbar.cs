@@ -26,6 +26,8 @@ namespace ShellLib
             FormBorderStyle = FormBorderStyle.FixedToolWindow;
             StartPosition = FormStartPosition.Manual;
             TopMost = true;
+            // An app bar never has a taskbar button.
+            ShowInTaskbar = false;
         }
 
         public AppBarEdges Edge

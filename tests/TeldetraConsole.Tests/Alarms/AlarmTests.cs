@@ -88,7 +88,8 @@ namespace TeldetraConsole.Tests.Alarms
     }
 
     // Pressing the lamp shows the viewer; Acknowledge sends $<Src>ACK,<Type>*hh on the alarm port, and the
-    // row turns green when the source reports the alarm acknowledged.
+    // row turns green when the source reports the alarm acknowledged. With every alarm acknowledged the
+    // button stops; a new unacknowledged alarm brings it back.
     [Fact]
     public void PressShowsTheViewerAndAcknowledgeSendsTheAck()
     {
@@ -113,6 +114,10 @@ namespace TeldetraConsole.Tests.Alarms
 
         hub.Send("$AGALR,152914.06,010,A,A,Ext Depth received*6D\r\n", 90);
         Ui.Wait(() => lv.Items.Count == 1 && lv.Items[0].BackColor == Color.GreenYellow);
+        Assert.False(Ui.Run(() => h.m_fmButton.Visible || h.m_fmButton.Flashing));
+
+        hub.Send("$AGALR,152915.06,011,A,V,Ext Depth received*7A\r\n", 90);
+        Ui.Wait(() => h.m_fmButton.Visible && h.m_fmButton.Flashing);
       });
     }
 

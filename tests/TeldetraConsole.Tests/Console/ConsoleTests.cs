@@ -50,6 +50,7 @@ namespace TeldetraConsole.Tests.ConsoleWindows
       LodestarPort.NewPort(Settings.m_LsPort);   // as at a fresh start: no port left from other tests
       GenericPage.s_Port = null;
       Cfg.GetConfig().m_bShowHubPorts = false;
+      Cfg.GetConfig().m_PortList.Clear();   // no hub has reported ports yet
       Ui.Run(() => AlarmPage.AlarmHandler.GetHandler());   // the alarm page stays on the shared UI thread
 
       Bar = Ui.Run(() =>
