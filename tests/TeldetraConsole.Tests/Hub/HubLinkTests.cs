@@ -9,6 +9,7 @@ using HubComms;
 using HubConfig;
 using Ixmebex.Communication;
 using Ixmebex.HubHelper;
+using TeldetraConsole.Tests.ConsoleWindows;
 using Xunit;
 using ZalviZo;
 using Cfg = FeedPages.HubConfigMain;
@@ -119,8 +120,7 @@ namespace TeldetraConsole.Tests.Hub
     {
       WithManagementPort((hub, mp) =>
       {
-        Func<object, string, object> field = (o, n) => o.GetType().GetField(n, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        object stream = field(mp, "m_Connection"), dropped = field(stream, "m_Port");
+        object dropped = ConsoleHost.F<object>(ConsoleHost.F<object>(mp, "m_Connection"), "m_Port");
         hub.Drop();
         for (int i = 0; i < 250 && mp.GetStatus() != ConnectionStatus.ConnectFailed; i++) Thread.Sleep(20);
         mp.Connect();
