@@ -160,6 +160,33 @@ namespace TeldetraConsole.Tests.Hub
       }
     }
 
+    // Full Reset and Shutdown: the command queued before CloseWhenEmpty reaches the hub before the
+    // link closes, on every try.
+    [Fact]
+    public void CommandQueuedBeforeCloseWhenEmptyArrivesBeforeTheClose()
+    {
+      using (var hub = new TestHub())
+      {
+        LodestarPort port = LodestarPort.NewPort(new LodestarPortCfg(IPAddress.Loopback, (uint)hub.Port));
+        try
+        {
+          for (int n = 0; n < 10; n++)
+          {
+            port.Connect();
+            hub.Accept();
+            for (int i = 0; i < 250 && port.GetStatus() != ConnectionStatus.Connected; i++) Thread.Sleep(20);
+            port.SendCmd("sys shutdown 1");
+            port.CloseWhenEmpty();
+            Assert.Equal("sys shutdown 1\r\n", hub.ReadText(2000));
+            for (int i = 0; i < 250 && port.GetStatus() == ConnectionStatus.Connected; i++) Thread.Sleep(20);
+            Thread.Sleep(100);  // the close runs on after the status is set
+          }
+          Assert.False(m_Log.Has("OnCompleteWrite"));
+        }
+        finally { port.Disconnect(); }
+      }
+    }
+
     // The hub monitor link turns a status report into port status.
     [Fact]
     public void HubMonitorTurnsStatusReportIntoPortStatus()

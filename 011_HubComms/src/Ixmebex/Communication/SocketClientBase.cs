@@ -85,6 +85,11 @@ namespace Ixmebex.Communication
         /// </summary>
         private volatile bool m_RxThreadStop = true;
 
+        /// <summary>
+        /// The last send begun on the socket; Close lets it go out before the socket is shut
+        /// </summary>
+        private IAsyncResult m_LastSend;
+
         /// ==========================================================================================================
         /// <method type="constructor">
         /// <summary>
@@ -294,6 +299,11 @@ namespace Ixmebex.Communication
 
                 try
                 {
+                    // A send begun just before the close (Full Reset's, Shutdown's) goes out first.
+                    if (m_LastSend != null)
+                    {
+                        m_LastSend.AsyncWaitHandle.WaitOne(1000);
+                    }
                     ConnectionUpdate(ConnectionStatus.Disconnected);
     
                     m_ClientSocket.Shutdown(SocketShutdown.Both);
@@ -347,7 +357,7 @@ namespace Ixmebex.Communication
                 {
                     if (DataToWrite != null)
                     {
-                        m_ClientSocket.BeginSend(DataToWrite, 0, DataToWrite.Length, SocketFlags.None, new AsyncCallback(OnCompleteWrite), m_ClientSocket);
+                        m_LastSend = m_ClientSocket.BeginSend(DataToWrite, 0, DataToWrite.Length, SocketFlags.None, new AsyncCallback(OnCompleteWrite), m_ClientSocket);
                         b = true;
                     }
                 }
@@ -479,6 +489,11 @@ namespace Ixmebex.Communication
             }
             catch(System.Exception ex)
             {
+                // A send that Close waited for ends on a socket that is closed or replaced by now.
+                if (m_bClose || asyncResult.AsyncState != m_ClientSocket)
+                {
+                    return;
+                }
                 m_RxThreadStop = true;
                 Log(string.Format("OnCompleteWrite: {0}", ex.ToString()));
                 ConnectionUpdate(ConnectionStatus.ConnectFailed);
