@@ -19,7 +19,8 @@ namespace TeldetraConsole
             SplashScreenForm splash = new SplashScreenForm();
             splash.StartSplashScreenMode();
             splash.Show();
-            splash.Refresh();
+            // The splash paints as its expose is handled; no message loop runs until the bar is built.
+            Application.DoEvents();
 
             TeldetraAppBar bar = new TeldetraAppBar();
             bar.Shown += delegate { splash.Close(); };

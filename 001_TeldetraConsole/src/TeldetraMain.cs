@@ -289,6 +289,13 @@ namespace TeldetraConsole
                 config.SubscribeToSelectedPipeChanged(FeedChanged);
                 config.SubscribeConfigDelegate(PortChanged);
                 config.SubscribeToViewer(ViewChanged);
+                // The management link can be up before PortConnection was subscribed in the
+                // constructor: the ticks then start from the links' state. A link still down is
+                // left to its own event and prompt.
+                if (m_Manager.GetStatus() == ConnectionStatus.Connected)
+                {
+                    PortConnection(ConnectionStatus.Connected);
+                }
             }
         }
 

@@ -93,13 +93,11 @@ namespace FeedPages
 
         private void ConfigUpdate(PortConfig pc, PipeDrawer pp)
         {
-            if (pp != null)
+            // A full reload comes as (null, null), as ucFeedConfig takes it.
+            if ((pc == null && pp == null) || (pp != null && pp.m_Uid == m_nId))
             {
-                if (pp.m_Uid == m_nId)
-                {
-                    // Always posts, whatever the calling thread.
-                    BeginInvoke(new GenericPage.PropertyChangedHandler(PipeUpdated));
-                }
+                // Always posts, whatever the calling thread.
+                BeginInvoke(new GenericPage.PropertyChangedHandler(PipeUpdated));
             }
         }
 

@@ -38,6 +38,7 @@ namespace TeldetraConsole.Tests.ConsoleWindows
     public bool SplashClosed;
     public bool[] Started;   // bar, hub window, Lodestar window visible; hub window's Tag is the bar
     public bool LsLinked;
+    public bool ManagerTicked;   // Advanced > Connections > Manager, within 2 s of the start's link
 
     public ConsoleHost()
     {
@@ -47,7 +48,8 @@ namespace TeldetraConsole.Tests.ConsoleWindows
       Settings.m_ManagementPort.SetSocketId((uint)Hub.Port);
       Settings.m_MonitorPort.SetSocketId((uint)Monitor.Port);
       ((LodestarPortCfg)Settings.m_LsPort).SetSocketId((uint)Ls.Port);
-      LodestarPort.NewPort(Settings.m_LsPort);   // as at a fresh start: no port left from other tests
+      LodestarPort.s_Config = Settings.m_LsPort;   // as at a fresh start: the hub window builds the port
+      typeof(LodestarPort).GetField("s_Port", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
       GenericPage.s_Port = null;
       Cfg.GetConfig().m_bShowHubPorts = false;
       Cfg.GetConfig().m_PortList.Clear();   // no hub has reported ports yet
@@ -59,6 +61,7 @@ namespace TeldetraConsole.Tests.ConsoleWindows
         var splash = new SplashScreenForm();
         splash.StartSplashScreenMode();
         splash.Show();
+        Application.DoEvents();
         var bar = new TeldetraAppBar();
         bar.Shown += delegate { splash.Close(); SplashClosed = true; };
         bar.Show();
@@ -68,6 +71,8 @@ namespace TeldetraConsole.Tests.ConsoleWindows
       Lodestar = F<LSConfig>(Bar, "m_fmLS");
       Started = Ui.Run(() => new[] { Bar.Visible, Main.Visible, Lodestar.Visible, Main.Tag == Bar });
       Hub.Accept();
+      var sw = System.Diagnostics.Stopwatch.StartNew();
+      while (!(ManagerTicked = Ui.Run(() => F<ToolStripMenuItem>(Main, "managementToolStripMenuItem").Checked)) && sw.ElapsedMilliseconds < 2000) Thread.Sleep(20);
     }
 
     public static T F<T>(object o, string name) { return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o); }
@@ -200,7 +205,7 @@ namespace TeldetraConsole.Tests.ConsoleWindows
       // Hosted, the Lodestar window takes neither the log nor a link of its own.
       Assert.Same(H.Main, GenericPage.s_Report);
       Assert.Same(LodestarPort.GetPort(), GenericPage.s_Port);
-      Ui.Wait(() => F<ToolStripMenuItem>(H.Main, "managementToolStripMenuItem").Checked);
+      Assert.True(H.ManagerTicked);
     }
 
     // The tree holds the visible ports with each pipe under its out port; the bar has a light per
@@ -233,7 +238,7 @@ namespace TeldetraConsole.Tests.ConsoleWindows
     }
 
     // The pipe panel's Apply sends the edited fields of the pipe selected in the tree, then asks for
-    // the configuration again.
+    // the configuration again and shows the pipe as the hub now has it.
     [Fact]
     public void PipePanelApplySendsTheEditedPipe()
     {
@@ -242,7 +247,9 @@ namespace TeldetraConsole.Tests.ConsoleWindows
       Control panel = F<Control>(H.Main, "ucPipeConfig1");
       Ui.Run(() => { Ctl<TextBox>(panel, "tbName").Text = "toLs2"; Ctl<Button>(panel, "btnApply").PerformClick(); return 0; });
       Assert.StartsWith("CFPP:ID " + m_ToLs.m_Uid + ",NM toLs2,", Next());
-      Assert.Equal("gtcf:\r\n", Next());
+      m_ToLs.Name = "toLs2";
+      Assert.Equal("gtcf:\r\n", Next(HubXml.Hub(new PortConfig[] { m_Gyro, m_Ls }, m_ToLs).OuterXml));
+      Ui.Wait(() => Ctl<Label>(panel, "lblPipeName").Text == "toLs2");   // the panel shows the reloaded pipe
     }
 
     // Advanced > Connections > Monitor opens the hub monitor; a status report sets the port's light to
