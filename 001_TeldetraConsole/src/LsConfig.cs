@@ -1013,7 +1013,7 @@ namespace TeldetraConsole
         {
             int image_loc_x = tsbLsConnect.Bounds.Location.X + tsbLsConnect.Width / 2;
             int image_loc_y = tsbLsConnect.Bounds.Location.Y + tsbLsConnect.Height / 2;
-            cMenuLsConnect.Show(new Point(image_loc_x, image_loc_y));
+            cMenuLsConnect.Show(tsbLsConnect.Owner, new Point(image_loc_x, image_loc_y));
         }
 
         private void tsbLsConnect_MouseHover(object sender, EventArgs e)
