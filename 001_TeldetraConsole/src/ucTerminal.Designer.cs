@@ -569,7 +569,8 @@ namespace TeldetraConsole
 		{
 			if (GenericPage.s_Port != null && bAckReceived && GenericPage.s_Port.GetStatus() == Ixmebex.Communication.ConnectionStatus.Connected && m_cmdQueue.Count > 0)
 			{
-				string sCmd = m_cmdQueue.Dequeue();
+				string sCmd;
+				lock (m_cmdQueue) sCmd = m_cmdQueue.Dequeue();
 				FireQueueState(m_cmdQueue.Count);
 				bAckReceived = false;
 				if (!SendCommand(sCmd))
@@ -589,7 +590,7 @@ namespace TeldetraConsole
 
 		protected void AddCommand(string sCmd)
 		{
-			m_cmdQueue.Enqueue(sCmd);
+			lock (m_cmdQueue) m_cmdQueue.Enqueue(sCmd);
 			InitTimer();
 		}
 

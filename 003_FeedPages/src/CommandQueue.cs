@@ -263,7 +263,8 @@ namespace FeedPages
 
                 if (bAckReceived)
                 {
-                    TeldetraHub_Command command = m_cmdQueue.Dequeue();
+                    TeldetraHub_Command command;
+                    lock (m_cmdQueue) command = m_cmdQueue.Dequeue();
                     bAckReceived = false;
                     m_sLastcommandSend = command; // used if there is a timeout on getting respons, set before a fast reply can arrive
 
@@ -344,7 +345,7 @@ namespace FeedPages
 
         protected void AddCommand(TeldetraHub_Command cmd)
         {
-            m_cmdQueue.Enqueue(cmd);
+            lock (m_cmdQueue) m_cmdQueue.Enqueue(cmd);
             // restart timer for command processing
             InitTimer();
         }

@@ -1138,7 +1138,8 @@ namespace SystemPage
             {
                 if (bAckReceived)
                 { 
-                    string sCmd = m_cmdQueue.Dequeue();
+                    string sCmd;
+                    lock (m_cmdQueue) sCmd = m_cmdQueue.Dequeue();
                     FireQueueState(m_cmdQueue.Count);
                     bAckReceived = false;
                     // SendCommand returns false when nothing is left to acknowledge: the line was
@@ -1210,7 +1211,7 @@ namespace SystemPage
         /// <param name="sCmd"></param>
         protected void AddCommand(string sCmd)
         {
-            m_cmdQueue.Enqueue(sCmd);
+            lock (m_cmdQueue) m_cmdQueue.Enqueue(sCmd);
             InitTimer();
         }
 
