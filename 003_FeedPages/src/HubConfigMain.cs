@@ -674,11 +674,11 @@ namespace FeedPages{
                 }
                 if (bUpdated) 
 				{
-					// m_PipeList already holds newPipe at this point, so the count includes the
-					// pipe itself.
+					// m_PipeList already holds newPipe at this point, so the pipe itself is
+					// skipped. An existing pipe keeps the offset it already has.
 					foreach(var pd in m_PipeList)
 					{
-						if(pd.m_Id == newPipe.m_Id)
+						if(pp == null && pd != newPipe && pd.m_Id == newPipe.m_Id)
 						{
 							newPipe.m_Offset++;
 						}
