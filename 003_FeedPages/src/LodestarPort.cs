@@ -72,11 +72,13 @@ namespace FeedPages
             // s_Config's name must be "Lodestar" or "SerialLodestar". For any other name
             // CreateConnection returns null.
             m_Connection = CreateConnection(LodestarPort.s_Config);
-            m_Connection.AddConnectionStatus(new ConnectionStatusEvent(ConnectionHandler));
+            if (m_Connection != null)
+                m_Connection.AddConnectionStatus(new ConnectionStatusEvent(ConnectionHandler));
             
             _Cfg.SubscribeToLodestar(new HubConfigMain.UpdatePortHandler(PortCfgHandler));
 
-            m_Connection.AddListener(new DataReceivedEvent(DataHandler));
+            if (m_Connection != null)
+                m_Connection.AddListener(new DataReceivedEvent(DataHandler));
         }
 
         /// <summary>
@@ -120,6 +122,16 @@ namespace FeedPages
         /// </summary>
         public static LodestarPort NewPort(IPortConfig pCfg)
         {
+            if (s_Port != null)
+            {
+                HubConfigMain.GetConfig().UnsubscribeToLodestar(new HubConfigMain.UpdatePortHandler(s_Port.PortCfgHandler));
+                if (s_Port.m_Connection != null)
+                {
+                    s_Port.m_Connection.RemoveListener(new DataReceivedEvent(s_Port.DataHandler));
+                    s_Port.Disconnect();
+                }
+            }
+
             s_Config = pCfg;
 
             // Clearing the cached port makes GetPort build a new instance against the new config.
