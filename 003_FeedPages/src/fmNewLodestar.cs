@@ -31,6 +31,11 @@ namespace FeedPages
             m_Params.m_sFormat = NewPortDlg.FormatName(cbLodeStuffed.Checked ? "LsStuffed2" : "LsStuffed");
             // A port type must be chosen first. The list has no initial selection, so SelectedItem
             // is null otherwise.
+            if (cmbPort.SelectedItem == null)
+            {
+                this.DialogResult = DialogResult.None;
+                return;
+            }
             m_Params.m_sType = cmbPort.SelectedItem.ToString();     
             
             this.DialogResult = DialogResult.OK;
