@@ -78,6 +78,7 @@ namespace FeedPages
             }
 
             m_Config = pConfig;
+            m_Parser = new ParseByteStream();
             m_Port = new MonitorPort(m_Config, false);
             Initialise();
             m_Port.Connect();
