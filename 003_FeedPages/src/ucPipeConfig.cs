@@ -176,12 +176,12 @@ namespace FeedPages
                     // Input from the port named "Lodestar" limits the filter to AllFromHub. Output
                     // to it applies AllToHub. If both ports have that name, AllToHub is applied
                     // last.
-                    if (cmbInPort.SelectedItem.ToString() == "Lodestar")
+                    if ((string)cmbInPort.SelectedItem == "Lodestar")
                     {
                         tgSelect.ApplyFilter(TelegramCfg.TelegramFilters.AllFromHub);
                     }
 
-                    if (cmbDestPort.SelectedItem.ToString() == "Lodestar")
+                    if ((string)cmbDestPort.SelectedItem == "Lodestar")
                     {
                         tgSelect.ApplyFilter(TelegramCfg.TelegramFilters.AllToHub);
                     }
@@ -200,19 +200,21 @@ namespace FeedPages
 
         private void Property_Changed(object sender, System.EventArgs e)
         {
-            if (!m_bUpdatingDisplay)
+            if (!m_bUpdatingDisplay && m_PipeCfg != null)
             {
-                if (cmbInPort.SelectedItem.ToString() == "Lodestar")
+                var uid = tgSelect.Uid;
+
+                if ((string)cmbInPort.SelectedItem == "Lodestar")
                 {
                     tgSelect.ApplyFilter(TelegramCfg.TelegramFilters.AllFromHub);
                 }
 
-                if (cmbDestPort.SelectedItem.ToString() == "Lodestar")
+                if ((string)cmbDestPort.SelectedItem == "Lodestar")
                 {
                     tgSelect.ApplyFilter(TelegramCfg.TelegramFilters.AllToHub);
                 }
 
-                tgSelect.Uid = m_PipeCfg.Filter;
+                tgSelect.Uid = uid;
 
                 m_bModified = true;
             }
