@@ -498,7 +498,7 @@ namespace Ixmebex.Helpers
         {
             if (fs != null)
             {
-                fs.AddAccessRule(new FileSystemAccessRule(iAccount, rights, InheritanceFlags.None, PropagationFlags.InheritOnly, controltype));
+                fs.AddAccessRule(new FileSystemAccessRule(iAccount, rights, InheritanceFlags.None, PropagationFlags.None, controltype));
             }
         }
 
