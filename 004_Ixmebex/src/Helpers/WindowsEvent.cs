@@ -629,7 +629,7 @@ namespace Ixmebex.Helpers
                 //*********************************
                 // Add Folder Inheritance
                 //*********************************
-                ds.AddAccessRule ( new FileSystemAccessRule ( iAccount, rights, InheritanceFlags.None, PropagationFlags.InheritOnly, controltype ) );
+                ds.AddAccessRule ( new FileSystemAccessRule ( iAccount, rights, InheritanceFlags.None, PropagationFlags.None, controltype ) );
 
                 //*********************************
                 // Add File Inheritance
