@@ -168,7 +168,7 @@ namespace Ixmebex.Helpers
             if (e.ChildNodes != null)
             {
                 // Get entry
-                XmlElement listEntry = e.SelectSingleNode(string.Format("//{0}", sElementName)) as XmlElement;
+                XmlElement listEntry = e.SelectSingleNode(string.Format(".//{0}", sElementName)) as XmlElement;
 
                 // Check entry
                 if (listEntry != null)
@@ -180,13 +180,20 @@ namespace Ixmebex.Helpers
                     if (attributeValues != null)
                     {
                         // RemoveEmptyEntries skips the empty pieces left by doubled or trailing
-                        // commas, e.g. "A,,B," gives A and B. Entries are not trimmed, and
-                        // Enum.Parse is case-sensitive, so "A, B" gives " B", which must match an
-                        // enum name exactly or Enum.Parse throws, as it does for any unknown name.
+                        // commas, e.g. "A,,B," gives A and B. Enum.Parse trims each entry but is
+                        // case-sensitive, so a name in the wrong case is skipped, as is any unknown
+                        // name.
                         foreach (string entry in attributeValues.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
                         {
                             //Add Value Converted to Array
-                            list.Add((T)Enum.Parse(typeof(T), entry));
+                            try
+                            {
+                                list.Add((T)Enum.Parse(typeof(T), entry));
+                            }
+                            catch (ArgumentException)
+                            {
+                                // Names not in the enum are skipped.
+                            }
                         }
                     }
                 }
@@ -1450,9 +1457,9 @@ namespace Ixmebex.Helpers
 
             if (e.Attributes[sName] != null)
             {
-                // No culture is given, so the decimal separator comes from the thread's current
-                // culture.
-                bPresent = double.TryParse(e.Attributes[sName].Value, out value);
+                // Must be culture invariant because we always write the
+                // values in the file using the invariant culture.
+                bPresent = double.TryParse(e.Attributes[sName].Value, NumberStyles.Any, CultureInfo.InvariantCulture, out value);
             }
 
             return value;
