@@ -218,7 +218,7 @@ namespace Ixmebex.Helpers
                 {
                     packlength = bufsz;
                 }
-                if (packlength < 0)
+                if (packlength <= 0)
                 {
                     break; // all data sent, go on to send eot
                 }
