@@ -443,7 +443,7 @@ namespace Ixmebex
 			/// String conversion.  Not necessarily an unlimited precision version, but good enough.
 			/// </summary>
 			/// <returns></returns>
-			public string ToString()
+			public override string ToString()
 			{
 				// Output is seconds to six decimals then "/originator", such as 12345678 ticks
 				// from originator 3 giving "1.234568/3"; the last tick of precision is lost.
