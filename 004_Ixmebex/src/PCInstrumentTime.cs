@@ -397,7 +397,7 @@ namespace Ixmebex
 		  /// String conversion.  Not necessarily an unlimited precision version, but good enough.
 		  /// </summary>
 		  /// <returns></returns>
-		  public string ToString()
+		  public override string ToString()
 		  {
                 return m_InstrumentTime.ToString();
 		  }
