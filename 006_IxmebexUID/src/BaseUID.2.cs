@@ -674,6 +674,8 @@ namespace Ixmebex.UID
                                 {
                                     // We dont have one in project tree so just add it at this top level
                                     Root.ChildUIDNodesInternal.Add(child);
+
+                                    child.ParentTreeNodeUID = Root.TreeNodeUID;
                                 }
                                 else
                                 {
