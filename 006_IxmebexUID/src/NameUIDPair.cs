@@ -62,7 +62,7 @@ namespace Ixmebex.UID
         // override object.GetHashCode
         public override int GetHashCode()
         {
-            return (Name.GetHashCode() ^ this.UID.GetHashCode());
+            return ((Name == null ? 0 : Name.GetHashCode()) ^ ((object)this.UID == null ? 0 : this.UID.GetHashCode()));
         }
 
         // override object.Equals
