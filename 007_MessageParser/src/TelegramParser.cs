@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text.RegularExpressions;
 
 namespace MessageParser
@@ -100,8 +101,7 @@ namespace MessageParser
     }
     
     public virtual double dGetParam( string sName ){
-      // Unset or unknown names parse "0.0", which gives 0 only where the culture uses a dot
-      // decimal.
+      // Unset or unknown names parse "0.0", which gives 0.
       string sResult = "0.0";
       
       foreach( CmdParams cReq in m_ParamList ){
@@ -111,7 +111,7 @@ namespace MessageParser
         }
       }
       
-      return Convert.ToDouble( sResult );
+      return Convert.ToDouble( sResult, CultureInfo.InvariantCulture );
       
     }
   }
