@@ -25,7 +25,7 @@ namespace HubCmdParser
             // Each of DR, SZ and PD is optional but they must come in that order, and the text
             // must end in CR LF. An empty parameter list such as "\r\n" still matches, so a bare
             // CFLG is valid and only reports the settings.
-            ConfigureDecoder(@"([ ]*DR[ ]""(?<Path>[a-zA-Z]:[a-zA-Z\\]+)"")?([ ,]*SZ[ ](?<Size>[0-9]+))?([ ,]*PD[ ](?<Period>[0-9]+))?[ ,]*\r\n");
+            ConfigureDecoder(@"^([ ]*DR[ ]""(?<Path>[a-zA-Z]:[a-zA-Z\\]+)"")?([ ,]*SZ[ ](?<Size>[0-9]+))?([ ,]*PD[ ](?<Period>[0-9]+))?[ ,]*\r\n");
 
             // Validity is fixed here, once, so Execute and CreateReply both depend on the
             // constructor having decoded the text.
@@ -43,18 +43,18 @@ namespace HubCmdParser
 
                 string sValue = GetParamValue("Path");
                 if (!string.IsNullOrEmpty(sValue)) {
-                    // Each setter overwrites m_sRet, so a failure text from an earlier setter is
-                    // lost if a later setter returns an empty string.
+                    // A later setter runs only while m_sRet is empty, so a failure text from an
+                    // earlier setter is kept.
                     m_sRet = m_Manager.SetLogPath(sValue);
                 }
 
                 sValue = GetParamValue("Size");
-                if (!string.IsNullOrEmpty(sValue)) {
+                if (!string.IsNullOrEmpty(sValue) && m_sRet == "") {
                     m_sRet = m_Manager.SetLogSize(sValue);
                 }
 
                 sValue = GetParamValue("Period");
-                if (!string.IsNullOrEmpty(sValue)) {
+                if (!string.IsNullOrEmpty(sValue) && m_sRet == "") {
                     m_sRet = m_Manager.SetLogPeriod(sValue);
                 }
                 // Report all parameter values after updating.
