@@ -135,8 +135,8 @@ namespace HubCmdParser
         {
             foreach (CmdParams prm in m_ParamList) {
                 if (prm.m_bSet) {
-                    // An exception from the manager becomes the reply text, and the loop goes on
-                    // to the remaining parameters.
+                    // An exception from the manager becomes the reply text, and the remaining
+                    // parameters are skipped.
                     try {
                         switch (prm.m_sName) {
                             case "Suffix":
@@ -153,6 +153,8 @@ namespace HubCmdParser
                     catch (Exception ex) {
                         m_sRet = string.Format("CFPL: Unable to set {0} to {1}, {2}", prm.m_sName, prm.m_sValue, ex.ToString());
                     }
+                    if (!string.IsNullOrEmpty(m_sRet))
+                        break;
                 }
             }
             return m_sRet;
