@@ -29,7 +29,7 @@ namespace HubCmdParser
             // A numeric ID and a comma are required, followed by one or more of NM, IN, OT or FL.
             // The trailing CR and LF are optional. A token repeated in the text keeps only its
             // last capture, because Group.Value returns the final capture.
-            ConfigureDecoder(@"[ ]*ID[ ]*(?<Id>[0-9]+)," +    // Matches ID
+            ConfigureDecoder(@"^[ ]*ID[ ]*(?<Id>[0-9]+)," +    // Matches ID
                              @"(" +
                              @"(" +
                              @"([ ]*NM[ ]*?(?<Name>[A-Za-z0-9_]+))" +    // Matches NM
@@ -38,7 +38,7 @@ namespace HubCmdParser
                              @"|([ ]*FL[ ]*(?<Filter>[0-9A-Fa-f]+))" +    // Matches FL
                              @")[,]?" +
                              @")+" +      // All of these sets of parameters may appear multiple times.  Patterns matching is greedy.  There is no fallback.
-                             @"[ ]*" + @"\r?\n?"
+                             @"[ ]*" + @"\r?\n?$"
                             );
 
             m_IsValid = DecodeCmd(sParams);
@@ -139,7 +139,7 @@ namespace HubCmdParser
         protected string ProcessParameters()
         {
             foreach (CmdParams prm in m_ParamList) {
-                if (prm.m_bSet) {
+                if (prm.m_bSet && m_sRet == "") {
                     switch (prm.m_sName) {
                         case "Id":
                             // The Id is parsed a second time, with the same value that Execute
