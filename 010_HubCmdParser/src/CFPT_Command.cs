@@ -92,9 +92,7 @@ namespace HubCmdParser
                         bRetVal = true;
                     }
                 }
-                // This sets the result to true for every valid command, even when the port was not
-                // found or a setter failed.
-                bRetVal = true;
+                // The result stays false when the port was not found or a setter failed.
             }
             return bRetVal;
         }
@@ -155,6 +153,7 @@ namespace HubCmdParser
             // reply holds only the last error or returned text.
             foreach (CmdParams prm in m_ParamList) {
                 if (prm.m_bSet) {
+                    string sPrev = m_sRet;
                     try {
                         switch (prm.m_sName) {
                             case "Name":
@@ -208,6 +207,8 @@ namespace HubCmdParser
                     catch (Exception e) {
                         m_sRet = string.Format("CFPT: Unable to set {0} to {1}, {2}", prm.m_sName, prm.m_sValue, e.ToString());
                     }
+                    if (string.IsNullOrEmpty(m_sRet))
+                        m_sRet = sPrev;
                 }
             }
             return m_sRet;
