@@ -115,6 +115,7 @@ namespace HubCmdParser
                 // With no colon, Length - 1 is 0, so the joined parameters are an empty string
                 // rather than an error.
                 string strParams = string.Join(":", sCmdParts, 1, sCmdParts.Length - 1);
+                if (sCmdParts.Length == 1) { sCmdParts = new string[] { sCmdParts[0], string.Empty }; }
                 switch (cmd)
                 {
                     case CommandMnemonics.CFLG:
@@ -125,8 +126,7 @@ namespace HubCmdParser
                         break;
                     case CommandMnemonics.CFPP:
                         // Every command except CFLG and CFPL gets only the text between the first
-                        // and second colons. Without a colon, the index 1 is out of range and
-                        // throws.
+                        // and second colons. Without a colon, they get an empty string.
                         RetVal = new CFPP_Command(m_Manager, sCmdParts[1]);
                         break;
                     case CommandMnemonics.CFPT:
