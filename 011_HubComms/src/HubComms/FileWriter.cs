@@ -317,7 +317,7 @@ namespace HubComms
                 }
                 catch (Exception e)
                 {
-                    s_ErrorLogging.LogMsg(String.Format("FileWriter exception SpecialDirectories: {0}", e.ToString()));
+                    LogMessage(String.Format("FileWriter exception SpecialDirectories: {0}", e.ToString()));
                     sPath = String.Format(@"C:\Documents and Settings\All Users\Shared Documents\Ixmebex\{0}", s_sApplication);
                 }
                 // A failure below is logged through a FileWriter, which asks for this folder again:
@@ -343,7 +343,7 @@ namespace HubComms
             catch (Exception e)
             {
                 string sErrorMsg = String.Format(@"FileWriter exception : {0}", e.ToString());
-                s_ErrorLogging.LogMsg(sErrorMsg);
+                LogMessage(sErrorMsg);
             }
             s_bSettingAccess = false;
             return sPath;
@@ -399,12 +399,11 @@ namespace HubComms
                 }
                 else
                 {
-                    if (!Directory.Exists(m_sFilePath))
+                    if (!Directory.Exists(s_BaseLogPath + @"\" + m_sFilePath))
                     {
-                        Directory.CreateDirectory(m_sFilePath);
+                        Directory.CreateDirectory(s_BaseLogPath + @"\" + m_sFilePath);
                     }
-                    // With a file path set, the file sits in a subfolder of the base log path,
-                    // while the existence check is made on the path as given.
+                    // With a file path set, the file sits in a subfolder of the base log path.
                     m_strLogFile = s_BaseLogPath + @"\" + m_sFilePath + "\\" +
                         m_FileDateTime.ToString("yyyy.MM.dd_HH.mm.ss_") +
                         m_sSuffix + GetSuffix();
@@ -422,7 +421,7 @@ namespace HubComms
                     // very writer: it stops logging first, so the report does not come back here.
                     Logging = false;
                     string sErrorMsg = String.Format("Failed to open log file {0}, error {1}", m_strLogFile, e.ToString());
-                    s_ErrorLogging.LogMsg(sErrorMsg);
+                    LogMessage(sErrorMsg);
                 }
             }
             return bLogging;
