@@ -32,7 +32,7 @@ namespace HubComms
 		protected override bool DataReceived(ref byte[] bytes)
 		{
 			bool bReturn = base.DataReceived(ref bytes);
-			object oDataLock = new object();
+			object oDataLock = m_TelegramData;
 			if ((bytes == null) || (bytes.Length == 0))
 			{
 				return bReturn;
@@ -58,9 +58,10 @@ namespace HubComms
 									m_TelegramData.Clear();
 									break;
 								case LsStuffedStreamFormatter.TF_ETX:
+									Data.RemoveRange(0, 2);
 									ConvertToTelegram();
 									m_TelegramData.Clear();
-									break;
+									continue;
 								// A doubled DLE stands for one literal 0x10 byte in the body.
 								case LsStuffedStreamFormatter.TF_DLE:
 									m_TelegramData.Add((byte)LsStuffedStreamFormatter.TF_DLE);
@@ -80,6 +81,7 @@ namespace HubComms
 				}
 				catch (Exception e)
 				{
+					m_TelegramData.Clear();
 				}
 			}
 
@@ -94,11 +96,17 @@ namespace HubComms
 				return;
 			}
 
+			byte checksum = m_TelegramData[m_TelegramData.Count - 1];
+			if (HelperFunctions.CalculateChecksum(m_TelegramData.GetRange(0, m_TelegramData.Count - 1)) != checksum)
+			{
+				return;
+			}
+
 			Telegram t = new Telegram();
 			t.m_MsgTag = new TelegramUid(m_TelegramData[0], m_TelegramData[1]);
 			t.Timestamp = m_TelegramData.GetRange(2, 6).ToArray<byte>();
 			m_TelegramData.RemoveRange(0, 8);
-			// The final byte is the checksum and it is dropped here without being checked.
+			// The final byte is the checksum, checked above, and it is dropped here.
 			m_TelegramData.RemoveAt(m_TelegramData.Count - 1);
 			t.Packet = m_TelegramData.ToArray<byte>();
 			LogMsg(ref t);
