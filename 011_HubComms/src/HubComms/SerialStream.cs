@@ -28,7 +28,7 @@ namespace HubComms
                 if (m_PortConfig is ISerialConfig)
                 {
                     // A non-numeric baud rate or data bits string throws here, and the catch below
-                    // swallows it, so the port stays closed with no sign of the failure.
+                    // reports it to the status subscribers as a failed connect.
                     m_Port.BaudRate = Convert.ToInt32(m_PortConfig.GetBaudRate());
                     m_Port.DataBits = Convert.ToInt32(m_PortConfig.GetDataBits());
                     m_Port.Parity = ConvertParityFromString(m_PortConfig.GetParity());
@@ -43,6 +43,7 @@ namespace HubComms
             }
             catch (Exception e)
             {
+                ConnectionUpdate(ConnectionStatus.ConnectFailed);
             }
         }
 
