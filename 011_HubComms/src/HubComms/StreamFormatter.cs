@@ -176,8 +176,8 @@ namespace HubComms
 
 			byte i;
 			uint count = 0;
-			long secs = 0;
-			long nsecs = 0;
+			long secs = m_nSeconds;
+			long nsecs = m_nNanoSecs;
 
 			foreach (byte b in data)
 			{
@@ -215,7 +215,7 @@ namespace HubComms
 					}
 
 					// The stored time is overwritten by each word. A word that leaves secs or
-					// nsecs unset stores zero for that value.
+					// nsecs unset keeps the stored value.
 					if (m_bSetTime)
 					{
 						m_nSeconds = secs;
