@@ -225,7 +225,7 @@ namespace HubComms
             if (telegram.HasData())
             {
                 Write(telegram.Packet);
-                if (telegram.Packet[telegram.Packet.Length - 1] != (byte)0x10)
+                if (telegram.Packet[telegram.Packet.Length - 1] != (byte)0x0A)
                 {
                     ASCIIEncoding asciiEncoding = new ASCIIEncoding();
                     Write(asciiEncoding.GetBytes("\r\n"));
