@@ -101,6 +101,9 @@ namespace HubConfig
                 case "lsstuff": sf = HubComms.StreamFormat.LsStuff; break;
                 case "nshbinary": sf = HubComms.StreamFormat.NshBinary; break;
                 case "sfbinary": sf = HubComms.StreamFormat.sfBinary; break;
+                case "nsh": sf = HubComms.StreamFormat.Nsh; break;
+                case "nshascii": sf = HubComms.StreamFormat.NshASCII; break;
+                case "nshlsstuffed": sf = HubComms.StreamFormat.NshLsStuffed; break;
 
                 // short forms
                 case "a": sf = HubComms.StreamFormat.ASCII; break;
