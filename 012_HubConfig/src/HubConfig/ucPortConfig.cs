@@ -319,12 +319,12 @@ namespace HubConfig
 
 			bool bChanged = (tcConnection.SelectedIndex != ((isc != null) ? 0 : 1));
 
-			if (!bChanged && tcConnection.SelectedIndex == 0)
+			if (tcConnection.SelectedIndex == 0)
 			{
 				if (cmbPortList.SelectedIndex < 0 || cmbDataBits.SelectedIndex < 0 || cmbParity.SelectedIndex < 0 ||
 					cmbStop.SelectedIndex < 0 || cmbBaud.SelectedIndex < 0)
 					return null;
-				else
+				else if (!bChanged)
 					bChanged = (cmbPortList.SelectedItem.ToString() != isc.GetPortId() ||
 								cmbDataBits.SelectedItem.ToString() != isc.GetDataBits() ||
 								cmbParity.SelectedItem.ToString() != isc.GetParity() ||
@@ -794,7 +794,7 @@ namespace HubConfig
 				m_cmbNshParity.SelectedIndex = m_nNshParity;
 			
 			// Falls back to the first NSH port when nothing is selected.
-			if (m_bNsh && sNshPortList != null && cmbNshPort.SelectedIndex == -1)
+			if (m_bNsh && sNshPortList != null && sNshPortList.Count > 0 && cmbNshPort.SelectedIndex == -1)
 				cmbNshPort.SelectedIndex = 0;
 		}
 
@@ -1190,7 +1190,7 @@ namespace HubConfig
 		/// </summary>
 		protected bool DataHandler(ref byte[] bData)
 		{
-			if (cbNsh.Checked)
+			if (cbNsh.Checked && m_nCommTypeId != 0)
 				bData = NshUtility.NshDecode(ref bData);
 
 			if (!m_nCfgMultiplex)
@@ -1308,7 +1308,7 @@ namespace HubConfig
 				bData = byContents.ToArray();
 			}
 
-			if (cbNsh.Checked)
+			if (cbNsh.Checked && m_nCommTypeId != 0)
 				bData = NshUtility.NshEncode(bData);
 
 			m_Connection.Write(bData);
@@ -1475,7 +1475,7 @@ namespace HubConfig
 							m_PortSettingsList.RemoveAt(0);
 							CloseConnection();
 
-							if (m_bNsh)
+							if (m_bNsh && m_nCommTypeId != 0)
 							{
 								cmbNshPortBaud.SelectedIndex = cmbNshPortBaud.FindString(m_PortSettingsList[m_nPortIndex].mBaudRate, cmbNshPortBaud.SelectedIndex);
 								m_cmbNshParity.SelectedIndex = m_cmbNshParity.FindString(m_PortSettingsList[m_nPortIndex].mParity, m_cmbNshParity.SelectedIndex);
@@ -1600,6 +1600,10 @@ namespace HubConfig
 						MessageBoxButtons.OK,
 						MessageBoxIcon.Exclamation);
 					FireStatusInfo("", false);
+					break;
+				case AutoDetectState.eCONNECT:
+				case AutoDetectState.eCONNECTING:
+					bRestart = true;
 					break;
 				default:
 					break;
