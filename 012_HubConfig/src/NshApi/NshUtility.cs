@@ -73,8 +73,8 @@ namespace NshApi
 
             UInt32 value = 0;  //hold the first 32-bit word
 
-            Int64 nseconds = 0;
-            Int64 nnanosecs = 0;
+            Int64 nseconds = m_nSeconds;
+            Int64 nnanosecs = m_nNanoSecs;
 
             foreach (byte p in data)
             {
