@@ -42,6 +42,7 @@ namespace ZalviZo
       }
       catch (Exception)
       {
+        bSuccess = false;
       }
       return bSuccess;
     }
