@@ -54,7 +54,7 @@ namespace ZalviZo
     /// </summary>
     public override bool DecodeReply(string sReply)
     {
-      var bSuccess = true;
+      var bSuccess = false;
       try
       {
         sReply.Replace("\r\n", "");
