@@ -78,6 +78,7 @@ namespace Ixmebex.LsCommsPage
                 if (m_lodestarPortToCfg == 1 || m_lodestarPortToCfg == 3 || m_lodestarPortToCfg == 4)
                 {
                     m_bPowerPassThroughPropertyDisplayed = true;
+                    this.m_chbPowerPassThru.Visible = true;
                 }
             }
         }
@@ -134,8 +135,9 @@ namespace Ixmebex.LsCommsPage
                     this.lblProtocol.Visible = true;
                 }
 
-                // A null, empty or unlisted protocol gives -1, which clears the selection.
-                this.cmbProtocol.SelectedIndex = this.ConvertProtocolToIndex(m_cfg.Protocol);
+                // A null, empty, unknown or unlisted protocol gives -1, which clears the selection.
+                Int32 nProtIndex = this.ConvertProtocolToIndex(m_cfg.Protocol);
+                this.cmbProtocol.SelectedIndex = (nProtIndex < this.cmbProtocol.Items.Count) ? nProtIndex : -1;
 
                 this.m_chbPowerPassThru.Checked = m_cfg.IsPowerPassThroughEnabled;
             }
@@ -197,7 +199,7 @@ namespace Ixmebex.LsCommsPage
             }
 
             // Skipped when the port reports no protocol, matching the hidden selector.
-            if (!string.IsNullOrEmpty(m_cfg.Protocol) && s_sProtocols[this.cmbProtocol.SelectedIndex] != m_cfg.Protocol)
+            if (!string.IsNullOrEmpty(m_cfg.Protocol) && this.cmbProtocol.SelectedIndex >= 0 && s_sProtocols[this.cmbProtocol.SelectedIndex] != m_cfg.Protocol)
             {
                 Port.SendCmd(string.Format("OP {0} prot {1}",
                                            m_cfg.m_nId, s_sProtocols[this.cmbProtocol.SelectedIndex]), false);
