@@ -94,7 +94,7 @@ namespace LsCommsPage
                             o.IOStream.Write(xData, 0, xData.Length);
                         }
 
-                        UpdateProgressBar(o.NoOfBytesRx, o.TotalNoOfBytes, o.IOStream.Name, o.TotalNumberOfRxRetries);
+                        UpdateProgressBar(o.NoOfBytesRx, o.TotalNoOfBytes, o.IOStream != null ? o.IOStream.Name : string.Empty, o.TotalNumberOfRxRetries);
                     }
                     break;
                 // Closes the partial output file. No entry is added for retry.
