@@ -157,6 +157,7 @@ namespace Ixmebex.LsCommsPage
 			{
 				cmbSerial.Enabled = false;
 				cmbBaud.Enabled = false;
+				rbEthernet.Checked = true;
 			}
 			// Runs after the defaults above, so an existing config overrides them.
 			if (m_pc is SerialPortConfig)
