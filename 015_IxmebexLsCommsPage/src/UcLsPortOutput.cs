@@ -377,7 +377,7 @@ namespace Ixmebex.LsCommsPage
 
 			// NumericUpDown.Value throws outside Minimum..Maximum, so the cell value is clamped
 			// first. A log row's "0.0" becomes 0.01.
-			var fRate = Convert.ToDecimal(dgvMsgs.CurrentCell.Value);
+			var fRate = Convert.ToDecimal(dgvMsgs.CurrentCell.Value, CultureInfo.InvariantCulture);
 
 			if (fRate < colRate.Minimum) fRate = colRate.Minimum;
 			else if (fRate > colRate.Maximum) fRate = colRate.Maximum;
