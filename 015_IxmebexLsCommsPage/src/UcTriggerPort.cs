@@ -171,6 +171,7 @@ namespace LsCommsPage
             this.cmbTrigSlave.Items.AddRange(objs);
 
             this.Initialise();
+            this.RefreshDisplay();
         }
 
         /// <summary>
