@@ -80,7 +80,7 @@ namespace PageInterfaces
                 s_LeverArmList = new List<LeverArmCfg>();
             }
             LeverArmCfg arm = null;
-            foreach (object o in xEl)
+            foreach (object o in xEl.SelectNodes("*"))
             {
                 arm = new LeverArmCfg(o as XmlElement);
                 s_LeverArmList.Add(arm);

@@ -253,7 +253,7 @@ namespace PageInterfaces
 
         /// <summary>
         /// Like the lever-arm list, the list object is cleared and reused, with one entry per child
-        /// of xEl.
+        /// element of xEl.
         /// </summary>
         public static void LoadConfig(XmlElement xEl)
         {
@@ -267,7 +267,7 @@ namespace PageInterfaces
             }
             TelegramCfg arm = null;
 
-            foreach (object o in xEl)
+            foreach (object o in xEl.SelectNodes("*"))
             {
                 arm = new TelegramCfg(o as XmlElement);
                 s_TelegramList.Add(arm);
@@ -353,12 +353,12 @@ namespace PageInterfaces
             // type. Without one, m_SubTypes stays null.
             if (xEl.ChildNodes.Count > 0)
             {
-                foreach (XmlElement xs in xEl.ChildNodes)
+                foreach (XmlNode xs in xEl.ChildNodes)
                 {
                     if (xs.Name == "SubTypes")
                     {
                         m_SubTypes = new List<EObservationSubType>(xs.ChildNodes.Count);
-                        foreach (XmlElement xm in xs.ChildNodes)
+                        foreach (XmlElement xm in xs.SelectNodes("*"))
                         {
                             m_SubTypes.Add(CvtStringToSubType(xm.Name));
                         }
