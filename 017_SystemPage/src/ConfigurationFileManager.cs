@@ -68,9 +68,10 @@ namespace SystemPage
             {
                 if (m_tw != null)
                 {
-                    // The reply containing "ok" ends the capture with success and is not written
+                    // The reply that is just "ok" ends the capture with success and is not written
                     // to the file. Every other line is appended as received.
-                    if( sMsg.Contains("ok")  || sMsg.Contains("OK"))
+                    string sReply = sMsg.Trim();
+                    if( sReply == "ok"  || sReply == "OK")
                     {
                         bSuccess = true;
                         Close();

@@ -772,9 +772,10 @@ namespace SystemPage
         {
             if (m_tw != null)
             {
-                // Every response is written until the first one containing "ok" or "OK". That one
+                // Every response is written until the reply that is just "ok" or "OK". That one
                 // is not written; it closes the file and ends the capture.
-                if (!(sMsg.Contains("ok") || sMsg.Contains("OK")))
+                string sReply = sMsg.Trim();
+                if (!(sReply == "ok" || sReply == "OK"))
                 {
                     m_tw.Write(sMsg);
                 }
