@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text.RegularExpressions;
 using PageInterfaces;
 
@@ -302,10 +303,9 @@ namespace SystemPage
                         m_sFirmware = p.sValue;
                         break;
                     case "HWVer":
-                        // A hardware version that does not parse falls back to 0.0. float.TryParse
-                        // uses the current culture, so under a culture with a comma decimal
-                        // separator "1.5" is read by those rules and may not give 1.5.
-                        if (!float.TryParse(p.sValue, out m_fHardwareVersion))
+                        // A hardware version that does not parse falls back to 0.0. The invariant
+                        // culture is used, so the dot is always read as the decimal separator.
+                        if (!float.TryParse(p.sValue, NumberStyles.Float, CultureInfo.InvariantCulture, out m_fHardwareVersion))
                             m_fHardwareVersion = 0.0f;
                         break;
                     case "Uart":
