@@ -708,8 +708,8 @@ namespace SystemPage
         }
 
         /// <summary>
-        /// Blocks with a wait form. The connection is only opened again after the new address
-        /// answers a ping; the loop repeats the ping until one succeeds.
+        /// Blocks with a wait form. The ping is repeated until the new address answers or about 1
+        /// minute has passed; the connection is then opened again either way.
         /// </summary>
         public static void ResetPortConfig(IPAddress pIp, uint SocketNo)
         {
@@ -733,8 +733,10 @@ namespace SystemPage
             Cursor.Current = Cursors.WaitCursor;
             System.Net.NetworkInformation.Ping x = new System.Net.NetworkInformation.Ping();
             System.Net.IPAddress address = pIp;
+            DateTime dtPingStart = DateTime.Now;
             System.Net.NetworkInformation.PingReply reply = x.Send(address);
-            while (reply.Status != System.Net.NetworkInformation.IPStatus.Success)
+            while (reply.Status != System.Net.NetworkInformation.IPStatus.Success
+                && (DateTime.Now - dtPingStart).TotalMinutes < 1)
             {
                 reply = x.Send(address);
                 Wait.Refresh();
