@@ -49,6 +49,7 @@ namespace Ixmebex.UI
             {
                 m_BandType = value;
                 UpdateAdvice();
+                UserControl_SizeChanged(this, null);
             }
         }
 
@@ -191,8 +192,8 @@ namespace Ixmebex.UI
         public bool ShowAdvice { get; set; }
 
 		/// <summary>
-		/// Only lays out the high-elevation marker; it does not rerun when BandType changes, so a
-		/// band change keeps the previous band's layout until the next resize.
+		/// Only lays out the high-elevation marker; the BandType setter also calls it, so a band
+		/// change takes the new band's layout without waiting for a resize.
 		/// </summary>
 		private void UserControl_SizeChanged(object sender, SizeChangedEventArgs e)
 		{   
