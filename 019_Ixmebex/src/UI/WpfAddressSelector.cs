@@ -82,8 +82,15 @@ namespace Ixmebex.UI
             //I'll leave the events attached in case we need to change back to groups co-existing as per the original bug report
             m_WpfAddressSelectorWB1.SelectionChangedEvent += SelectionChangedEventHandler;
             // A static event, so a limit warning from any FastAddressGridElement, including one in
-            // another selector instance, toggles this label. This subscription is never removed.
+            // another selector instance, toggles this label. The subscription is removed on unload
+            // and restored on load.
             FastAddressGridElement.BeaconLimitWarningEvent += FastAddressGridElement_BeaconLimitWarningEvent;
+            Loaded += (s, e) =>
+            {
+                FastAddressGridElement.BeaconLimitWarningEvent -= FastAddressGridElement_BeaconLimitWarningEvent;
+                FastAddressGridElement.BeaconLimitWarningEvent += FastAddressGridElement_BeaconLimitWarningEvent;
+            };
+            Unloaded += (s, e) => FastAddressGridElement.BeaconLimitWarningEvent -= FastAddressGridElement_BeaconLimitWarningEvent;
             m_WpfAddressSelectorWB2.SelectionChangedEvent += SelectionChangedEventHandler;
             m_WpfAddressSelectorWB2_Plus.SelectionChangedEvent += SelectionChangedEventHandler;
             m_WpfAddressSelectorHPR400.SelectionChangedEvent += SelectionChangedEventHandler;
