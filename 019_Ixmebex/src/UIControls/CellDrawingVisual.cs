@@ -185,8 +185,8 @@ namespace Ixmebex.UIControls
                                                     System.Globalization.CultureInfo.CurrentCulture, System.Windows.FlowDirection.LeftToRight, 
                                                     new Typeface("Verdana"), m_VisualHost.FontSize, ForeBrush, 
                                                     VisualTreeHelper.GetDpi(this).PixelsPerDip);
-            // Convert text width and height from DIU to pixel
-            Size textSize = WinformUtils.ConvertDIUToPixels(new Size(text.Width, text.Height));
+            // Text width and height are already in DIU, matching the rectangle
+            Size textSize = new Size(text.Width, text.Height);
 
             // Center text
             Point textPosition = new Point(rect.Left + (rect.Width - textSize.Width) / 2, 
