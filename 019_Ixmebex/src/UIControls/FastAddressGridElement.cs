@@ -332,6 +332,9 @@ namespace Ixmebex.UIControls
         void FastAddressGridElement_PreviewMouseMove(object sender, System.Windows.Input.MouseEventArgs e)
         {
             if (IsReadOnly == true) return;
+            // A button released outside the grid never reaches it, so the flag follows the button.
+            if (e.LeftButton != System.Windows.Input.MouseButtonState.Pressed)
+                m_bLeftMouseDown = false;
 
             Point ptClicked = e.GetPosition(sender as IInputElement);
 
@@ -618,6 +621,7 @@ namespace Ixmebex.UIControls
                 // Order matters: the background is added first and the grid second so the cells
                 // draw over both.
                 m_VisualCollection.Clear();
+                m_SelectedCells.Clear();
 
                 // Create the background color visual
                 BackgroundDrawingVisual bdv = new BackgroundDrawingVisual(this);
@@ -1113,11 +1117,12 @@ namespace Ixmebex.UIControls
             set
             {
                 m_BandType = value;
-                // The 200x200 size is only a provisional layout until Loaded or SizeChanged
-                // supplies the real size. Rebuilding the visuals drops all cell states, but
-                // m_SelectedCells is not cleared.
-                CalculateTableParameters(new System.Windows.Size(200.0, 200.0));
+                // Before the control is loaded the 200x200 size is only a provisional layout until
+                // Loaded or SizeChanged supplies the real size. Rebuilding the visuals drops all
+                // cell states and the selection.
                 CreateAllVisuals();
+                CalculateTableParameters(IsLoaded ? new System.Windows.Size(this.ActualWidth, this.ActualHeight) : new System.Windows.Size(200.0, 200.0));
+                UpdateExistingVisuals();
             }
         }
 
@@ -1126,7 +1131,7 @@ namespace Ixmebex.UIControls
             get { return m_sBeaconTypeName; }
             // Changing the name rebuilds every cell because the prefix is fixed into each
             // AddressCell when it is created.
-            set { m_sBeaconTypeName = value; CalculateTableParameters(new System.Windows.Size(200.0, 200.0)); CreateAllVisuals(); }
+            set { m_sBeaconTypeName = value; CreateAllVisuals(); CalculateTableParameters(IsLoaded ? new System.Windows.Size(this.ActualWidth, this.ActualHeight) : new System.Windows.Size(200.0, 200.0)); UpdateExistingVisuals(); }
         }
 
         public int MaximumAllowedBeacons
