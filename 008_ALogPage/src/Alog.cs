@@ -82,7 +82,7 @@ namespace ALogPage
                             if( string.IsNullOrEmpty(p.sValue))
                                 m_Scale = 1.0;
                             else
-                                m_Scale = Convert.ToDouble( p.sValue ); 
+                                m_Scale = Convert.ToDouble( p.sValue, System.Globalization.CultureInfo.InvariantCulture ); 
                             break;
 
                         case "Hdg":      

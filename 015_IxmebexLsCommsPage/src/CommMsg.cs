@@ -3,6 +3,7 @@ using System.Linq;
 using Ixmebex.HubHelper;
 using PageInterfaces;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace LsCommsPage
 {
@@ -59,13 +60,13 @@ namespace LsCommsPage
                         m_active = Convert.ToByte(p.sValue);
                         break;
                     case "Width":
-                        m_width = Convert.ToDouble(p.sValue);
+                        m_width = Convert.ToDouble(p.sValue, CultureInfo.InvariantCulture);
                         break;                    
                     case "Period":
-                        m_period = Convert.ToDouble(p.sValue);
+                        m_period = Convert.ToDouble(p.sValue, CultureInfo.InvariantCulture);
                         break;
                     case "Start":
-                        m_start = Convert.ToDouble(p.sValue);
+                        m_start = Convert.ToDouble(p.sValue, CultureInfo.InvariantCulture);
                         break;
                     case "Input":
                         m_input = Convert.ToByte(p.sValue);
@@ -1083,7 +1084,7 @@ namespace LsCommsPage
                         sMsg = p.sValue;
                         break;
                     case "Rate":
-                        dRate = Convert.ToDouble(p.sValue);
+                        dRate = Convert.ToDouble(p.sValue, CultureInfo.InvariantCulture);
                         break;
                     case "Lever":
                         lid = Convert.ToByte(p.sValue);

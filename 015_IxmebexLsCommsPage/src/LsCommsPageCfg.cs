@@ -198,7 +198,7 @@ namespace LsCommsPage
                         sMsg = pcp.sValue;
                         break;
                     case "Rate":
-                        dRate = Convert.ToDouble(pcp.sValue);
+                        dRate = Convert.ToDouble(pcp.sValue, System.Globalization.CultureInfo.InvariantCulture);
                         break;
                     case "Lever":
                         lid = Convert.ToByte(pcp.sValue);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 using Ixmebex.HubHelper;
 using PageInterfaces;
@@ -245,22 +246,22 @@ namespace PageInterfaces
                 switch (pcp.m_sName)
                 {
                     case "X":
-                        m_LeverArm[0] = Convert.ToDouble(pcp.sValue);
+                        m_LeverArm[0] = Convert.ToDouble(pcp.sValue, CultureInfo.InvariantCulture);
                         break;
                     case "Y":
-                        m_LeverArm[1] = Convert.ToDouble(pcp.sValue);
+                        m_LeverArm[1] = Convert.ToDouble(pcp.sValue, CultureInfo.InvariantCulture);
                         break;
                     case "Z":
-                        m_LeverArm[2] = Convert.ToDouble(pcp.sValue);
+                        m_LeverArm[2] = Convert.ToDouble(pcp.sValue, CultureInfo.InvariantCulture);
                         break;
                     case "A":
-                        m_MountingAngle[0] = Convert.ToDouble(pcp.sValue);
+                        m_MountingAngle[0] = Convert.ToDouble(pcp.sValue, CultureInfo.InvariantCulture);
                         break;
                     case "B":
-                        m_MountingAngle[1] = Convert.ToDouble(pcp.sValue);
+                        m_MountingAngle[1] = Convert.ToDouble(pcp.sValue, CultureInfo.InvariantCulture);
                         break;
                     case "C":
-                        m_MountingAngle[2] = Convert.ToDouble(pcp.sValue);
+                        m_MountingAngle[2] = Convert.ToDouble(pcp.sValue, CultureInfo.InvariantCulture);
                         break;
                     case "RHType":
                         m_RemoteHeaveType = pcp.sValue.ToUpper();
