@@ -61,7 +61,7 @@ namespace A5Wrapper
         /// </summary>
         public void ProcessByte(byte b)
         {
-            lock (new object())
+            lock (m_Buffer)
             {
                 try
                 {
@@ -129,7 +129,7 @@ namespace A5Wrapper
         /// </summary>
         public void ProcessByteStuffed(byte b)
         {
-            lock (new object())
+            lock (m_Buffer)
             {
                 try
                 {

@@ -54,7 +54,7 @@ namespace HubComms
         /// ===========================================================================================================
         protected override bool DataReceived(ref byte[] bytes)
         {
-            object o = new object();
+            object o = Data;
             if (bytes == null || bytes.Length == 0)
                 return false;
 
@@ -182,7 +182,7 @@ namespace HubComms
         protected override bool DataReceived(ref byte[] bytes)
         {
             bool processed = base.DataReceived(ref bytes);
-            object o = new object();
+            object o = Data;
             if (bytes == null || bytes.Length == 0)
                 return processed ;
 
@@ -289,7 +289,7 @@ namespace HubComms
         protected override bool DataReceived(ref byte[] bytes)
         {
             bool processed = base.DataReceived(ref bytes);
-            object o = new object();
+            object o = Data;
             if (bytes == null || bytes.Length == 0)
                 return processed;
 
@@ -392,7 +392,7 @@ namespace HubComms
         protected override bool DataReceived(ref byte[] bytes)
         {
             bool processed = base.DataReceived(ref bytes);
-            object o = new object();
+            object o = Data;
             if (bytes == null || bytes.Length == 0)
                 return processed;
 
