@@ -421,9 +421,10 @@ namespace HubComms
                                     Telegram telegram = new Telegram();
                                     telegram.Packet = m_TelegramData.ToArray();
                                     telegram.m_MsgTag = TelegramUid.Filter_All();
+                                    Data.RemoveRange(0, 2);
                                     TelegramReceived(telegram);
                                     m_TelegramData.Clear();
-                                    break;
+                                    continue;
                                 default:
                                     if (Data[1] == TF_DLE)     // Escape DLE
                                     {
@@ -449,6 +450,7 @@ namespace HubComms
                 }
                 catch (Exception e)
                 {
+                    m_TelegramData.Clear();
                     FileWriter.LogMessage(e.ToString());
                 }
             }
