@@ -58,6 +58,14 @@ namespace TeldetraConsole.Tests.Comms
         fr => fr[fr.Length - 3] = (byte)(fr[fr.Length - 3] == (byte)'0' ? '1' : '0')));
     }
 
+    [Fact]
+    public void Ascii_line_ending_in_a_line_feed_gets_no_second_line_end()
+    {
+      LoopConnection c = new LoopConnection(StreamFormat.ASCII);
+      new AsciiStreamFormatter(c).SendTelegram(new Telegram { Packet = Encoding.ASCII.GetBytes("$HEHDT,246.0,T*32\r\n") });
+      Assert.Equal("$HEHDT,246.0,T*32\r\n", Encoding.ASCII.GetString(c.Written.SelectMany(b => b).ToArray()));
+    }
+
     private static List<Telegram> SendThenReceive(Type formatter, Action<byte[]> spoil)
     {
       LoopConnection tx = new LoopConnection(StreamFormat.LsStuff), rx = new LoopConnection(StreamFormat.LsStuff);

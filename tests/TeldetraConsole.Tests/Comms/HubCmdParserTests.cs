@@ -35,13 +35,31 @@ namespace TeldetraConsole.Tests.Comms
       Assert.Null(p.ProcessCmd("XXXX:NMp1\r\n"));
       Assert.Equal("<ErrorString Error=\">Failed - NWPP:NM<Pipe Name>,IN<Port Id>,OT<Port Id>,FL<Tag>\" />",
         p.ProcessCmd("NWPP:NMp1\r\n").CreateReply());
+      // A name the pattern cannot take whole is refused, not cut short.
+      Assert.Equal("<ErrorString Error=\">Failed - CFPP:ID<Pipe Id>, [ NM<Pipe Name>|IN<In port>|OT<Out port>|FL<Filter> ]\" />",
+        p.ProcessCmd("CFPP:ID 6,NM to Ls,IN 3\r\n").CreateReply());
       Assert.Empty(m.Calls);
     }
 
-    /// <summary>An IManager that records each call as "Name(args)" and answers with that text.</summary>
+    // A setter's failure text stays the reply though a later setter succeeds (answers "").
+    [Theory]
+    [InlineData("CFLG:SZ 100000,PD 10", "SetLogPeriod", "SetLogSize(100000)")]
+    [InlineData("CFPP:ID 6,NM p,IN 3", "ConfigPipeIn", "ConfigPipeName(6,p)")]
+    [InlineData("CFPT:ID 2,BD 9600,PR None", "ConfigPortParity", "ConfigPortBaud(2,9600)")]
+    [InlineData("CFPL:ID 6,FG 1,PD 10", "ConfigPortLogPeriod", "ConfigPortFlags(6,1)")]
+    public void A_failed_setter_stays_the_reply(string line, string ok, string reply)
+    {
+      Manager m = new Manager();
+      m.Ok.Add(ok);
+      Assert.Equal(reply, new CommandParser(m.Proxy).ProcessCmd(line + "\r\n").CreateReply());
+    }
+
+    /// <summary>An IManager that records each call as "Name(args)" and answers with that text, or
+    /// with "" (success) for the methods in Ok.</summary>
     private class Manager : RealProxy
     {
       public readonly List<string> Calls = new List<string>();
+      public readonly HashSet<string> Ok = new HashSet<string>();
       public Manager() : base(typeof(IManager)) { }
       public IManager Proxy { get { return (IManager)GetTransparentProxy(); } }
 
@@ -51,7 +69,7 @@ namespace TeldetraConsole.Tests.Comms
         string s = call.MethodName + "(" + string.Join(",", call.InArgs) + ")";
         Calls.Add(s);
         Type t = ((MethodInfo)call.MethodBase).ReturnType;
-        object ret = t == typeof(string) ? s : t == typeof(ushort) ? (object)(ushort)4 : null;
+        object ret = t == typeof(string) ? (Ok.Contains(call.MethodName) ? "" : s) : t == typeof(ushort) ? (object)(ushort)4 : null;
         return new ReturnMessage(ret, null, 0, call.LogicalCallContext, call);
       }
     }

@@ -42,6 +42,20 @@ namespace TeldetraConsole.Tests.Comms
     }
 
     [Fact]
+    public void Parser_reads_the_dot_under_a_comma_culture()
+    {
+      CultureInfo was = CultureInfo.CurrentCulture;
+      CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+      try
+      {
+        THS_Parser p = new THS_Parser();
+        Assert.True(p.Decode("$INTHS,246.2,A*0F\r\n"));
+        Assert.Equal(246.2, p.dGetParam("Heading"), 6);
+      }
+      finally { CultureInfo.CurrentCulture = was; }
+    }
+
+    [Fact]
     public void ProcessData_routes_by_telegram_id()
     {
       ParseBytes pb = new ParseBytes();

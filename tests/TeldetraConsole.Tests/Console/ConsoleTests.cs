@@ -245,8 +245,19 @@ namespace TeldetraConsole.Tests.ConsoleWindows
       Refresh();
       Select("Lodestar/toLs");
       Control panel = F<Control>(H.Main, "ucPipeConfig1");
-      Ui.Run(() => { Ctl<TextBox>(panel, "tbName").Text = "toLs2"; Ctl<Button>(panel, "btnApply").PerformClick(); return 0; });
-      Assert.StartsWith("CFPP:ID " + m_ToLs.m_Uid + ",NM toLs2,", Next());
+      string fl = Ui.Run(() =>
+      {
+        TelegramSelect tg = Ctl<TelegramSelect>(panel, "tgSelect");   // the filter is edited before the name
+        ComboBox msg = Ctl<ComboBox>(tg, "cmbMsg");
+        msg.SelectedIndex = msg.Items.Count - 1;
+        string chosen = tg.Uid.ToString();
+        Ctl<TextBox>(panel, "tbName").Text = "toLs2";
+        Ctl<Button>(panel, "btnApply").PerformClick();
+        return chosen;
+      });
+      string cfpp = Next();
+      Assert.StartsWith("CFPP:ID " + m_ToLs.m_Uid + ",NM toLs2,", cfpp);
+      Assert.Contains("FL " + fl, cfpp);
       m_ToLs.Name = "toLs2";
       Assert.Equal("gtcf:\r\n", Next(HubXml.Hub(new PortConfig[] { m_Gyro, m_Ls }, m_ToLs).OuterXml));
       Ui.Wait(() => Ctl<Label>(panel, "lblPipeName").Text == "toLs2");   // the panel shows the reloaded pipe

@@ -97,15 +97,19 @@ namespace TeldetraConsole.Tests.Hub
       var added = new PipeConfig { Name = "q", InPort = b.Uid, OutPort = c.Uid, Filter = new TelegramUid(0, 5) };
 
       pipe.OutPort = c.Uid; pipe.bEnabled = false;
+      int[] offsets = null;
       Record(() =>
       {
         m_Cfg.ProcessXml(HubXml.Build("PipeConfiguration", pipe));
         m_Cfg.ProcessXml(HubXml.Build("PipeConfiguration", added));
+        offsets = new[] { held.m_Offset, m_Cfg.FindPipeFromId(added.m_Uid).m_Offset };
         var del = HubXml.Build("DeletePipe"); del.SetAttribute("UID", pipe.m_Uid.ToString());
         m_Cfg.ProcessXml(del);
       });
 
       Assert.Equal(new object[] { c.Uid, false }, new object[] { held.OutPort, held.bEnabled });
+      // Neither the updated pipe nor a new one alone between its ports is drawn offset.
+      Assert.Equal(new[] { 0, 0 }, offsets);
       Assert.Equal(new[] { "config - p", "pipestatus p", "config - q", "pipestatus q", "config - -" }, m_Events);
       Assert.Equal(new[] { "q" }, m_Cfg.m_PipeList.Select(p => p.Name));
       Assert.Equal("0005", m_Cfg.m_PipeList[0].Filter.ToString());

@@ -177,6 +177,21 @@ namespace TeldetraConsole.Tests.Pages
     }
 
     [Fact]
+    public void SavedConfigurationKeepsALineHoldingOk()
+    {
+      string path = Path.GetTempFileName();
+      ConfigurationFileManager f = new ConfigurationFileManager(path);
+      f.Show();
+      Assert.True(WaitFor(() => Port.Sent.Contains("sys nondefault list")));
+      Port.Reply("SYS TYPE LOOKOUT\r\n");
+      Port.Reply("OK\r\n");
+      Assert.True(WaitFor(() => f.IsDisposed));
+      Assert.True(f.bSuccess);
+      Assert.Equal("SYS TYPE LOOKOUT\r\n", File.ReadAllText(path));
+      File.Delete(path);
+    }
+
+    [Fact]
     public void XModemSendsFileToReceiverAndGivesTheLinkBack()
     {
       byte[] file = Enumerable.Range(0, 1500).Select(i => (byte)(i * 3)).ToArray();
