@@ -88,24 +88,24 @@ namespace FeedPages
         /// </summary>
         protected Connection CreateConnection(IPortConfig pc)
         {
-            Connection __Stream = null;
+            Connection stream = null;
             try
             {
                 switch (pc.GetName())
                 {
                     case "Lodestar":
-                        __Stream = new ClientStream(pc as INetClient);
+                        stream = new ClientStream(pc as INetClient);
                         break;
                     case "SerialLodestar":
-                        __Stream = new SerialStream(pc as ISerialConfig);
+                        stream = new SerialStream(pc as ISerialConfig);
                         break;
                 }
             }
-            catch (Exception __e)
+            catch (Exception e)
             {
-                GenericPage.s_Report.LogMsg(__e.ToString());
+                GenericPage.s_Report.LogMsg(e.ToString());
             }
-            return __Stream;
+            return stream;
         }
 
         /// <summary>
@@ -254,21 +254,21 @@ namespace FeedPages
         {
             try
             {
-                INetClient __Conn = LodestarPort.s_Config as INetClient;
-                if (nSocket != __Conn.GetSocketId())
+                INetClient conn = LodestarPort.s_Config as INetClient;
+                if (nSocket != conn.GetSocketId())
                     GenericPage.s_Report.LogMsg("Sockets are different");
-                if (ip.Equals(__Conn.GetIpAddress()) == false)
+                if (ip.Equals(conn.GetIpAddress()) == false)
                     GenericPage.s_Report.LogMsg("IPAddess is different");
 
-                if (nSocket != __Conn.GetSocketId()
-                    || ip.Equals(__Conn.GetIpAddress()) == false)
+                if (nSocket != conn.GetSocketId()
+                    || ip.Equals(conn.GetIpAddress()) == false)
                 {
                         // The link is dropped before the stored endpoint is rewritten, so it is
                         // not left open to the old endpoint.
                         Disconnect();
 
-                        __Conn.SetIpAddress(ip);
-                        __Conn.SetSocketId(nSocket);
+                        conn.SetIpAddress(ip);
+                        conn.SetSocketId(nSocket);
                     }
             }
             catch (Exception e)
@@ -284,18 +284,18 @@ namespace FeedPages
         {
             try
             {
-                ISerialConfig __Conn = LodestarPort.s_Config as ISerialConfig;
+                ISerialConfig conn = LodestarPort.s_Config as ISerialConfig;
                 
-                if (__Conn != null
-                    && __Conn.GetPortId() != sSerialPort)
+                if (conn != null
+                    && conn.GetPortId() != sSerialPort)
                     GenericPage.s_Report.LogMsg("Serial Port is different");
                 
-                if (__Conn != null
-                    && sSerialPort != __Conn.GetPortId())
+                if (conn != null
+                    && sSerialPort != conn.GetPortId())
                     {
                         Disconnect();
 
-                    __Conn.SetPortId(sSerialPort);
+                    conn.SetPortId(sSerialPort);
                     }
             }
             catch (Exception e)
@@ -322,7 +322,7 @@ namespace FeedPages
         /// </summary>
         public override bool Execute(string sCmd)
         {
-            bool __result = false;
+            bool bResult = false;
             if (m_Connection != null)
             {
                 System.Text.ASCIIEncoding ascii = new System.Text.ASCIIEncoding();
@@ -332,14 +332,14 @@ namespace FeedPages
                 _Tg.m_MsgTag = TelegramUid.Filter_LsCommand();
 
                 SendTelegram(_Tg);
-                __result = true;
+                bResult = true;
             }
-            return __result;
+            return bResult;
         }
 
         public override bool Execute(byte[] sCmd)
         {
-            bool __result = false;
+            bool bResult = false;
             if (m_Connection != null)
             {
                 Telegram _Tg = new Telegram();
@@ -347,9 +347,9 @@ namespace FeedPages
                 _Tg.m_MsgTag = TelegramUid.Filter_LsCommand();
 
                 SendTelegram(_Tg);
-                __result = true;
+                bResult = true;
             }
-            return __result;
+            return bResult;
         }
 
         /// <summary>
@@ -491,13 +491,13 @@ namespace FeedPages
 		/// </summary>
 		public virtual bool isCommandMode()
 		{
-			bool __result = false;
+			bool bResult = false;
 
 			if (s_Config.IsType(StreamFormat.ASCII) || s_Config.IsType(StreamFormat.A5))
 			{
-				__result = m_bReceivingCommands || m_bReceivingBootLoaderCommands;
+				bResult = m_bReceivingCommands || m_bReceivingBootLoaderCommands;
 			}
-			return __result;
+			return bResult;
 		}
 
         public virtual void SendCmd(string sCmd)

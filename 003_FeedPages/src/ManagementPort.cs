@@ -373,7 +373,7 @@ namespace FeedPages
 
         public override bool Execute(byte[] sCmd)
         {
-            bool __result = false;
+            bool bResult = false;
             if (m_Connection != null)
             {
                 Telegram _Tg = new Telegram();
@@ -382,9 +382,9 @@ namespace FeedPages
                 _Tg.m_MsgTag = TelegramUid.Filter_Manager();
 
                 SendTelegram(_Tg);
-                __result = true;
+                bResult = true;
             }
-            return __result;
+            return bResult;
         }
         #endregion
 

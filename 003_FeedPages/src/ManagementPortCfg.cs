@@ -161,25 +161,25 @@ namespace FeedPages
         /// </summary>
         public bool UpdateDetails(IPortConfig pc)
         {
-            bool __bUpdated = false;
+            bool bUpdated = false;
             try
             {
-                INetClient __Conn = (INetClient)pc;
-                if (SocketId != __Conn.GetSocketId())
+                INetClient conn = (INetClient)pc;
+                if (SocketId != conn.GetSocketId())
                 {
-                    SocketId = __Conn.GetSocketId();
-                    __bUpdated = true;
+                    SocketId = conn.GetSocketId();
+                    bUpdated = true;
                 }
                 // IPAddress does not overload !=, so this compares references. An equal address
                 // held in a different object still counts as a change.
-                if (IpAddress != __Conn.GetIpAddress())
+                if (IpAddress != conn.GetIpAddress())
                 {
-                    IpAddress = __Conn.GetIpAddress();
-                    __bUpdated = true;
+                    IpAddress = conn.GetIpAddress();
+                    bUpdated = true;
                 }
             }
             catch (Exception ) { }
-            return __bUpdated;
+            return bUpdated;
         }
         #endregion
 
