@@ -615,16 +615,16 @@ namespace Ixmebex.LsCommsPage
 
 		/// <summary>
 		/// Removes every UID attribute with its quoted value so that hub-assigned ids do not break
-		/// the comparison. The closing-quote search starts at num+5 to skip past `UID="`, so `a
+		/// the comparison. The closing-quote search starts at nStart+5 to skip past `UID="`, so `a
 		/// UID="17" b` becomes `a  b`. Each UID in the text must be followed by a quoted value.
 		/// </summary>
 		private static string StripUID(string x)
 		{
 			while (x.Contains("UID"))
 			{
-				int num = x.IndexOf("UID", StringComparison.Ordinal);
-				int num2 = x.IndexOf("\"", num + 5, StringComparison.Ordinal) + 1;
-				x = x.Remove(num, num2 - num);
+				int nStart = x.IndexOf("UID", StringComparison.Ordinal);
+				int nEnd = x.IndexOf("\"", nStart + 5, StringComparison.Ordinal) + 1;
+				x = x.Remove(nStart, nEnd - nStart);
 			}
 			return x;
 		}
