@@ -708,8 +708,8 @@ namespace SystemPage
         }
 
         /// <summary>
-        /// Blocks with a wait form. The connection is only opened again after the new address
-        /// answers a ping; the loop repeats the ping until one succeeds.
+        /// Blocks with a wait form. The ping is repeated until the new address answers or about 1
+        /// minute has passed; the connection is then opened again either way.
         /// </summary>
         public static void ResetPortConfig(IPAddress pIp, uint SocketNo)
         {
@@ -733,8 +733,10 @@ namespace SystemPage
             Cursor.Current = Cursors.WaitCursor;
             System.Net.NetworkInformation.Ping x = new System.Net.NetworkInformation.Ping();
             System.Net.IPAddress address = pIp;
+            DateTime dtPingStart = DateTime.Now;
             System.Net.NetworkInformation.PingReply reply = x.Send(address);
-            while (reply.Status != System.Net.NetworkInformation.IPStatus.Success)
+            while (reply.Status != System.Net.NetworkInformation.IPStatus.Success
+                && (DateTime.Now - dtPingStart).TotalMinutes < 1)
             {
                 reply = x.Send(address);
                 Wait.Refresh();
@@ -772,9 +774,10 @@ namespace SystemPage
         {
             if (m_tw != null)
             {
-                // Every response is written until the first one containing "ok" or "OK". That one
+                // Every response is written until the reply that is just "ok" or "OK". That one
                 // is not written; it closes the file and ends the capture.
-                if (!(sMsg.Contains("ok") || sMsg.Contains("OK")))
+                string sReply = sMsg.Trim();
+                if (!(sReply == "ok" || sReply == "OK"))
                 {
                     m_tw.Write(sMsg);
                 }
@@ -1138,7 +1141,8 @@ namespace SystemPage
             {
                 if (bAckReceived)
                 { 
-                    string sCmd = m_cmdQueue.Dequeue();
+                    string sCmd;
+                    lock (m_cmdQueue) sCmd = m_cmdQueue.Dequeue();
                     FireQueueState(m_cmdQueue.Count);
                     bAckReceived = false;
                     // SendCommand returns false when nothing is left to acknowledge: the line was
@@ -1210,7 +1214,7 @@ namespace SystemPage
         /// <param name="sCmd"></param>
         protected void AddCommand(string sCmd)
         {
-            m_cmdQueue.Enqueue(sCmd);
+            lock (m_cmdQueue) m_cmdQueue.Enqueue(sCmd);
             InitTimer();
         }
 

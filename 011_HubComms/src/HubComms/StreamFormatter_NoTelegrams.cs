@@ -54,7 +54,7 @@ namespace HubComms
         /// ===========================================================================================================
         protected override bool DataReceived(ref byte[] bytes)
         {
-            object o = new object();
+            object o = Data;
             if (bytes == null || bytes.Length == 0)
                 return false;
 
@@ -182,7 +182,7 @@ namespace HubComms
         protected override bool DataReceived(ref byte[] bytes)
         {
             bool processed = base.DataReceived(ref bytes);
-            object o = new object();
+            object o = Data;
             if (bytes == null || bytes.Length == 0)
                 return processed ;
 
@@ -225,7 +225,7 @@ namespace HubComms
             if (telegram.HasData())
             {
                 Write(telegram.Packet);
-                if (telegram.Packet[telegram.Packet.Length - 1] != (byte)0x10)
+                if (telegram.Packet[telegram.Packet.Length - 1] != (byte)0x0A)
                 {
                     ASCIIEncoding asciiEncoding = new ASCIIEncoding();
                     Write(asciiEncoding.GetBytes("\r\n"));
@@ -289,7 +289,7 @@ namespace HubComms
         protected override bool DataReceived(ref byte[] bytes)
         {
             bool processed = base.DataReceived(ref bytes);
-            object o = new object();
+            object o = Data;
             if (bytes == null || bytes.Length == 0)
                 return processed;
 
@@ -392,7 +392,7 @@ namespace HubComms
         protected override bool DataReceived(ref byte[] bytes)
         {
             bool processed = base.DataReceived(ref bytes);
-            object o = new object();
+            object o = Data;
             if (bytes == null || bytes.Length == 0)
                 return processed;
 
@@ -421,9 +421,10 @@ namespace HubComms
                                     Telegram telegram = new Telegram();
                                     telegram.Packet = m_TelegramData.ToArray();
                                     telegram.m_MsgTag = TelegramUid.Filter_All();
+                                    Data.RemoveRange(0, 2);
                                     TelegramReceived(telegram);
                                     m_TelegramData.Clear();
-                                    break;
+                                    continue;
                                 default:
                                     if (Data[1] == TF_DLE)     // Escape DLE
                                     {
@@ -449,6 +450,7 @@ namespace HubComms
                 }
                 catch (Exception e)
                 {
+                    m_TelegramData.Clear();
                     FileWriter.LogMessage(e.ToString());
                 }
             }
