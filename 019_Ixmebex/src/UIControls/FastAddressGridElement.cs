@@ -1117,13 +1117,20 @@ namespace Ixmebex.UIControls
             set
             {
                 m_BandType = value;
-                // Before the control is loaded the 200x200 size is only a provisional layout until
-                // Loaded or SizeChanged supplies the real size. Rebuilding the visuals drops all
-                // cell states and the selection.
-                CreateAllVisuals();
-                CalculateTableParameters(IsLoaded ? new System.Windows.Size(this.ActualWidth, this.ActualHeight) : new System.Windows.Size(200.0, 200.0));
-                UpdateExistingVisuals();
+                RebuildVisuals();
             }
+        }
+
+        /// <summary>
+        /// Before the control is loaded the 200x200 size is only a provisional layout until Loaded
+        /// or SizeChanged supplies the real size. Rebuilding the visuals drops all cell states and
+        /// the selection.
+        /// </summary>
+        private void RebuildVisuals()
+        {
+            CreateAllVisuals();
+            CalculateTableParameters(IsLoaded ? new System.Windows.Size(this.ActualWidth, this.ActualHeight) : new System.Windows.Size(200.0, 200.0));
+            UpdateExistingVisuals();
         }
 
         public string BeaconTypeName
@@ -1131,7 +1138,7 @@ namespace Ixmebex.UIControls
             get { return m_sBeaconTypeName; }
             // Changing the name rebuilds every cell because the prefix is fixed into each
             // AddressCell when it is created.
-            set { m_sBeaconTypeName = value; CreateAllVisuals(); CalculateTableParameters(IsLoaded ? new System.Windows.Size(this.ActualWidth, this.ActualHeight) : new System.Windows.Size(200.0, 200.0)); UpdateExistingVisuals(); }
+            set { m_sBeaconTypeName = value; RebuildVisuals(); }
         }
 
         public int MaximumAllowedBeacons
