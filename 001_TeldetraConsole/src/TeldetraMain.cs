@@ -452,7 +452,7 @@ namespace TeldetraConsole
                 ushort inport = 0;
                 if (config.SelectedPipe > 0)
                 {
-                    inport = config.FindPipeFromId(config.SelectedPipe).OutPort;
+                    inport = config.FindPipeFromId(config.SelectedPipe)?.OutPort ?? 0;
                 }
                 else
                 {

@@ -140,8 +140,8 @@ namespace PageInterfaces
                 if (tc != null)
                 {
                     // When the selection changes, cmbMsg_SelectedIndexChanged writes the selected
-                    // id back into m_Message and sets the modified flag.
-                    m_Message = (ushort)0;
+                    // id back into m_Message and sets the modified flag. When it is already
+                    // selected, m_Message already holds its id.
                     cmbMsg.SelectedItem = tc;
 
                 }

@@ -245,6 +245,17 @@ namespace TeldetraConsole.Tests.ConsoleWindows
       Refresh();
       Select("Lodestar/toLs");
       Control panel = F<Control>(H.Main, "ucPipeConfig1");
+      string first = Ui.Run(() =>   // the first telegram, which the name edit's refilter selects again
+      {
+        TelegramSelect tg = Ctl<TelegramSelect>(panel, "tgSelect");
+        Ctl<ComboBox>(tg, "cmbMsg").SelectedIndex = 0;
+        string chosen = tg.Uid.ToString();
+        Ctl<TextBox>(panel, "tbName").Text = "toLs1";
+        Ctl<Button>(panel, "btnApply").PerformClick();
+        return chosen;
+      });
+      Assert.Contains("FL " + first, Next());
+      Assert.Equal("gtcf:\r\n", Next(HubXml.Hub(new PortConfig[] { m_Gyro, m_Ls }, m_ToLs).OuterXml));
       string fl = Ui.Run(() =>
       {
         TelegramSelect tg = Ctl<TelegramSelect>(panel, "tgSelect");   // the filter is edited before the name
