@@ -294,9 +294,6 @@ namespace TimePage
 					break;
 				case "ZdaYear":
 					m_sYear = pm.sValue;
-					// The ZDA date and time share the same m_sDay..m_sSecond fields used by the
-					// device clock reply.
-					UpdateTime(ref m_dtZdaTime, FireZdaTimeChanged);
                     break;
                 case "ZdaHour":
                     m_sHour = pm.sValue;
@@ -306,6 +303,10 @@ namespace TimePage
 					break;
 				case "ZdaSec":
 					m_sSecond = pm.sValue;
+					// The ZDA date and time share the same m_sDay..m_sSecond fields used by the
+					// device clock reply. ZdaSec is the last ZDA parameter, so the time is rebuilt
+					// from this sentence's fields.
+					UpdateTime(ref m_dtZdaTime, FireZdaTimeChanged);
 					break;
 				case "Source":
 					if(pm.sValue != null) {

@@ -704,7 +704,7 @@ namespace TimePage
             if (Port != null)
             {
                 m_chbTestTMS.Checked = false;
-                Port.SendCmd(string.Format("tsys datetime {0}", dtpDate.Value.ToString("dd/MM/yyyy HH:mm:ss")));
+                Port.SendCmd(string.Format("tsys datetime {0}", dtpDate.Value.ToString("dd/MM/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture)));
             }
         }
 
