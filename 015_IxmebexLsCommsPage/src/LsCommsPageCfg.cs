@@ -273,8 +273,7 @@ namespace LsCommsPage
                 {
                     // A log message named SUSBL is always stored with source 4; every other log
                     // message keeps source 0.
-                    if (s.ToUpper() == "SUSBL")
-                        src = 4;
+                    src = (byte)(s.ToUpper() == "SUSBL" ? 4 : 0);
                     NetMsg nm = m_logNetMsg.Find(cm => cm.Msg == s && cm.RemotePoint == lid && cm.Source == src);
                     if (nm != null)
                         nm.Rate = dRate;

@@ -174,14 +174,12 @@ namespace LsCommsPage
             switch (keyData & Keys.KeyCode)
             {
                 case Keys.Up:
-                    // Up and Down step the value here and are always kept, so the grid does not
-                    // move to another row.
-                    UpButton();
+                    // Up and Down are always kept, so the grid does not move to another row; the
+                    // control then steps the value itself.
                     bEditingControlWantsInputKey = true;
                     break;
 
                 case Keys.Down:
-                    DownButton();
                     bEditingControlWantsInputKey = true;
                     break;
 

@@ -161,7 +161,7 @@ namespace LsCommsPage
             }
 
 			// Load UI values if port tab is made visible
-            if (Visible && CommCfg.SelectedPort<CommCfg.m_commList.Count)
+            if (Visible && CommCfg.SelectedPort<=CommCfg.m_commList.Count)
             {
                 RefreshDisplay();
             }

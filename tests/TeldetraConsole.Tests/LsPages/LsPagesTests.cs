@@ -24,7 +24,7 @@ namespace TeldetraConsole.Tests.LsPages
     public LsPagesHost()
     {
       XmlDocument doc = new XmlDocument();
-      doc.LoadXml("<TelegramMap><TelegramType><Name>HDT</Name><Id>2</Id><Flags>AHRSout</Flags></TelegramType></TelegramMap>");
+      doc.LoadXml("<TelegramMap><TelegramType><Name>HDT</Name><Id>2</Id><Flags>AHRSout, Logger</Flags></TelegramType><TelegramType><Name>SUSBL</Name><Id>80</Id><Flags>Logger</Flags></TelegramType></TelegramMap>");
       TelegramCfg.LoadConfig(doc.DocumentElement);
       foreach (string s in new[] { "Console", "C1", "C2", "Ethernet", "T1", "T2", "None" })
       {
@@ -135,6 +135,9 @@ namespace TeldetraConsole.Tests.LsPages
       Assert.Equal(new[] { "4001", "TCP", "50", "ON" }, item.SubItems.Cast<ListViewItem.ListViewSubItem>().Take(4).Select(s => s.Text));
       Assert.Equal("127.0.0.1", Find<TextBox>(m_Host.Ethernet, "tbIpAddress").Text);
       Assert.False(((IWrappedPage)m_Host.Ethernet).IsApplyValid());
+
+      Port.Reply("LOG 4001 NET TCP MSG SUSBL HDT\r\n");   // SUSBL alone is logged from source 4
+      Assert.Equal(new[] { "SUSBL 4", "HDT 0" }, NetParser.GetCfg().FindPort(4001).m_logNetMsg.Select(m => m.Msg + " " + m.Source));
     }
 
     [Fact]
@@ -151,6 +154,16 @@ namespace TeldetraConsole.Tests.LsPages
       Assert.Equal("sys rp 1 0.5000 0.0000 0.0000 1.5000 0.0000 0.0000", Port.Take()[0]);
     }
 
+    // The grid only asks whether an Offsets cell editor wants Up: the editor steps its value once,
+    // when the key then reaches it.
+    [Fact]
+    public void OffsetsCellEditorKeepsUpWithoutSteppingOnTheQuery()
+    {
+      NumericUpDownEditingControl c = new NumericUpDownEditingControl();
+      Assert.True(c.EditingControlWantsInputKey(Keys.Up, false));
+      Assert.Equal(0m, c.Value);
+    }
+
     [Fact]
     public void TimeSetSendsDateTimeAndApplySendsSourceChange()
     {
@@ -162,6 +175,14 @@ namespace TeldetraConsole.Tests.LsPages
       Find<DateTimePicker>(m_Host.Time, "dtpDate").Value = new DateTime(2024, 2, 1, 12, 34, 56);
       Find<Button>(m_Host.Time, "btnSet").PerformClick();
       Assert.Equal(new[] { "tsys datetime 01/02/2024 12:34:56" }, Port.Take());
+      System.Globalization.CultureInfo was = System.Globalization.CultureInfo.CurrentCulture;
+      System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+      try { Find<Button>(m_Host.Time, "btnSet").PerformClick(); }
+      finally { System.Globalization.CultureInfo.CurrentCulture = was; }
+      Assert.Equal(new[] { "tsys datetime 01/02/2024 12:34:56" }, Port.Take());   // under any culture
+
+      Port.Reply("$GPZDA,084523.20,24,04,2015,00,00*50\r\n");   // the ZDA feed shows its own time
+      Assert.Equal(new DateTime(2015, 4, 24, 8, 45, 23).ToString(), Find<TextBox>(m_Host.Time, "tbZdaTime").Text);
 
       Find<ComboBox>(m_Host.Time, "cmbMode").SelectedIndex = 1;
       page.Apply();
