@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
@@ -108,6 +109,33 @@ namespace TeldetraConsole.Tests.Comms
       }
       finally
       {
+        server.Close();
+      }
+    }
+
+    // A hub port pair whose saved config sets Udp: what the client port writes reaches the server port.
+    [Fact]
+    public void Udp_client_port_writes_reach_a_udp_server_port()
+    {
+      int port;
+      using (UdpClient probe = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0))) port = ((IPEndPoint)probe.Client.LocalEndPoint).Port;
+      ServerStream server = new ServerStream(new HubConfig.NetServer { IpAddress = IPAddress.Loopback, SocketId = (uint)port, Udp = true });
+      ClientStream client = new ClientStream(new HubConfig.NetClient { IpAddress = IPAddress.Loopback, SocketId = (uint)port, Udp = true });
+      BlockingCollection<string> got = new BlockingCollection<string>();
+      server.AddListener((ref byte[] d) => { got.Add(Encoding.ASCII.GetString(d)); return true; });
+      server.Open();
+      client.Open();
+      try
+      {
+        client.Write(Encoding.ASCII.GetBytes("$HEHDT,1.0,T*00\r\n"));
+        string s;
+        Assert.True(got.TryTake(out s, 5000));
+        Assert.Equal("$HEHDT,1.0,T*00\r\n", s);
+        Assert.Equal(ConnectionStatus.Connected, client.m_Connected);
+      }
+      finally
+      {
+        client.Close();
         server.Close();
       }
     }

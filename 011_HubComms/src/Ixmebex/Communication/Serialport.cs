@@ -153,6 +153,9 @@ namespace Ixmebex.Communication
             }
             catch (Exception ex)
             {
+                // A port whose device is gone fails to flush: it is still closed, so that it can be
+                // opened again.
+                try { base.Close(); } catch (Exception) { }
                 return;
             }
         }

@@ -261,6 +261,11 @@ namespace Ixmebex.Communication
                         m_ClientSocket.BeginConnect(pRemoteEP, new AsyncCallback(OnCompleteConnect), m_ClientSocket);
                     }
                 }
+                else
+                {
+                    // A UDP link has no connection to make, so it can send at once.
+                    ConnectionUpdate(ConnectionStatus.Connected);
+                }
             }
             catch (System.Exception ex)
             {
@@ -348,7 +353,7 @@ namespace Ixmebex.Communication
 
                         IPEndPoint pRemoteEP = new IPEndPoint(this.m_ServerAddress, this.m_ServerPortNumber);
 
-                        Socket pSocket = new Socket(pRemoteEP.Address.AddressFamily, SocketType.Stream, ProtocolType.Udp);
+                        Socket pSocket = new Socket(pRemoteEP.Address.AddressFamily, SocketType.Dgram, ProtocolType.Udp);
                         pSocket.BeginSendTo(DataToWrite, 0, DataToWrite.Length, SocketFlags.None, pRemoteEP, new AsyncCallback(OnCompleteWrite), pSocket);
 
                     }
@@ -482,7 +487,8 @@ namespace Ixmebex.Communication
                     size = socket.EndSend(asyncResult);
                 }
                 this.m_totalBytesSent += size;
-                if (!socket.Connected)
+                // A UDP send has no connection, so only a TCP socket is checked.
+                if (!bUdp && !socket.Connected)
                 {
                     ConnectionUpdate(ConnectionStatus.ConnectFailed);
                 }

@@ -293,16 +293,17 @@ namespace Ixmebex.Communication
         public void Start(IPEndPoint localEndPoint)
         {
             // Create the socket which listens for incoming connections.
-            listenSocket = new Socket(localEndPoint.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
+            listenSocket = new Socket(localEndPoint.AddressFamily, bUdp ? SocketType.Dgram : SocketType.Stream, bUdp ? ProtocolType.Udp : ProtocolType.Tcp);
             if (bUdp)
             {
+                listenSocket.Bind(localEndPoint);
                 EndPoint remoteEndPoint = new IPEndPoint(IPAddress.Any, m_ServerPortNumber);
                 Log(string.Format("SocketUdp {0} Listening Pop {1}", m_ServerPortNumber, m_readWritePool.Count));
 
                 // Post a receive on a UDP channel before we start accepting clients
                 SocketAsyncEventArgs asyncEventArgs = m_readWritePool.Pop();
                 ((AsyncUserToken)asyncEventArgs.UserToken).m_Socket = listenSocket;
-                listenSocket.BeginReceiveFrom(asyncEventArgs.Buffer, 0, asyncEventArgs.Buffer.Length, SocketFlags.None, ref remoteEndPoint, new AsyncCallback(OnCompleteRead), asyncEventArgs);
+                listenSocket.BeginReceiveFrom(asyncEventArgs.Buffer, asyncEventArgs.Offset, asyncEventArgs.Count, SocketFlags.None, ref remoteEndPoint, new AsyncCallback(OnCompleteRead), asyncEventArgs);
             }
             else
             {
@@ -805,24 +806,33 @@ namespace Ixmebex.Communication
         protected override void OnCompleteRead(IAsyncResult asyncResult)
         {
             SocketAsyncEventArgs asyncEventArgs = (SocketAsyncEventArgs)asyncResult.AsyncState;
-            Socket listenSocket = (Socket)asyncEventArgs.UserToken;
+            Socket listenSocket = ((AsyncUserToken)asyncEventArgs.UserToken).m_Socket;
 
-            // Get the data that just arrived and repost a new receive
-            EndPoint remoteEndPoint = null;
-            int bytesTransferred = listenSocket.EndReceiveFrom(asyncResult, ref remoteEndPoint);
-            if (bytesTransferred > 0)
+            try
             {
-                // interlocked update of total bytes which have been read
-                Interlocked.Add(ref m_totalBytesRead, asyncEventArgs.BytesTransferred);
-                Log(string.Format("The UDP server has read a total of {0} bytes from {1}", m_totalBytesRead, remoteEndPoint.ToString()));
+                // Get the data that just arrived and repost a new receive
+                EndPoint remoteEndPoint = new IPEndPoint(IPAddress.Any, 0);
+                int bytesTransferred = listenSocket.EndReceiveFrom(asyncResult, ref remoteEndPoint);
+                if (bytesTransferred > 0)
+                {
+                    // interlocked update of total bytes which have been read
+                    Interlocked.Add(ref m_totalBytesRead, bytesTransferred);
+                    Log(string.Format("The UDP server has read a total of {0} bytes from {1}", m_totalBytesRead, remoteEndPoint.ToString()));
 
-                // convert the received bytes to a list of bytes
-                // list is a serial structure that allows removal of items from the start before they are put into the application buffer
-                byte[] bytes = asyncEventArgs.Buffer.ToList<byte>().GetRange(asyncEventArgs.Offset, asyncEventArgs.BytesTransferred).ToArray();
-                DataReceived(ref bytes);
+                    // convert the received bytes to a list of bytes
+                    // list is a serial structure that allows removal of items from the start before they are put into the application buffer
+                    byte[] bytes = asyncEventArgs.Buffer.ToList<byte>().GetRange(asyncEventArgs.Offset, bytesTransferred).ToArray();
+                    DataReceived(ref bytes);
+                }
+
+                listenSocket.BeginReceiveFrom(asyncEventArgs.Buffer, asyncEventArgs.Offset, asyncEventArgs.Count, SocketFlags.None, ref remoteEndPoint, new AsyncCallback(OnCompleteRead), asyncEventArgs);
             }
-
-            this.listenSocket.BeginReceiveFrom(asyncEventArgs.Buffer, 0, asyncEventArgs.Buffer.Length, SocketFlags.None, ref remoteEndPoint, new AsyncCallback(OnCompleteRead), asyncEventArgs);
+            catch (System.Exception ex)
+            {
+                // Closing the port ends its pending receive with an error, and no receive is
+                // posted again.
+                Log(string.Format("OnCompleteRead: {0}", ex.ToString()));
+            }
         }
 
         /// ==========================================================================================================
