@@ -129,12 +129,15 @@ namespace MessageParser
           text = _ascii_encoding.GetString(bData);
 
           // Order matters when patterns overlap: the first parser whose pattern matches wins.
-          // Values the matching parser lacks are set to 0 rather than kept.
+          // Motion values the matching parser lacks are set to 0 rather than kept; a time or
+          // position sentence fills its own fields, as under its own key.
           foreach (var kvp in m_lsTelegramTypes.ToList())
           {
             tParse = kvp.Value;
             if (tParse.Decode(text) == true)
             {
+              if (kvp.Key == TelegramCfg.TelegramMsgs.ZDA || kvp.Key == TelegramCfg.TelegramMsgs.PSONTMS || kvp.Key == TelegramCfg.TelegramMsgs.INGGA)
+                return ProcessData(ref bData, (int)kvp.Key);
               bReady = true;
 
               // Assigning through Value resets each RubberVal's clear counter, even for fields

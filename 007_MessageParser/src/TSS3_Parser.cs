@@ -17,9 +17,8 @@ namespace MessageParser
       m_ParamList.Add(new CmdParams("Pitch"));
       m_ParamList.Add(new CmdParams("Heave"));
 
-      // Heave, roll and pitch each take a space or minus sign, never plus; values are scaled by
-      // 1/1000.
-      ConfigureDecoder(@":R(?<a1>[\s-][0-9][0-9][0-9][0-9]) (?<Heave>[\s-][0-9][0-9][0-9][0-9])(?<a3>[HhFf])(?<Roll>[\s-][0-9][0-9][0-9][0-9]) (?<Pitch>[\s-][0-9][0-9][0-9][0-9])\r\n");
+      // Heave, roll and pitch each take a space, plus or minus sign; values are scaled by 1/1000.
+      ConfigureDecoder(@":R(?<a1>[\s+-][0-9][0-9][0-9][0-9])\s(?<Heave>[\s+-][0-9][0-9][0-9][0-9])(?<a3>[HhFf])(?<Roll>[\s+-][0-9][0-9][0-9][0-9])\s(?<Pitch>[\s+-][0-9][0-9][0-9][0-9])\r\n");
     }
 
     public override double dGetParam(string sName)

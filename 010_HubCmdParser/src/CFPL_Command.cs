@@ -73,9 +73,6 @@ namespace HubCmdParser
                         bRetVal = true;
                     }
                 }
-                // This sets the result to true for every valid command, including an unknown port
-                // or a failed setter. Callers cannot tell these cases apart from the return value.
-                bRetVal = true;
             }
             return bRetVal;
         }

@@ -51,7 +51,9 @@ namespace TeldetraConsole.Tests.Comms
     {
       Manager m = new Manager();
       m.Ok.Add(ok);
-      Assert.Equal(reply, new CommandParser(m.Proxy).ProcessCmd(line + "\r\n").CreateReply());
+      HubParser_Command cmd = new CommandParser(m.Proxy).ProcessCmd(line + "\r\n");
+      Assert.Equal(reply, cmd.CreateReply());
+      Assert.False(cmd.Execute());   // and the command reports the failure
     }
 
     /// <summary>An IManager that records each call as "Name(args)" and answers with that text, or

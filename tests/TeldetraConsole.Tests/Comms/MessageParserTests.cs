@@ -10,15 +10,13 @@ namespace TeldetraConsole.Tests.Comms
   public class MessageParserTests
   {
     // Expected values as "Name=value;...": numbers are read with dGetParam, other text with GetParam.
-    // TSS3: the pattern drops its literal spaces and allows no '+', so the file's own sample lines
-    // cannot match; this sentence is laid out the way the pattern reads.
     [Theory]
     [InlineData(typeof(THS_Parser), "$INTHS,246.2,A*0F\r\n", "Heading=246.2")]
     [InlineData(typeof(HEHDT_Parser), "$HEHDT,246.0,T*32\r\n", "Heading=246")]
     [InlineData(typeof(PRDID_Parser), "$PRDID,-0.21,-0.09,320.38*6B\r\n", "Pitch=-0.21;Roll=-0.09;Heading=320.38")]
     [InlineData(typeof(PHTRO_Parser), "$PHTRO,-0.49,M,-2.36,T*5E\r\n", "Pitch=-0.49;Roll=-2.36")]
     [InlineData(typeof(TSS1_Parser), ":00A000 -0047F 0104  0012\r\n", "Heave=-0.47;Roll=1.04;Pitch=0.12")]
-    [InlineData(typeof(TSS3_Parser), ":R-0010 0037F-0205 2255\r\n", "Heave=0.037;Roll=-0.205;Pitch=2.255")]
+    [InlineData(typeof(TSS3_Parser), ":R+0010  0037F-0205 +2255\r\n", "Heave=0.037;Roll=-0.205;Pitch=2.255")]
     [InlineData(typeof(HHRP2_Parser), ":04930 0012F 0104 -0047F\r\n", "Heading=49.3;Heave=0.12;Roll=1.04;Pitch=-0.47")]
     [InlineData(typeof(PSON1_Parser), ": 001000-002000 000500 001500-000250 045000R\r\n", "Surge=1;Sway=-2;Heave=0.5;Roll=1.5;Pitch=-0.25;Heading=45")]
     [InlineData(typeof(ZDA_Parser), "$GPZDA,084523.20,24,04,2015,00,00*50", "Hour=8;Minute=45;Second=23;Milliseconds=0.2;Day=24;Month=4;Year=2015")]
@@ -72,6 +70,12 @@ namespace TeldetraConsole.Tests.Comms
 
       Assert.True(Process(pb, "$INGGA,093149.402,5024.0551,N,00111.3198,W,6,08,1.2,-12.5,M,47.0,M,,*4B", TelegramCfg.TelegramMsgs.INGGA));
       Assert.Equal(12.5, pb.m_dINGGA_Depth, 6);
+
+      // Unknown format (-1): a time sentence fills the time and leaves the motion values alone.
+      byte[] zda = Encoding.ASCII.GetBytes("$GPZDA,101112.00,25,04,2015,00,00*50");
+      Assert.True(pb.ProcessData(ref zda, -1));
+      Assert.Equal(10.0, pb.m_dHour.Value);
+      Assert.Equal(45.0, pb.m_dHeading.Value, 6);
     }
 
     [Fact]
