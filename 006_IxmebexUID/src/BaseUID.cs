@@ -225,7 +225,7 @@ namespace Ixmebex.UID
             try
             {
                 // A decimal string whose length is a multiple of 4, such as "1234", is also valid
-                // Base64, so it is decoded as Base64 here and never reaches the decimal fallback.
+                // Base64, so callers that may hold decimal text try decimal first.
                 if (0 == sBase64.Length % 4)
                 {
                     byte[] Base64Bytes = Convert.FromBase64String(sBase64);
@@ -380,16 +380,18 @@ namespace Ixmebex.UID
         }
 
         /// <summary>
-        /// Base64 is tried before decimal. A value that fails both throws ApplicationException,
-        /// unlike the other lookups here, which return null.
+        /// Decimal is tried before Base64, since a decimal string whose length is a multiple of 4
+        /// is also valid Base64. The Base64 that SaveUIDToXML writes always ends in '=', so it
+        /// never reads as decimal. A value that fails both throws ApplicationException, unlike the
+        /// other lookups here, which return null.
         /// </summary>
         public static BaseUID GenerateUIDFromNameValuePair(string typeAsString, string referenceFrameValue)
         {
             long lTmpValue = 0;
-            if (!TryParse_Base64StringToInt64(referenceFrameValue, out lTmpValue))
+            if (!long.TryParse(referenceFrameValue, out lTmpValue))
             {
-                //Not Base64. Try decimal
-                if (!long.TryParse(referenceFrameValue, out lTmpValue))
+                //Not decimal. Try Base64
+                if (!TryParse_Base64StringToInt64(referenceFrameValue, out lTmpValue))
                 {
                     //Can't parse
                     throw new System.ApplicationException("UID \"" + referenceFrameValue + "\" is not a valid Base10 or Base64 number");

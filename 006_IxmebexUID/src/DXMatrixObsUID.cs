@@ -29,6 +29,6 @@ namespace Ixmebex.UID
         public override string ToString() { return String.Format("DXMatrixObsUID: {0}", ValueAsBase64String()); }
         public override int GetStaticHashCode() { return GetType().ToString().GetHashCode(); }
 
-        public static List<Type> GetDerivedTypes() { return new List<Type> { }; }
+        public static List<Type> GetDerivedTypes() { return new List<Type> { typeof(DXMatrixObsUID) }; }
     }
 }

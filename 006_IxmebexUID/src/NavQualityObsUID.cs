@@ -29,6 +29,6 @@ namespace Ixmebex.UID
         /// </summary>
         public override int GetStaticHashCode() { return GetType().ToString().GetHashCode(); }
 
-        public static List<Type> GetDerivedTypes() { return new List<Type> { }; }
+        public static List<Type> GetDerivedTypes() { return new List<Type> { typeof(NavQualityObsUID) }; }
     }
 }

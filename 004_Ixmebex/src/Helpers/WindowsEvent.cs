@@ -414,7 +414,6 @@ namespace Ixmebex.Helpers
             {
                 AddFileSecurity ( sFileName, @"SYSTEM", FileSystemRights.FullControl, AccessControlType.Allow );
                 AddFileSecurity ( sFileName, new System.Security.Principal.SecurityIdentifier ( System.Security.Principal.WellKnownSidType.BuiltinUsersSid, null ), FileSystemRights.FullControl, AccessControlType.Allow );
-                AddFileSecurity ( sFileName, new System.Security.Principal.SecurityIdentifier ( System.Security.Principal.WellKnownSidType.WorldSid, null ), FileSystemRights.FullControl, AccessControlType.Allow );
             }
             catch ( Exception  e )
             {
@@ -428,7 +427,6 @@ namespace Ixmebex.Helpers
             {
                 AddDirectorySecurity ( sFolder, @"SYSTEM", FileSystemRights.FullControl, AccessControlType.Allow );
                 AddDirectorySecurity ( sFolder, new System.Security.Principal.SecurityIdentifier ( System.Security.Principal.WellKnownSidType.BuiltinUsersSid, null ), FileSystemRights.FullControl, AccessControlType.Allow );
-                AddDirectorySecurity ( sFolder, new System.Security.Principal.SecurityIdentifier ( System.Security.Principal.WellKnownSidType.WorldSid, null ), FileSystemRights.FullControl, AccessControlType.Allow );
             }
             catch
             {
@@ -439,7 +437,6 @@ namespace Ixmebex.Helpers
         {
             AddFullControlToDirectorySecurity(ds, new System.Security.Principal.SecurityIdentifier(System.Security.Principal.WellKnownSidType.BuiltinSystemOperatorsSid, null), FileSystemRights.FullControl, AccessControlType.Allow);
             AddFullControlToDirectorySecurity(ds, new System.Security.Principal.SecurityIdentifier(System.Security.Principal.WellKnownSidType.BuiltinUsersSid, null), FileSystemRights.FullControl, AccessControlType.Allow);
-            AddFullControlToDirectorySecurity(ds, new System.Security.Principal.SecurityIdentifier(System.Security.Principal.WellKnownSidType.WorldSid, null), FileSystemRights.FullControl, AccessControlType.Allow);
         }
 
         public static void CreateFolderWithSecurity ( string sPath )

@@ -568,7 +568,7 @@ namespace Ixmebex.Generic.DataTypes.Primitives
                     // group's buffer was already empty.
                     if (eh != null && fireInfo.Eventargs.Count > 0)
                     {
-                        eh.Invoke(null, fireInfo.Eventargs);
+                        eh.Invoke(fireInfo.Sender, fireInfo.Eventargs);
                     }
                 }
                 catch (System.Runtime.Serialization.SerializationException e)
