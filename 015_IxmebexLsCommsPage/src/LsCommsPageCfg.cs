@@ -578,15 +578,15 @@ namespace LsCommsPage
         }
 
         /// <summary>
-        /// A reply for an unknown socket creates the port; the automatic number it takes is
-        /// overwritten with the socket from the reply.
+        /// A reply for an unknown socket creates the port with the socket from the reply, which
+        /// keeps the next automatic number above it.
         /// </summary>
         private void PortParams(int nSocket, CommandSet cs)
         {
             NetPortCfg np = FindPort(nSocket);
             if (np == null)
             {
-                np = new NetPortCfg();
+                np = new NetPortCfg(nSocket, "TCP", false, false, "50");
                 np.m_nSocket = nSocket;
                 m_ports.Add(np);
             }

@@ -113,6 +113,35 @@ namespace TeldetraConsole.Tests.Comms
       }
     }
 
+    // A server port whose listener throws on a client's data drops that client, which sees the
+    // connection closed.
+    [Fact]
+    public void Server_port_drops_a_client_it_can_no_longer_read()
+    {
+      TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+      probe.Start();
+      int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+      probe.Stop();
+      ServerStream server = new ServerStream(new HubConfig.NetServer { IpAddress = IPAddress.Loopback, SocketId = (uint)port });
+      server.AddListener((ref byte[] d) => { throw new InvalidDataException(); });
+      server.Open();
+      try
+      {
+        using (TcpClient client = new TcpClient())
+        {
+          client.Connect(IPAddress.Loopback, port);
+          NetworkStream s = client.GetStream();
+          s.ReadTimeout = 5000;
+          s.Write(new byte[] { 0x24 }, 0, 1);
+          Assert.Equal(0, s.Read(new byte[1], 0, 1));
+        }
+      }
+      finally
+      {
+        server.Close();
+      }
+    }
+
     // A hub port pair whose saved config sets Udp: what the client port writes reaches the server port.
     [Fact]
     public void Udp_client_port_writes_reach_a_udp_server_port()

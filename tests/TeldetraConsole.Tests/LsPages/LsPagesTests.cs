@@ -138,6 +138,11 @@ namespace TeldetraConsole.Tests.LsPages
 
       Port.Reply("LOG 4001 NET TCP MSG SUSBL HDT\r\n");   // SUSBL alone is logged from source 4
       Assert.Equal(new[] { "SUSBL 4", "HDT 0" }, NetParser.GetCfg().FindPort(4001).m_logNetMsg.Select(m => m.Msg + " " + m.Source));
+
+      Port.Reply("OP 4100 NET TCP HOLDOFF 50\r\n");   // Add Port then offers a number above it
+      NetPortCfg added = new NetPortCfg();
+      added.Uncreate();
+      Assert.Equal(4101, added.m_nSocket);
     }
 
     [Fact]

@@ -355,6 +355,7 @@ namespace Ixmebex.Communication
 
                         Socket pSocket = new Socket(pRemoteEP.Address.AddressFamily, SocketType.Dgram, ProtocolType.Udp);
                         pSocket.BeginSendTo(DataToWrite, 0, DataToWrite.Length, SocketFlags.None, pRemoteEP, new AsyncCallback(OnCompleteWrite), pSocket);
+                        b = true;
 
                     }
                 }

@@ -182,6 +182,11 @@ namespace Ixmebex.Communication
         /// The <see cref="Socket"/> object wrapped by this instance of the <see cref="AsyncUserToken"/> class
         /// </summary>
         public Socket m_Socket { set; get; }
+
+        /// <summary>
+        /// Zero-byte receives in a row on this connection; the connection is closed at the tenth
+        /// </summary>
+        public ushort m_CountForZeroBytesReceived;
     }
 
     /// <summary>
@@ -230,8 +235,6 @@ namespace Ixmebex.Communication
         private const int c_nBufferSize = 4096;
         
         private List<Socket> m_lClientSockets;
-
-        private ushort m_CountForZeroBytesReceived;
 
         private IPEndPoint m_LocalEndPoint;
 
@@ -463,7 +466,7 @@ namespace Ixmebex.Communication
         {
             try
             {
-                if (e.AcceptSocket != null)
+                if (e.AcceptSocket != null && e.SocketError == SocketError.Success)
                 {
                     // Each time we accept a connection, 
                     // we must increment the count of accepted connections 
@@ -492,12 +495,17 @@ namespace Ixmebex.Communication
                 {
                     Log(string.Format("ProcessAccept called with no connection established.", new object[] { }));
                     ConnectionUpdate(ConnectionStatus.ConnectFailed);
+
+                    // the failed accept gives back its slot, and the next accept is posted
+                    m_maxNumberAcceptedClients.Release();
+                    StartAccept(e);
                 }
             }
             catch (Exception ex)
             {
                 Log(string.Format("ProcessAccept({1}): {0}", ex.ToString(), m_ServerPortNumber));
                 ConnectionUpdate(ConnectionStatus.ConnectFailed);
+                StartAccept(e);
             }
         }
 
@@ -606,13 +614,13 @@ namespace Ixmebex.Communication
             try
             {
                 AsyncUserToken token = (AsyncUserToken)e.UserToken;
-                if ((e.SocketError == SocketError.Success) && token.m_Socket.Connected && m_CountForZeroBytesReceived != 10)
+                if ((e.SocketError == SocketError.Success) && token.m_Socket.Connected && token.m_CountForZeroBytesReceived != 10)
                 {
                     // it contains the number of bytes received
                     if (e.BytesTransferred > 0)
                     {
                         // reset this to zero if we are receiving bytes
-                        m_CountForZeroBytesReceived = 0;
+                        token.m_CountForZeroBytesReceived = 0;
 
                         // interlocked update of total bytes which have been read
                         Interlocked.Add(ref m_totalBytesRead, e.BytesTransferred);
@@ -626,7 +634,7 @@ namespace Ixmebex.Communication
                     }
                     else
                     {
-                        m_CountForZeroBytesReceived++;
+                        token.m_CountForZeroBytesReceived++;
                     }
                     // Issue a receive from the socket that has been passed us
                     if (!token.m_Socket.ReceiveAsync(e))
@@ -637,12 +645,14 @@ namespace Ixmebex.Communication
                 else
                 {
                     // if we get called back from the receive call, but the error is not success, drop and close the socket that has been passed to us. 
-                    m_CountForZeroBytesReceived = 0;
+                    token.m_CountForZeroBytesReceived = 0;
                     CloseClientSocket(e);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Log(string.Format("ProcessReceive({1}): {0}", ex.ToString(), m_ServerPortNumber));
+                CloseClientSocket(e);
             }
         }
 
