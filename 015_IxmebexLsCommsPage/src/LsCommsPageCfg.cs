@@ -587,7 +587,6 @@ namespace LsCommsPage
             if (np == null)
             {
                 np = new NetPortCfg(nSocket, "TCP", false, false, "50");
-                np.m_nSocket = nSocket;
                 m_ports.Add(np);
             }
             string sAid = cs.FindParam("AidingId");

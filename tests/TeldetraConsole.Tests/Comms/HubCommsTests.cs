@@ -73,13 +73,19 @@ namespace TeldetraConsole.Tests.Comms
       Assert.Equal(uid, new TelegramUid(el));
     }
 
-    [Fact]
-    public void SocketServer_Transmit_reaches_a_connected_client()
+    static int FreeTcpPort()
     {
       TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
       probe.Start();
       int port = ((IPEndPoint)probe.LocalEndpoint).Port;
       probe.Stop();
+      return port;
+    }
+
+    [Fact]
+    public void SocketServer_Transmit_reaches_a_connected_client()
+    {
+      int port = FreeTcpPort();
 
       SocketServer server = new SocketServer(1, IPAddress.Loopback, port);
       server.Init();
@@ -118,10 +124,7 @@ namespace TeldetraConsole.Tests.Comms
     [Fact]
     public void Server_port_drops_a_client_it_can_no_longer_read()
     {
-      TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-      probe.Start();
-      int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-      probe.Stop();
+      int port = FreeTcpPort();
       ServerStream server = new ServerStream(new HubConfig.NetServer { IpAddress = IPAddress.Loopback, SocketId = (uint)port });
       server.AddListener((ref byte[] d) => { throw new InvalidDataException(); });
       server.Open();
